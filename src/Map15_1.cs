@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class Map15_1 : define
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.gameObject.tag == "Level")
+        {
+            // Reports obstacle 16, then disables its own collider so later entries report nothing.
+            _gameManager.MainUI.gameObject.GetComponent<MapEvent>().HurdlesEvent("16", 16);
+            GetComponent<BoxCollider2D>().enabled = false;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class TestWay3 : define
+{
+public   SpringJoint2D[] SJ2D;
+    // Use this for initialization
+    static float ssss = 0;
+	void Start ()
+    {
+
+           
+               
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+
+		
+	}
+  public  void OnTriggerStay2D(Collider2D collision)
+    {
+
+        if (ssss < 1.5f)
+        {
+            SJ2D[0].distance = ssss += 0.001f;
+        }
+
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class animatioControl4 : MonoBehaviour
+{
+    int ani;
+    // Start is called before the first frame update
+    void Start()
+    {
+        ani = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// The first rope contact destroys this object. ani stops a second contact from calling Destroy
+    /// again before the destroy takes effect.
+    /// </summary>
+    private void OnCollisionEnter2D(Collision2D collision)
+    {
+        if (collision.gameObject.tag == "Level")
+        {
+            if (ani==0)
+            {
+                animatioControl();
+                ani++;
+            }
+        }
+    }
+
+    /// <summary>
+    /// 球體動畫
+    /// </summary>
+    public void animatioControl()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class barbecue : define
+{
+    int ai=0;
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// The first rope contact plays the sound and switches the rope to the "rope_-1" material.
+    /// </summary>
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+
+        if (collision.gameObject.tag == "Level")
+        {
+            if (ai==0)
+            {
+                ai++;
+                _gameManager.Music.PlayOneShot(_gameManager.Musics[7]);
+                collision.gameObject.transform.parent.GetComponent<UseLineRenderer>().ropeMaterial = (Material)Resources.Load("picture/getthecheesetosickbay/rope_-1");
+                collision.gameObject.transform.parent.GetComponent<LineRenderer>().material = (Material)Resources.Load("picture/getthecheesetosickbay/rope_-1");
+                // Retagging every segment "NO" stops "Level" handlers from reacting to this rope
+                // until animatioControl3 restores it.
+                for (int gg = 0; gg < collision.gameObject.transform.parent.childCount; gg++)
+                {
+                    collision.gameObject.transform.parent.GetChild(gg).gameObject.tag = "NO";
+                }
+            }
+        }
+    }
+}

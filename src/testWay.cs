@@ -1,0 +1,48 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+public class testWay : UIAlertLayer
+{
+	void Start ()
+    {
+
+		}
+	
+	void Update ()
+    {
+
+		
+	}
+    public void way()
+    {
+       Hashtable userInfo = new Hashtable();
+        userInfo.Add("type", 103);
+        PostNotification(kNotificationKeys.TheInterfaceConversion, userInfo);             
+    }
+    /// <summary>
+    /// 切换场景为自定义选择界面
+    /// </summary>
+    public void way1(Text text)
+    {
+        define.intbools = 0 ;
+        define.intImage = 1;
+        int level;
+        if (!int.TryParse(text.text, out level))
+        {
+            return;
+        }
+        dbAccess way1 = new dbAccess();
+        way1.OpenDB("test3.db");
+        ArrayList arrayList = way1.SingleSelectWhere("SELECT * FROM " + "minorlevel" + " WHERE " + "level" + "=" + level);
+        way1.CloseDB();
+        string[] s = (string[])arrayList[0];
+        if (int.Parse(s[3]) >= 1)
+        {
+            MouthMove.v3 = new Vector3(0, 0, 0);
+            MainUIManager.MinorCheckpointRecord = text.text;
+            Hashtable userInfo = new Hashtable();//组装消息
+            userInfo.Add("type", 103);
+            PostNotification(kNotificationKeys.TheInterfaceConversion, userInfo);
+        }
+    }
+}
