@@ -14,6 +14,15 @@ public class LevelManager : define
     /// 英文图 //0星星//1液体电量//2中间液体//3表//4星星//5表
     /// </summary>
     public Sprite[] imagesSpriteY;
+    /// <summary>
+    /// The tutorial hints of levels 2 and 3, shared through define.images and define.images1.
+    /// </summary>
+    public GameObject[] hintImages, hintImages1;
+    void Awake()
+    {
+        images = hintImages;
+        images1 = hintImages1;
+    }
     void Start()
     {
         // Only sprites 0 and 1 are used. imageOBJ needs two children with an Image, and each array

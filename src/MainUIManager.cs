@@ -22,6 +22,8 @@ public class MainUIManager : define
     /// </summary>
     public static string LargeCheckpointRecord;
     public static string MinorCheckpointRecord;
+    public static string LargeCheckpointRecordFake;
+    public static string MinorCheckpointRecord_1;
     /// <summary>
     /// Step counter for the home-page intro images: 0 to 3 are shown by the timed coroutines, 4 or
     /// more means the intro is done and the start button goes straight to a level.

@@ -19,6 +19,13 @@ public class animatioControl : MonoBehaviour
     {
         // Leaving a Level trigger sets bool1 for 0.5 s, then clears it, giving one short pulse.
         if (collision.gameObject.tag=="Level")
+            way();
+    }
+    /// <summary>
+    /// The same pulse, started by PointerDownWay and feather.
+    /// </summary>
+    public void way()
+    {
         {
             transform.parent.GetComponent<Animator>().SetBool("bool1", true);
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() => {                

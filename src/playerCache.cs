@@ -18,6 +18,39 @@ public class SaveDataPlayer
     public string password = string.Empty;
     public bool isMusic = true;
     public string MinorCheckpointRecordName = "1";
+    public string LargeCheckpointRecordName = "1";
+    public int SelectLargeCheckpointBool = 0;
+    public bool isSoundEffect = true;
+    public int Checkgold = 0;
+    public string GuidanceID = "1";
+    public bool Guidance = false;
+    public string HandDataNumber = "0";
+    public string MeatDataNumber = "0";
+    public string PersonDataNumber = "0";
+
+    /// <summary>
+    /// Restores every field from the profile read back as a Hashtable.
+    /// </summary>
+    public void Load(Hashtable data)
+    {
+        isNewGame = GetValue<bool>("isNewGame", data);
+        version = GetValue<string>("version", data);
+        TheAmountOfMeat = GetValue<int>("TheAmountOfMeat", data);
+        userId = GetValue<string>("userId", data);
+        account = GetValue<string>("account", data);
+        password = GetValue<string>("password", data);
+        isMusic = GetValue<bool>("isMusic", data);
+        MinorCheckpointRecordName = GetValue<string>("MinorCheckpointRecordName", data);
+        LargeCheckpointRecordName = GetValue<string>("LargeCheckpointRecordName", data);
+        SelectLargeCheckpointBool = GetValue<int>("SelectLargeCheckpointBool", data);
+        isSoundEffect = GetValue<bool>("isSoundEffect", data);
+        Checkgold = GetValue<int>("Checkgold", data);
+        GuidanceID = GetValue<string>("GuidanceID", data);
+        Guidance = GetValue<bool>("Guidance", data);
+        HandDataNumber = GetValue<string>("HandDataNumber", data);
+        MeatDataNumber = GetValue<string>("MeatDataNumber", data);
+        PersonDataNumber = GetValue<string>("PersonDataNumber", data);
+    }
 
     /// <summary>
     /// Nested dictionaries and string lists are stored as JSON text and parsed first. Every other
@@ -52,6 +85,7 @@ public class PlayerCache : define
 
     void Awake()
     {
+        _playerCache = this;
 
     }
     // Use this for initialization

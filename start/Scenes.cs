@@ -1,0 +1,246 @@
+// The host's part: builds in code what the Unity scenes (Logo, Main) and the alert prefabs held,
+// from the project's real classes. Serialized fields are filled the way the Inspector would:
+// each UI field gets a child object of its own with the component it needs.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    /// <summary>
+    /// A UI object: a RectTransform, an Image, and the given components.
+    /// </summary>
+    public static GameObject Ui(string name, Transform parent, params Type[] components)
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        if (parent != null) go.transform.SetParent(parent, false);
+        go.AddComponent<Image>();
+        foreach (Type type in components) go.AddComponent(type);
+        return go;
+    }
+
+    /// <summary>
+    /// Fills every serialized field left empty with an object of its own under the component's
+    /// object, as the scene's Inspector did; arrays get <paramref name="length"/> entries.
+    /// </summary>
+    public static T Wire<T>(T component, int length = 6) where T : Component
+    {
+        for (Type type = component.GetType(); type != typeof(define) && type != typeof(MonoBehaviour); type = type.BaseType)
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) continue;
+                object value = field.GetValue(component);
+                Type fieldType = field.FieldType;
+                if (fieldType.IsArray && (value == null || ((Array)value).Length == 0))
+                {
+                    Type element = fieldType.GetElementType();
+                    if (!Fillable(element)) continue;
+                    Array array = Array.CreateInstance(element, length);
+                    for (int i = 0; i < length; i++) array.SetValue(Make(element, field.Name + i, component.transform), i);
+                    field.SetValue(component, array);
+                }
+                else if (Fillable(fieldType) && (value == null || (value is UnityEngine.Object o && o == null)))
+                {
+                    field.SetValue(component, Make(fieldType, field.Name, component.transform));
+                }
+            }
+        }
+        return component;
+    }
+
+    static bool Fillable(Type type)
+    {
+        return type == typeof(GameObject) || type == typeof(Sprite) || type == typeof(AudioClip) || type == typeof(Texture2D)
+            || type == typeof(RuntimeAnimatorController) || type == typeof(AudioMixer) || type == typeof(Material)
+            || (typeof(Component).IsAssignableFrom(type) && !typeof(define).IsAssignableFrom(type) && !type.IsAbstract);
+    }
+
+    static object Make(Type type, string name, Transform parent)
+    {
+        if (type == typeof(Sprite)) return define.ChangeToSprite(new Texture2D(4, 4));
+        if (type == typeof(Texture2D)) return new Texture2D(4, 4);
+        if (type == typeof(AudioClip) || type == typeof(RuntimeAnimatorController) || type == typeof(AudioMixer) || type == typeof(Material))
+        {
+            object asset = Activator.CreateInstance(type, true);
+            ((UnityEngine.Object)asset).name = name;
+            return asset;
+        }
+        GameObject go = Ui(name, parent);
+        if (type == typeof(GameObject)) return go;
+        if (type == typeof(Transform) || type == typeof(RectTransform)) return go.transform;
+        if (type == typeof(Image)) return go.GetComponent<Image>();
+        Component c = go.AddComponent(type);
+        return c;
+    }
+
+    /// <summary>
+    /// An alert prefab: the alert's class on a root of its own, its fields wired.
+    /// </summary>
+    public static GameObject Alert<T>(kAlertTypes type, int length = 6) where T : UIAlertLayer
+    {
+        GameObject prefab = Engine.NewPrefab(type.ToString());
+        prefab.AddComponent<RectTransform>();
+        prefab.AddComponent<Image>();
+        T alert = prefab.AddComponent<T>();
+        alert.Type = type;
+        Wire(alert, length);
+        return prefab;
+    }
+
+    /// <summary>
+    /// One prefab for every alert type, as MaskLayer's Inspector list held them.
+    /// </summary>
+    public static List<GameObject> AlertPrefabs()
+    {
+        return new List<GameObject>
+        {
+            SetPanel(),
+            Alert<ArticleLevel>(kAlertTypes.ArticleLevel, 2),
+            Alert<GameOver>(kAlertTypes.GameOver),
+            Alert<BeClearedByTheCustoms>(kAlertTypes.BeClearedByTheCustoms),
+            Alert<PassBBounced>(kAlertTypes.PassBounced),
+            Alert<ScreenShot>(kAlertTypes.ScreenShot),
+            Alert<ChooseLevels>(kAlertTypes.ChooseLevels),
+            Alert<ChooseLevels1>(kAlertTypes.ChooseLevels1),
+            Alert<IntegratedPeripherals>(kAlertTypes.IntegratedPeripherals),
+            Alert<IllustratedHandbook>(kAlertTypes.IllustratedHandbook),
+            Alert<MapBounced>(kAlertTypes.MapBounced),
+            Alert<MapBouncedT>(kAlertTypes.MapBouncedT),
+            Alert<rebounding>(kAlertTypes.Rebounding),
+            Alert<Buy>(kAlertTypes.Buy),
+            Alert<promptDialogBox>(kAlertTypes.promptDialogBox),
+            Alert<LoadingAlert>(kAlertTypes.loding),
+        };
+    }
+
+    /// <summary>
+    /// The in-level settings panel; its restart and next-level buttons carry their animators.
+    /// </summary>
+    static GameObject SetPanel()
+    {
+        GameObject prefab = Alert<NewSetWay>(kAlertTypes.set);
+        NewSetWay set = prefab.GetComponent<NewSetWay>();
+        set.Restart.gameObject.AddComponent<Animator>();
+        set.TheNextLevel.gameObject.AddComponent<Animator>();
+        return prefab;
+    }
+
+    /// <summary>
+    /// The splash: nine logo images under LogoUI, which loads Main.
+    /// </summary>
+    public static void BuildLogo()
+    {
+        GameObject canvas = Ui("Logo", null);
+        Wire(canvas.AddComponent<LogoUI>(), 9);
+    }
+
+    /// <summary>
+    /// The Main scene: camera, profile, GameManager, the main UI with its four screens, the mask
+    /// with every alert, the tutorial, music, ads and analytics.
+    /// </summary>
+    public static void BuildMain()
+    {
+        GameObject root = new GameObject("Main");
+        root.SetActive(false);
+        Transform r = root.transform;
+
+        GameObject camera = new GameObject("Main Camera", typeof(Camera));
+        camera.tag = "MainCamera";
+        camera.transform.SetParent(r, false);
+
+        GameObject player = new GameObject("Player", typeof(PlayerCache), typeof(PlayerCore));
+        player.transform.SetParent(r, false);
+
+        GameObject mainUI = Ui("MainUI", r, typeof(dbAccess), typeof(MapEvent), typeof(MainUIManager));
+        mainUI.GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 1920);
+        MainUIManager manager = mainUI.GetComponent<MainUIManager>();
+
+        GameObject home = Ui("HomePage", mainUI.transform);
+        foreach (GameObject image in Wire(home.AddComponent<HomePage>(), 6).imagess) image.SetActive(false);
+
+        GameObject world = Ui("World", mainUI.transform);
+        BuildWorld(world);
+
+        GameObject minor = Ui("MinorLevelSelection", mainUI.transform);
+
+        GameObject levelScreen = Ui("Level", mainUI.transform);
+        LevelManager levelManager = levelScreen.AddComponent<LevelManager>();
+        levelManager.level = Ui("level", levelScreen.transform, typeof(ToDelete));
+        levelManager.imageOBJ = Ui("imageOBJ", levelScreen.transform);
+        Ui("0", levelManager.imageOBJ.transform);
+        Ui("1", levelManager.imageOBJ.transform);
+        GameObject hints = Ui("hints", levelScreen.transform);
+        levelManager.hintImages = new[] { Ui("hint0", hints.transform), Ui("hint1", hints.transform) };
+        GameObject hints1 = Ui("hints1", levelScreen.transform);
+        levelManager.hintImages1 = new[] { Ui("hint1_0", hints1.transform), Ui("hint1_1", hints1.transform), Ui("hint1_2", hints1.transform) };
+        Ui("hint1_3", hints1.transform);
+        Wire(levelManager, 2);
+        levelManager.imageOBJ.SetActive(false);
+        world.SetActive(false);
+        minor.SetActive(false);
+        levelScreen.SetActive(false);
+
+        manager.MainInterfaceObj = home;
+        manager.getthecheesetosickbayObj = world;
+        manager.MinorLevelSelectionObj = minor;
+        manager.LevelObj = levelScreen;
+
+        GameObject mask = Ui("MaskLayer", r);
+        mask.AddComponent<MaskLayer>().alertPrefabs = AlertPrefabs().ToArray();
+
+        GameObject guidance = Ui("Guidance", mainUI.transform);
+        GuidanceManager gm = guidance.AddComponent<GuidanceManager>();
+        for (int i = 0; i < 11; i++) Ui("step" + i, guidance.transform).SetActive(false);
+        gm.Guidance = new[] { Ui("pointer0", guidance.transform), Ui("pointer1", guidance.transform), Ui("pointer2", guidance.transform) };
+        Wire(gm, 3);
+
+        GameObject gameManager = new GameObject("GameManager", typeof(AudioSource));
+        gameManager.transform.SetParent(r, false);
+        GameManager gmg = gameManager.AddComponent<GameManager>();
+        gmg.UIMain = manager;
+        gmg.MainUI = mainUI;
+        gmg.mainCamera = camera.GetComponent<Camera>();
+        gmg.GM = gm;
+        gmg.Music = gameManager.GetComponent<AudioSource>();
+        Wire(gmg, 10);
+        gmg.spS = new[] { gmg.spS[0], gmg.spS[1] };
+
+        GameObject music = new GameObject("musicManager", typeof(AudioSource), typeof(musicManager));
+        music.transform.SetParent(r, false);
+        new GameObject("advertising", typeof(advertising)).transform.SetParent(r, false);
+        new GameObject("TheirAlliesWay", typeof(TheirAlliesWay)).transform.SetParent(r, false);
+        new GameObject("ShareSDK", typeof(cn.sharesdk.unity3d.ShareSDK), typeof(ShareDemo)).transform.SetParent(r, false);
+
+        // GameManager wakes first, as the scene's script order had it: the others read it.
+        gameManager.transform.SetAsFirstSibling();
+        player.transform.SetAsFirstSibling();
+        root.SetActive(true);
+    }
+
+    /// <summary>
+    /// The world screen: SelectLargeCheckpoint over a pager of two worlds and the Christmas one.
+    /// </summary>
+    static void BuildWorld(GameObject world)
+    {
+        GameObject pagerObj = Ui("SelectLargeCheckpoint", world.transform);
+        GameObject conent = Ui("Conent", pagerObj.transform);
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject item = Ui("world" + (i + 1), conent.transform, typeof(Button));
+            Ui("Image", item.transform);
+            Ui("Text", item.transform);
+            Ui("Label", item.transform);
+        }
+        Ui("Christmas", conent.transform, typeof(Button), typeof(ChristmasManager));
+        SelectLargeCheckpoint select = world.AddComponent<SelectLargeCheckpoint>();
+        select.Drage = pagerObj.AddComponent<FScrollPage.FScrollPage>();
+        Wire(select, 4);
+        Ui("icon", select.Music.transform);
+        Ui("icon", select.SoundEffect.transform);
+    }
+}

@@ -1,0 +1,103 @@
+// Stands in for UnityEngine's Debug, Application, Screen, Resources and the inspector attributes.
+using System;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message) => Console.WriteLine(message);
+        public static void LogFormat(string format, params object[] args) => Console.WriteLine(format, args);
+        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
+        public static void LogError(object message) => Console.WriteLine("Error: " + message);
+        public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
+    }
+
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+
+    public enum SystemLanguage { ChineseSimplified, English }
+
+    public static class Application
+    {
+        static string s_PersistentDataPath, s_StreamingAssetsPath;
+        public static int targetFrameRate { get; set; } = -1;
+        /// <summary>Settable by the host and tests (default: a folder under the temp dir).</summary>
+        public static string persistentDataPath
+        {
+            get { if (s_PersistentDataPath == null) { s_PersistentDataPath = Path.Combine(Path.GetTempPath(), "UnityStandIn"); Directory.CreateDirectory(s_PersistentDataPath); } return s_PersistentDataPath; }
+            set => s_PersistentDataPath = value;
+        }
+        /// <summary>Settable; default: StreamingAssets beside the Resources folder.</summary>
+        public static string streamingAssetsPath
+        {
+            get => s_StreamingAssetsPath ?? Path.Combine(Path.GetDirectoryName(Engine.ResourcesRoot.TrimEnd('/', '\\')), "StreamingAssets");
+            set => s_StreamingAssetsPath = value;
+        }
+        public static string dataPath => Path.GetDirectoryName(Engine.ResourcesRoot.TrimEnd('/', '\\'));
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static bool isMobilePlatform => false;
+        /// <summary>Settable by the host and tests (default English).</summary>
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        /// <summary>Set once Quit() was called (the stand-in does not exit).</summary>
+        public static bool quitRequested { get; internal set; }
+        public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1080;
+        public static int height { get; set; } = 1920;
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            Object asset = LoadAsset(path, systemTypeInstance == typeof(Sprite));
+            return asset != null && systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+        }
+
+        static Object LoadAsset(string path, bool sprite)
+        {
+            if (Engine.s_Prefabs.TryGetValue(path, out var prefab)) return prefab;
+            string key = sprite ? path + "|Sprite" : path;
+            if (Engine.s_Assets.TryGetValue(key, out var cached)) return cached;
+            string dir = Path.Combine(Engine.ResourcesRoot, Path.GetDirectoryName(path) ?? "");
+            string fileName = Path.GetFileName(path);
+            string file = Directory.Exists(dir) ? Directory.GetFiles(dir, fileName + ".*").FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == fileName && !f.EndsWith(".meta")) : null;
+            if (file == null) return null;
+            Object asset;
+            switch (Path.GetExtension(file).ToLowerInvariant())
+            {
+                case ".png": case ".jpg":
+                    if (!sprite) { asset = new Texture2D(100, 100); break; }
+                    var tex = (Texture2D)LoadAsset(path, false);
+                    asset = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+                    break;
+                case ".mat": asset = new Material(); break;
+                case ".ogg": case ".wav": case ".mp3": asset = new AudioClip(); break;
+                case ".prefab":
+                    var go = Engine.NewPrefab(fileName);
+                    go.AddComponent<RectTransform>();
+                    asset = go; break;
+                default: return null;
+            }
+            asset.name = fileName;
+            return Engine.s_Assets[key] = asset;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0, m_Type1, m_Type2;
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+    }
+}

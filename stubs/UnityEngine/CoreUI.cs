@@ -1,0 +1,65 @@
+// Stands in for UnityEngine.UI: Graphic, Image, Text, Selectable, Button, Slider, Navigation, SpriteState (state only, no drawing).
+using System;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : MonoBehaviour
+    {
+        public virtual Color color { get; set; } = Color.white;
+    }
+
+    public abstract class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic
+    {
+        public Sprite sprite { get; set; }
+        public virtual Material material { get; set; }
+    }
+
+    public class Text : MaskableGraphic
+    {
+        public virtual string text { get; set; } = "";
+    }
+
+    public struct Navigation
+    {
+        [Flags] public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+        public Mode mode { get; set; }
+    }
+
+    public struct SpriteState
+    {
+        public Sprite highlightedSprite { get; set; }
+        public Sprite pressedSprite { get; set; }
+        public Sprite selectedSprite { get; set; }
+        public Sprite disabledSprite { get; set; }
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        public Navigation navigation { get; set; } = new Navigation { mode = Navigation.Mode.Automatic };
+        public SpriteState spriteState { get; set; }
+    }
+
+    public class Button : Selectable
+    {
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable] public class SliderEvent : UnityEvent<float> { }
+        float m_Value;
+        public float minValue { get; set; } = 0f;
+        public float maxValue { get; set; } = 1f;
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+        public virtual float value
+        {
+            get => m_Value;
+            set { float v = Mathf.Clamp(value, minValue, maxValue); if (v == m_Value) return; m_Value = v; onValueChanged.Invoke(v); }
+        }
+    }
+}

@@ -1,0 +1,51 @@
+// Stands in for UnityEngine's immediate-mode GUI (GUI, GUILayout, GUIStyle, TextEditor, GUIUtility): headless, nothing is drawn.
+namespace UnityEngine
+{
+    public static class GUI
+    {
+        public static void Label(Rect position, string text, GUIStyle style) { }
+    }
+
+    public static class GUILayout
+    {
+        // stand-in only: the caption of the button a test clicks; the next Button call with it returns true once
+        public static string pressedButton;
+
+        public static void BeginArea(Rect screenRect) { }
+        public static void EndArea() { }
+        public static bool Button(string text)
+        {
+            if (text != pressedButton) return false;
+            pressedButton = null;
+            return true;
+        }
+    }
+
+    public class GUIStyleState
+    {
+        public Texture2D background;
+        public Color textColor;
+    }
+
+    public sealed class GUIStyle
+    {
+        public GUIStyleState normal { get; set; } = new GUIStyleState();
+    }
+
+    public class GUIUtility
+    {
+        public static string systemCopyBuffer { get; set; } = "";
+    }
+
+    public class TextEditor
+    {
+        int m_SelectStart, m_SelectEnd;
+
+        public string text { get; set; } = "";
+        public void SelectAll() { m_SelectStart = 0; m_SelectEnd = text.Length; }
+        public void Copy()
+        {
+            if (m_SelectEnd > m_SelectStart) GUIUtility.systemCopyBuffer = text.Substring(m_SelectStart, m_SelectEnd - m_SelectStart);
+        }
+    }
+}
