@@ -34,6 +34,7 @@ public class bgGroundAdaptive : define
             //再检测背景横向是否也小于屏幕大小
             Vector2 bgScreenSize;
             Vector2 bgScreenSizeed = gameObject.GetComponent<RectTransform>().sizeDelta;
+            bgScreenSizeX = bgScreenSizeed.x;
             float bgScreen_ScreenWI = _scaledScreenSize.x / bgScreenSizeX;
             if (bgScreenSizeX < _scaledScreenSize.x)
             {

@@ -105,11 +105,11 @@ public static class Scenes
             Alert<BeClearedByTheCustoms>(kAlertTypes.BeClearedByTheCustoms),
             Alert<PassBBounced>(kAlertTypes.PassBounced),
             Alert<ScreenShot>(kAlertTypes.ScreenShot),
-            Alert<ChooseLevels>(kAlertTypes.ChooseLevels),
-            Alert<ChooseLevels1>(kAlertTypes.ChooseLevels1),
-            Alert<IntegratedPeripherals>(kAlertTypes.IntegratedPeripherals),
-            Alert<IllustratedHandbook>(kAlertTypes.IllustratedHandbook),
-            Alert<MapBounced>(kAlertTypes.MapBounced),
+            ChooseLevelsPrefab(),
+            ChooseLevels1Prefab(),
+            ShopPanel(),
+            HandbookPanel(),
+            HandbookDetail(),
             Alert<MapBouncedT>(kAlertTypes.MapBouncedT),
             Alert<rebounding>(kAlertTypes.Rebounding),
             Alert<Buy>(kAlertTypes.Buy),
@@ -131,12 +131,160 @@ public static class Scenes
     }
 
     /// <summary>
+    /// The handbook: a pager whose Conent (Pos) holds the first page (Obj), a grid whose first
+    /// child is the inactive entry template.
+    /// </summary>
+    static GameObject HandbookPanel()
+    {
+        GameObject prefab = Alert<IllustratedHandbook>(kAlertTypes.IllustratedHandbook);
+        IllustratedHandbook book = prefab.GetComponent<IllustratedHandbook>();
+        GameObject pager = Ui("Pager", prefab.transform, typeof(FScrollPage.FScrollPage));
+        book.Pos.name = "Conent";
+        book.Pos.transform.SetParent(pager.transform, false);
+        book.Obj.name = "k_1";
+        book.Obj.transform.SetParent(book.Pos.transform, false);
+        HandbookEntry(Ui("Grid", book.Obj.transform).transform).SetActive(false);
+        return prefab;
+    }
+
+    /// <summary>
+    /// A handbook entry: picture "0", marker "2", lock marks "3_1"/"4_1", texts "3_", "4_", "5_",
+    /// "Text" (state) and "Text1" (id).
+    /// </summary>
+    static GameObject HandbookEntry(Transform parent)
+    {
+        GameObject entry = Ui("Entry", parent, typeof(Button));
+        foreach (string name in new[] { "0", "2", "3_1", "4_1" }) Ui(name, entry.transform);
+        foreach (string name in new[] { "3_", "4_", "5_", "Text", "Text1" }) Ui(name, entry.transform, typeof(Text));
+        return entry;
+    }
+
+    /// <summary>
+    /// The handbook's detail popup: its first child is a panel laid out like an entry.
+    /// </summary>
+    static GameObject HandbookDetail()
+    {
+        GameObject prefab = Alert<MapBounced>(kAlertTypes.MapBounced);
+        HandbookEntry(prefab.transform).transform.SetAsFirstSibling();
+        return prefab;
+    }
+
+    /// <summary>
+    /// The skin shop: per kind (hand, meat, person) an inactive item template (Obj) and a pager
+    /// named after the profile field whose Conent (Pos) holds the items and DataNumberConent;
+    /// the two sliders start on, with their "GameObject" mark.
+    /// </summary>
+    static GameObject ShopPanel()
+    {
+        GameObject prefab = Alert<IntegratedPeripherals>(kAlertTypes.IntegratedPeripherals, 3);
+        IntegratedPeripherals shop = prefab.GetComponent<IntegratedPeripherals>();
+        string[] kinds = { "HandDataNumber", "MeatDataNumber", "PersonDataNumber" };
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject pager = Ui(kinds[i], prefab.transform, typeof(FScrollPage.FScrollPage));
+            shop.Pos[i].name = "Conent";
+            shop.Pos[i].transform.SetParent(pager.transform, false);
+            shop.Pos[i].AddComponent<DataNumberConent>();
+            shop.Obj[i].AddComponent<Button>();
+            foreach (string name in new[] { "Image", "Image1" }) Ui(name, shop.Obj[i].transform);
+            foreach (string name in new[] { "name", "price", "Text" }) Ui(name, shop.Obj[i].transform, typeof(Text));
+            shop.Obj[i].SetActive(false);
+        }
+        foreach (Slider slider in new[] { shop.Music, shop.SoundEffect })
+        {
+            slider.value = 1;
+            Ui("GameObject", slider.transform);
+        }
+        return prefab;
+    }
+
+    /// <summary>
+    /// The shop's tutorial purchase (Integrated) on the panel of guidance step 13 (child 8).
+    /// </summary>
+    static void ShopTutorial(Transform guidance)
+    {
+        Wire(guidance.GetChild(8).gameObject.AddComponent<suoding.Integrated>());
+    }
+
+    /// <summary>
+    /// Tutorial panels: step 5's gold card (child 3: text, close mark, a button shown after its move that shows
+    /// the next step), the level-select copy (choosel, child 4), the world-select copy (SelectLarge, child 6)
+    /// and the handbook copy (Illustrated, child 7, its gold text in a frame of its own).
+    /// </summary>
+    static void TutorialPanels(GuidanceManager gm)
+    {
+        Transform gold = gm.transform.GetChild(3);
+        Ui("Text", gold, typeof(Text));
+        Ui("Close", gold).SetActive(false);
+        Button next = gold.gameObject.AddComponent<Button>();
+        next.enabled = false;
+        next.onClick.AddListener(gm.way);
+        Wire(gm.transform.GetChild(4).gameObject.AddComponent<choosel>());
+        Wire(gm.transform.GetChild(6).gameObject.AddComponent<SelectLarge>(), 4);
+        GameObject book = gm.transform.GetChild(7).gameObject;
+        book.AddComponent<Button>();
+        Illustrated illustrated = book.AddComponent<Illustrated>();
+        illustrated.Checkgold = Ui("Checkgold", Ui("Gold", book.transform).transform, typeof(Text)).GetComponent<Text>();
+        Wire(illustrated, 2);
+    }
+
+    /// <summary>
+    /// Level select: the level button template (label "Text", passed marker "Image") lies inactive
+    /// under pos, whose game component clears a page.
+    /// </summary>
+    static GameObject ChooseLevelsPrefab()
+    {
+        GameObject prefab = Alert<ChooseLevels>(kAlertTypes.ChooseLevels);
+        ChooseLevels choose = prefab.GetComponent<ChooseLevels>();
+        choose.pos.AddComponent<game>();
+        LevelButton(choose.obj, choose.pos, "Image");
+        return prefab;
+    }
+
+    /// <summary>
+    /// Christmas level select: the template under pos1 has its label, passed mark "Image", lock
+    /// "Image (1)" and current-level marker "Image (2)".
+    /// </summary>
+    static GameObject ChooseLevels1Prefab()
+    {
+        GameObject prefab = Alert<ChooseLevels1>(kAlertTypes.ChooseLevels1);
+        ChooseLevels1 choose = prefab.GetComponent<ChooseLevels1>();
+        LevelButton(choose.obj, choose.pos1, "Image", "Image (1)", "Image (2)");
+        return prefab;
+    }
+
+    static void LevelButton(GameObject template, GameObject parent, params string[] marks)
+    {
+        template.transform.SetParent(parent.transform, false);
+        template.AddComponent<Button>();
+        Ui("Text", template.transform, typeof(Text));
+        foreach (string mark in marks) Ui(mark, template.transform).SetActive(false);
+        template.SetActive(false);
+    }
+
+    /// <summary>
+    /// Level outcome: the camera stands back from the canvas plane (z -10) so the level is in view,
+    /// the level holder plays the win clip (AudioSource, ToDelete.AC[0]) and the set panel's
+    /// next-level button starts on the normal sprite spS[0].
+    /// </summary>
+    static void LevelOutcome(GameObject camera, LevelManager levelManager, MaskLayer mask, GameManager gmg)
+    {
+        camera.transform.position = new Vector3(0, 0, -10);
+        levelManager.level.AddComponent<AudioSource>();
+        Wire(levelManager.level.GetComponent<ToDelete>(), 1);
+        foreach (GameObject prefab in mask.alertPrefabs)
+            if (prefab.GetComponent<NewSetWay>() != null) prefab.GetComponent<NewSetWay>().TheNextLevel.GetComponent<Image>().sprite = gmg.spS[0];
+    }
+
+    /// <summary>
     /// The splash: nine logo images under LogoUI, which loads Main.
     /// </summary>
     public static void BuildLogo()
     {
         GameObject canvas = Ui("Logo", null);
         Wire(canvas.AddComponent<LogoUI>(), 9);
+        // The logo images start transparent; LogoUI fades them in.
+        foreach (Transform image in canvas.transform) image.GetComponent<Image>().color = new Color(1, 1, 1, 0);
     }
 
     /// <summary>
@@ -177,8 +325,10 @@ public static class Scenes
         GameObject hints = Ui("hints", levelScreen.transform);
         levelManager.hintImages = new[] { Ui("hint0", hints.transform), Ui("hint1", hints.transform) };
         GameObject hints1 = Ui("hints1", levelScreen.transform);
-        levelManager.hintImages1 = new[] { Ui("hint1_0", hints1.transform), Ui("hint1_1", hints1.transform), Ui("hint1_2", hints1.transform) };
+        GameObject hint10 = Ui("hint1_0", hints1.transform), hint11 = Ui("hint1_1", hints1.transform);
+        // MouthMove (level 3) moves images1[2] under its parent's child 2 and back: that child is another one
         Ui("hint1_3", hints1.transform);
+        levelManager.hintImages1 = new[] { hint10, hint11, Ui("hint1_2", hints1.transform) };
         Wire(levelManager, 2);
         levelManager.imageOBJ.SetActive(false);
         world.SetActive(false);
@@ -198,6 +348,8 @@ public static class Scenes
         for (int i = 0; i < 11; i++) Ui("step" + i, guidance.transform).SetActive(false);
         gm.Guidance = new[] { Ui("pointer0", guidance.transform), Ui("pointer1", guidance.transform), Ui("pointer2", guidance.transform) };
         Wire(gm, 3);
+        ShopTutorial(guidance.transform);
+        TutorialPanels(gm);
 
         GameObject gameManager = new GameObject("GameManager", typeof(AudioSource));
         gameManager.transform.SetParent(r, false);
@@ -209,9 +361,10 @@ public static class Scenes
         gmg.Music = gameManager.GetComponent<AudioSource>();
         Wire(gmg, 10);
         gmg.spS = new[] { gmg.spS[0], gmg.spS[1] };
+        LevelOutcome(camera, levelManager, mask.GetComponent<MaskLayer>(), gmg);
 
-        GameObject music = new GameObject("musicManager", typeof(AudioSource), typeof(musicManager));
-        music.transform.SetParent(r, false);
+        // A root object of the scene: DontDestroyOnLoad keeps only root objects across loads.
+        new GameObject("musicManager", typeof(AudioSource), typeof(musicManager));
         new GameObject("advertising", typeof(advertising)).transform.SetParent(r, false);
         new GameObject("TheirAlliesWay", typeof(TheirAlliesWay)).transform.SetParent(r, false);
         new GameObject("ShareSDK", typeof(cn.sharesdk.unity3d.ShareSDK), typeof(ShareDemo)).transform.SetParent(r, false);
@@ -223,7 +376,8 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The world screen: SelectLargeCheckpoint over a pager of two worlds and the Christmas one.
+    /// The world screen: SelectLargeCheckpoint over a pager of two worlds (title Text first, as the
+    /// world click reads it; lock "Image" last) and the Christmas world's button beside it.
     /// </summary>
     static void BuildWorld(GameObject world)
     {
@@ -232,11 +386,12 @@ public static class Scenes
         for (int i = 0; i < 2; i++)
         {
             GameObject item = Ui("world" + (i + 1), conent.transform, typeof(Button));
+            item.transform.localPosition = new Vector3(1080 * i, 0, 0);
+            Ui("Text", item.transform, typeof(Text));
+            Ui("Picture", item.transform);
             Ui("Image", item.transform);
-            Ui("Text", item.transform);
-            Ui("Label", item.transform);
         }
-        Ui("Christmas", conent.transform, typeof(Button), typeof(ChristmasManager));
+        Ui("Christmas", world.transform, typeof(Button), typeof(ChristmasManager));
         SelectLargeCheckpoint select = world.AddComponent<SelectLargeCheckpoint>();
         select.Drage = pagerObj.AddComponent<FScrollPage.FScrollPage>();
         Wire(select, 4);

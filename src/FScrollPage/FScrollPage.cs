@@ -151,6 +151,13 @@ namespace FScrollPage
                 SelectLargeCheckpoint.TheRollingPages = id + 1;
                 SelectLargeCheckpoint.UpdataImage = conent.GetChild(id).gameObject;
             }
+            // The shop's pagers, named after the profile field, hold their kind's selection.
+            switch (name)
+            {
+                case "HandDataNumber": IntegratedPeripherals.HandDataNumberFake = id.ToString(); break;
+                case "MeatDataNumber": IntegratedPeripherals.MeatDataNumberFake = id.ToString(); break;
+                case "PersonDataNumber": IntegratedPeripherals.PersonDataNumberFake = id.ToString(); break;
+            }
             IFScrollItem item = conent.GetChild(id).GetComponent<IFScrollItem>();
             if (item != null)
             {

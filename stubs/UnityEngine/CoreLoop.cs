@@ -155,6 +155,7 @@ namespace UnityEngine
             Resume(ReadyAfterUpdate);
             RunInvokes();
             CallAll("LateUpdate");
+            CallAll("OnGUI");
             for (int i = 0; i < s_DestroyQueue.Count; i++)
                 if (s_DestroyQueue[i].at <= s_Time + 1e-6) { var o = s_DestroyQueue[i].obj; s_DestroyQueue.RemoveAt(i--); DestroyNow(o); }
             RunScenes();
@@ -260,7 +261,8 @@ namespace UnityEngine
         {
             var m = FindMethod(mb.GetType(), method, value);
             if (m == null) return false;
-            Invoke(m, mb, m.GetParameters().Length == 0 ? null : new[] { value });
+            // a message that is a coroutine (OnMouseDown, OnTriggerEnter2D ...) is started as one, as Unity does
+            if (Invoke(m, mb, m.GetParameters().Length == 0 ? null : new[] { value }) is IEnumerator routine) StartCoroutine(mb, routine, null);
             return true;
         }
         static object Invoke(MethodInfo m, object target, object[] args)

@@ -3,7 +3,11 @@ namespace UnityEngine
 {
     public static class GUI
     {
-        public static void Label(Rect position, string text, GUIStyle style) { }
+        // stand-in only: the text and colour of the last label drawn
+        public static string drawnLabel;
+        public static Color drawnLabelColor;
+
+        public static void Label(Rect position, string text, GUIStyle style) { drawnLabel = text; drawnLabelColor = style.normal.textColor; }
     }
 
     public static class GUILayout
