@@ -10,7 +10,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, OutQuad, InOutBack }
+    public enum Ease { Linear, OutQuad, InOutBack }
 
     public enum RotateMode { Fast, LocalAxisAdd }
 
@@ -26,7 +26,6 @@ namespace DG.Tweening
         internal bool started;
         internal float elapsed;
         internal int completedLoops;
-        internal Sequence owner;
 
         // True once the object the tween drives has been destroyed.
         internal abstract bool TargetGone { get; }
@@ -93,7 +92,6 @@ namespace DG.Tweening
         internal void Append(Tween t)
         {
             DOTween.tweens.Remove(t);
-            t.owner = this;
             items.Add(new KeyValuePair<float, Tween>(duration, t));
             duration += t.duration;
         }

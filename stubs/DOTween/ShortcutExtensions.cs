@@ -20,42 +20,32 @@ namespace DG.Tweening
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return new Tweener(target, duration, () =>
-            {
-                float from = target.position.x;
-                return e =>
-                {
-                    Vector3 p = target.position;
-                    p.x = Snap(from + (endValue - from) * e, snapping);
-                    target.position = p;
-                };
-            });
+            return MoveAxis(target, false, 0, endValue, duration, snapping);
         }
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return new Tweener(target, duration, () =>
-            {
-                float from = target.localPosition.x;
-                return e =>
-                {
-                    Vector3 p = target.localPosition;
-                    p.x = Snap(from + (endValue - from) * e, snapping);
-                    target.localPosition = p;
-                };
-            });
+            return MoveAxis(target, true, 0, endValue, duration, snapping);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
+            return MoveAxis(target, true, 1, endValue, duration, snapping);
+        }
+
+        // Moves one axis (0 x, 1 y) of the world or local position.
+        static Tweener MoveAxis(Transform target, bool local, int axis, float endValue, float duration, bool snapping)
+        {
             return new Tweener(target, duration, () =>
             {
-                float from = target.localPosition.y;
+                Vector3 start = local ? target.localPosition : target.position;
+                float from = axis == 0 ? start.x : start.y;
                 return e =>
                 {
-                    Vector3 p = target.localPosition;
-                    p.y = Snap(from + (endValue - from) * e, snapping);
-                    target.localPosition = p;
+                    Vector3 p = local ? target.localPosition : target.position;
+                    float v = Snap(from + (endValue - from) * e, snapping);
+                    if (axis == 0) p.x = v; else p.y = v;
+                    if (local) target.localPosition = p; else target.position = p;
                 };
             });
         }

@@ -1,6 +1,7 @@
 // Stands in for MiniJSON (the Hashtable/ArrayList JSON helper): objects decode to Hashtable,
 // arrays to ArrayList, integers to long, other numbers to double; invalid JSON decodes to null.
 // Works over Newtonsoft.Json.
+using System;
 using System.Collections;
 using System.IO;
 using Newtonsoft.Json;
@@ -9,6 +10,19 @@ using Newtonsoft.Json.Linq;
 public class MiniJSON
 {
     public static object jsonDecode(string json)
+    {
+        return decode(json, () => new Hashtable(), () => new ArrayList());
+    }
+
+    public static string jsonEncode(object json)
+    {
+        return JsonConvert.SerializeObject(json);
+    }
+
+    /// <summary>
+    /// Parses JSON into the given kinds of objects and arrays (boJson uses its own).
+    /// </summary>
+    internal static object decode(string json, Func<IDictionary> newObject, Func<IList> newArray)
     {
         if (json == null)
         {
@@ -23,7 +37,7 @@ public class MiniJSON
             {
                 return null;
             }
-            return toObject(token);
+            return toObject(token, newObject, newArray);
         }
         catch (JsonReaderException)
         {
@@ -31,27 +45,22 @@ public class MiniJSON
         }
     }
 
-    public static string jsonEncode(object json)
-    {
-        return JsonConvert.SerializeObject(json);
-    }
-
-    static object toObject(JToken token)
+    static object toObject(JToken token, Func<IDictionary> newObject, Func<IList> newArray)
     {
         switch (token.Type)
         {
             case JTokenType.Object:
-                Hashtable table = new Hashtable();
+                IDictionary table = newObject();
                 foreach (JProperty property in ((JObject)token).Properties())
                 {
-                    table[property.Name] = toObject(property.Value);
+                    table[property.Name] = toObject(property.Value, newObject, newArray);
                 }
                 return table;
             case JTokenType.Array:
-                ArrayList array = new ArrayList();
+                IList array = newArray();
                 foreach (JToken item in (JArray)token)
                 {
-                    array.Add(toObject(item));
+                    array.Add(toObject(item, newObject, newArray));
                 }
                 return array;
             default:

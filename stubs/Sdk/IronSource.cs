@@ -91,26 +91,14 @@ public class IronSourceEvents
 
 public class IronSourcePlacement
 {
-    private string rewardName;
-    private int rewardAmount;
-    private string placementName;
-
     public IronSourcePlacement(string placementName, string rewardName, int rewardAmount)
     {
-        this.placementName = placementName;
-        this.rewardName = rewardName;
-        this.rewardAmount = rewardAmount;
     }
 }
 
 public class IronSourceError
 {
-    private string description;
-    private int code;
-
     public IronSourceError(int errorCode, string errorDescription)
     {
-        code = errorCode;
-        description = errorDescription;
     }
 }

@@ -18,24 +18,10 @@ namespace UnityEngine
         internal List<Engine.InvokeEntry> m_Invokes = new List<Engine.InvokeEntry>();
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = Engine.FindMethod(GetType(), methodName, null);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { null });
-            return Engine.StartCoroutine(this, routine, methodName);
-        }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in m_Coroutines.ToArray()) if (c.m_Routine == routine) Engine.Stop(c); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) Engine.Stop(routine); }
         public void StopCoroutine(string methodName) { foreach (var c in m_Coroutines.ToArray()) if (c.m_MethodName == methodName) Engine.Stop(c); }
-        public void StopAllCoroutines() { foreach (var c in m_Coroutines.ToArray()) Engine.Stop(c); }
 
         public void Invoke(string methodName, float time) => m_Invokes.Add(new Engine.InvokeEntry { name = methodName, at = Engine.s_Time + time, rate = -1 });
         public void InvokeRepeating(string methodName, float time, float repeatRate) => m_Invokes.Add(new Engine.InvokeEntry { name = methodName, at = Engine.s_Time + time, rate = repeatRate });
-        public void CancelInvoke() => m_Invokes.Clear();
-        public void CancelInvoke(string methodName) => m_Invokes.RemoveAll(i => i.name == methodName);
-        public bool IsInvoking() => m_Invokes.Count > 0;
-        public bool IsInvoking(string methodName) => m_Invokes.Any(i => i.name == methodName);
     }
 
     public class YieldInstruction { }
@@ -67,9 +53,7 @@ namespace UnityEngine
     {
         public static float time => (float)Engine.s_Time;
         public static float deltaTime => Engine.s_InFixed ? fixedDeltaTime : Engine.s_DeltaTime;
-        public static float realtimeSinceStartup => (float)Engine.s_RealTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount => Engine.s_Frame;
     }
 
     /// <summary>The host's side of the stand-in (not a Unity type): advances simulated frames and holds registries.</summary>
@@ -77,7 +61,7 @@ namespace UnityEngine
     {
         internal sealed class InvokeEntry { public string name; public double at; public float rate; }
 
-        internal static double s_Time, s_RealTime, s_FixedAcc;
+        internal static double s_Time, s_FixedAcc;
         internal static float s_DeltaTime;
         internal static int s_Frame, s_UpdateStamp, s_Suspend;
         internal static bool s_InFixed;
@@ -119,11 +103,10 @@ namespace UnityEngine
             s_Objects.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_DestroyQueue.Clear();
             s_Scenes.Clear(); s_Prefabs.Clear(); s_Assets.Clear(); s_SceneOps.Clear(); Exceptions.Clear();
             s_ActiveScene = ""; s_PendingScene = null;
-            s_Time = s_RealTime = s_FixedAcc = 0; s_DeltaTime = 0; s_Frame = 0; s_InFixed = false;
+            s_Time = s_FixedAcc = 0; s_DeltaTime = 0; s_Frame = 0; s_InFixed = false;
             Time.fixedDeltaTime = 0.02f;
             Random.Reset();
             Input.ResetForEngine();
-            Application.quitRequested = false;
         }
 
         public static void RunFor(float seconds, float dt = 1f / 60f)
@@ -137,7 +120,6 @@ namespace UnityEngine
             s_Frame++;
             s_DeltaTime = dt;
             s_Time += s_DeltaTime;
-            s_RealTime += dt;
             RunStarts();
             s_FixedAcc += s_DeltaTime;
             while (s_FixedAcc >= Time.fixedDeltaTime - 1e-6)
@@ -237,7 +219,7 @@ namespace UnityEngine
                 m = t.GetMethods(Flags).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0);
             return s_Methods[(type, name)] = m;
         }
-        // a method callable with `value` (or with no argument), as SendMessage/StartCoroutine(string) pick it
+        // a method callable with `value` (or with no argument), as SendMessage picks it
         internal static MethodInfo FindMethod(Type type, string name, object value)
         {
             for (Type t = type; t != null; t = t.BaseType)

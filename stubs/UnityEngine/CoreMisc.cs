@@ -8,13 +8,9 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogFormat(string format, params object[] args) => Console.WriteLine(format, args);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
     }
-
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 
     public enum SystemLanguage { ChineseSimplified, English }
 
@@ -34,14 +30,9 @@ namespace UnityEngine
             get => s_StreamingAssetsPath ?? Path.Combine(Path.GetDirectoryName(Engine.ResourcesRoot.TrimEnd('/', '\\')), "StreamingAssets");
             set => s_StreamingAssetsPath = value;
         }
-        public static string dataPath => Path.GetDirectoryName(Engine.ResourcesRoot.TrimEnd('/', '\\'));
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isMobilePlatform => false;
         /// <summary>Settable by the host and tests (default English).</summary>
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-        /// <summary>Set once Quit() was called (the stand-in does not exit).</summary>
-        public static bool quitRequested { get; internal set; }
-        public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
+        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     public static class Screen
@@ -90,14 +81,13 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
 }

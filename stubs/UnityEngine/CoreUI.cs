@@ -14,7 +14,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
-        public virtual Material material { get; set; }
     }
 
     public class Text : MaskableGraphic
@@ -24,16 +23,13 @@ namespace UnityEngine.UI
 
     public struct Navigation
     {
-        [Flags] public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+        [Flags] public enum Mode { None = 0, Automatic = 3 }
         public Mode mode { get; set; }
     }
 
     public struct SpriteState
     {
         public Sprite highlightedSprite { get; set; }
-        public Sprite pressedSprite { get; set; }
-        public Sprite selectedSprite { get; set; }
-        public Sprite disabledSprite { get; set; }
     }
 
     public class Selectable : MonoBehaviour

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { throw OffAndroid(className); }
         internal AndroidJavaObject() { }
         internal static Exception OffAndroid(string className) => new Exception("JNI: " + className + " is only available on Android");
 

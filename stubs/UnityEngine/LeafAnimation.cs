@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public class RuntimeAnimatorController : Object
     {
-        // stand-in only: Unity makes controllers as assets; the host and tests make them here
-        public RuntimeAnimatorController() { }
     }
 
     public class Animator : Behaviour

@@ -30,9 +30,6 @@ namespace UnityEngine.Audio
     {
         readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 
-        // stand-in only: Unity makes mixers as assets; the host and tests make them here
-        public AudioMixer() { }
-
         public bool SetFloat(string name, float value) { m_Floats[name] = value; return true; }
         public bool GetFloat(string name, out float value) => m_Floats.TryGetValue(name, out value);
     }
