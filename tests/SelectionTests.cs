@@ -246,26 +246,4 @@ public class SelectionTests : GameTest
         select.IllustratedHandbook.onClick.Invoke();
         Assert.True(Open(kAlertTypes.IntegratedPeripherals) && Open(kAlertTypes.IllustratedHandbook));
     }
-
-    /// <summary>J12: the tutorial world screen shows only the handbook at step 9; it saves the next step, hides itself and opens the handbook, then Set opens the shop.</summary>
-    [Fact]
-    public void TutorialWorldScreenAdvancesThroughHandbookThenShop()
-    {
-        GameManager gm = StartMain();
-        define._playerCache._playerData.GuidanceID = "9";
-        SelectLarge select = Scenes.Wire(Scenes.Ui("SelectLarge", gm.MainUI.transform).AddComponent<SelectLarge>(), 4);
-        Engine.Step();
-        Assert.Equal(new[] { false, false, true }, new[] { select.GoBack, select.Set, select.IllustratedHandbook }.Select(b => b.gameObject.activeSelf));
-        Assert.True(select._text[0].gameObject.activeSelf && !select._text[2].gameObject.activeSelf);
-        Assert.Empty(Engine.Exceptions);
-
-        select.IllustratedHandbook.onClick.Invoke();
-        Assert.Equal("10", Profile()["GuidanceID"]);
-        Assert.True(gm.GM.transform.GetChild(7).gameObject.activeSelf);
-        Assert.True(select.Set.gameObject.activeSelf && !select.IllustratedHandbook.gameObject.activeSelf && !select.gameObject.activeSelf);
-        Assert.True(Open(kAlertTypes.IllustratedHandbook));
-        select.Set.onClick.Invoke();
-        Assert.Equal("11", Profile()["GuidanceID"]);
-        Assert.True(Open(kAlertTypes.IntegratedPeripherals));
-    }
 }

@@ -129,7 +129,7 @@ public class ShopTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J15: the tutorial purchase advances the step, spends the purse, owns item 2, reopens the shop and unlocks entry 0.
+    /// J15, J16 (Integrated): the tutorial purchase advances the step, spends the purse, owns item 2, reopens the shop and unlocks entry 0.
     [Fact]
     public void TutorialPurchaseGivesItemAndUnlocksEntry()
     {

@@ -118,7 +118,7 @@ public class TutorialTests : LevelTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact] // J16 screen copies: choosel, SelectLarge, Illustrated and Integrated each save the next step and show its panel
+    [Fact] // J16 screen copies: choosel, SelectLarge and Illustrated each save the next step and show its panel
     public void ScreenCopiesAdvanceTheLaterSteps()
     {
         GameManager gm = StartMain();
@@ -158,11 +158,6 @@ public class TutorialTests : LevelTest
         Engine.RunFor(1f);
         Assert.Equal("13", Saved()["GuidanceID"]);
         Assert.NotNull(Object.FindObjectOfType<IntegratedPeripherals>());
-        steps.GetComponentInChildren<suoding.Integrated>().Buy.onClick.Invoke();
-        Engine.Step();
-        Assert.Equal("14", Saved()["GuidanceID"]);
-        Assert.True((bool)Saved()["Guidance"]);
-        Assert.Equal("2", ((string[])Query("SELECT * FROM publicmaterials WHERE id=2")[0])[3]);
         Assert.Empty(Engine.Exceptions);
     }
 }
