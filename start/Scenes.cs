@@ -385,7 +385,7 @@ public static class Scenes
         GameObject conent = Ui("Conent", pagerObj.transform);
         for (int i = 0; i < 2; i++)
         {
-            GameObject item = Ui("world" + (i + 1), conent.transform, typeof(Button));
+            GameObject item = Ui("world" + (i + 1), conent.transform, typeof(Button), typeof(FScrollPage.FScrollItem));
             item.transform.localPosition = new Vector3(1080 * i, 0, 0);
             Ui("Text", item.transform, typeof(Text));
             Ui("Picture", item.transform);

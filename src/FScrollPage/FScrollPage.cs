@@ -6,8 +6,8 @@ namespace FScrollPage
 {
     /// <summary>
     /// Pager over the children of its child "Conent": it moves Conent so that one item sits at the
-    /// pager's origin and tells the items through IFScrollItem. On the world screen it also keeps
-    /// SelectLargeCheckpoint.TheRollingPages (settled item + 1) and UpdataImage (that item) current.
+    /// pager's origin and tells the items through IFScrollItem (the world screen's FScrollItem keeps
+    /// SelectLargeCheckpoint.TheRollingPages and UpdataImage current).
     /// </summary>
     public class FScrollPage : MonoBehaviour
     {
@@ -144,13 +144,6 @@ namespace FScrollPage
 
         void Settle(int id)
         {
-            // Only the world screen's pager reports to it; the shop and handbook pagers open over
-            // that screen and must not move its page.
-            if (GetComponentInParent<SelectLargeCheckpoint>() != null)
-            {
-                SelectLargeCheckpoint.TheRollingPages = id + 1;
-                SelectLargeCheckpoint.UpdataImage = conent.GetChild(id).gameObject;
-            }
             // The shop's pagers, named after the profile field, hold their kind's selection.
             switch (name)
             {
