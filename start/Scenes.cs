@@ -263,13 +263,11 @@ public static class Scenes
     }
 
     /// <summary>
-    /// Level outcome: the camera stands back from the canvas plane (z -10) so the level is in view,
-    /// the level holder plays the win clip (AudioSource, ToDelete.AC[0]) and the set panel's
+    /// Level outcome: the level holder plays the win clip (AudioSource, ToDelete.AC[0]) and the set panel's
     /// next-level button starts on the normal sprite spS[0].
     /// </summary>
-    static void LevelOutcome(GameObject camera, LevelManager levelManager, MaskLayer mask, GameManager gmg)
+    static void LevelOutcome(LevelManager levelManager, MaskLayer mask, GameManager gmg)
     {
-        camera.transform.position = new Vector3(0, 0, -10);
         levelManager.level.AddComponent<AudioSource>();
         Wire(levelManager.level.GetComponent<ToDelete>(), 1);
         foreach (GameObject prefab in mask.alertPrefabs)
@@ -298,6 +296,8 @@ public static class Scenes
         Transform r = root.transform;
 
         GameObject camera = new GameObject("Main Camera", typeof(Camera));
+        // The camera stands back from the canvas plane (z -10), as Unity places it, so the level is in view.
+        camera.transform.position = new Vector3(0, 0, -10);
         camera.tag = "MainCamera";
         camera.transform.SetParent(r, false);
 
@@ -361,7 +361,7 @@ public static class Scenes
         gmg.Music = gameManager.GetComponent<AudioSource>();
         Wire(gmg, 10);
         gmg.spS = new[] { gmg.spS[0], gmg.spS[1] };
-        LevelOutcome(camera, levelManager, mask.GetComponent<MaskLayer>(), gmg);
+        LevelOutcome(levelManager, mask.GetComponent<MaskLayer>(), gmg);
 
         // A root object of the scene: DontDestroyOnLoad keeps only root objects across loads.
         new GameObject("musicManager", typeof(AudioSource), typeof(musicManager));
