@@ -304,6 +304,9 @@ public static class Scenes
         GameObject player = new GameObject("Player", typeof(PlayerCache), typeof(PlayerCore));
         player.transform.SetParent(r, false);
 
+        // The analytics account is made before MainUIManager starts: a returning player's level opens from its Start.
+        new GameObject("TheirAlliesWay", typeof(TheirAlliesWay)).transform.SetParent(r, false);
+
         GameObject mainUI = Ui("MainUI", r, typeof(dbAccess), typeof(MapEvent), typeof(MainUIManager));
         mainUI.GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 1920);
         MainUIManager manager = mainUI.GetComponent<MainUIManager>();
@@ -366,7 +369,6 @@ public static class Scenes
         // A root object of the scene: DontDestroyOnLoad keeps only root objects across loads.
         new GameObject("musicManager", typeof(AudioSource), typeof(musicManager));
         new GameObject("advertising", typeof(advertising)).transform.SetParent(r, false);
-        new GameObject("TheirAlliesWay", typeof(TheirAlliesWay)).transform.SetParent(r, false);
         new GameObject("ShareSDK", typeof(cn.sharesdk.unity3d.ShareSDK), typeof(ShareDemo)).transform.SetParent(r, false);
 
         // GameManager wakes first, as the scene's script order had it: the others read it.

@@ -25,13 +25,21 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        Engine.Reset();
-        foreach ((FieldInfo field, object value) in Statics) field.SetValue(null, value);
+        Relaunch();
         IronSource.Reset(); IronSourceEvents.Reset(); Together.TGSDK.Reset(); TalkingDataGA.Reset(); TDGAAccount.Reset();
         TDGAMission.Reset(); Umeng.Analytics.Reset(); cn.sharesdk.unity3d.ShareSDK.Reset(); Branch.Reset();
         Directory.CreateDirectory(SaveFolder);
         Application.persistentDataPath = SaveFolder;
         Application.systemLanguage = SystemLanguage.English;
+    }
+
+    /// <summary>
+    /// An empty engine and the game's statics at their launch values, as a new process has them.
+    /// </summary>
+    protected static void Relaunch()
+    {
+        Engine.Reset();
+        foreach ((FieldInfo field, object value) in Statics) field.SetValue(null, value);
     }
 
     /// <summary>

@@ -101,7 +101,7 @@ public class MainFlowTests : GameTest
         StartMain();
         define._playerCache._playerData.MinorCheckpointRecordName = "7";
         define._playerCore.saveProfile();
-        Engine.Reset();
+        Relaunch();
         StartMain();
         Assert.Equal(new[] { false, false, false, true }, Screens);
         Assert.Equal(new[] { "7" }, Levels);
