@@ -111,11 +111,21 @@ public static class Scenes
             HandbookPanel(),
             HandbookDetail(),
             Alert<MapBouncedT>(kAlertTypes.MapBouncedT),
-            Alert<rebounding>(kAlertTypes.Rebounding),
+            ReboundingPrefab(),
             Alert<Buy>(kAlertTypes.Buy),
             Alert<promptDialogBox>(kAlertTypes.promptDialogBox),
             Alert<LoadingAlert>(kAlertTypes.loding),
         };
+    }
+
+    /// <summary>
+    /// The handbook unlock popup: its close button calls way.
+    /// </summary>
+    static GameObject ReboundingPrefab()
+    {
+        GameObject prefab = Alert<rebounding>(kAlertTypes.Rebounding);
+        Ui("Close", prefab.transform, typeof(Button)).GetComponent<Button>().onClick.AddPersistentListener(prefab.GetComponent<rebounding>(), "way");
+        return prefab;
     }
 
     /// <summary>
@@ -132,7 +142,7 @@ public static class Scenes
 
     /// <summary>
     /// The handbook: a pager whose Conent (Pos) holds the first page (Obj), a grid whose first
-    /// child is the inactive entry template.
+    /// child is the inactive entry template, which calls pop_up with itself.
     /// </summary>
     static GameObject HandbookPanel()
     {
@@ -143,7 +153,9 @@ public static class Scenes
         book.Pos.transform.SetParent(pager.transform, false);
         book.Obj.name = "k_1";
         book.Obj.transform.SetParent(book.Pos.transform, false);
-        HandbookEntry(Ui("Grid", book.Obj.transform).transform).SetActive(false);
+        GameObject entry = HandbookEntry(Ui("Grid", book.Obj.transform).transform);
+        entry.GetComponent<Button>().onClick.AddPersistentListener(book, "pop_up", entry);
+        entry.SetActive(false);
         return prefab;
     }
 
@@ -172,7 +184,7 @@ public static class Scenes
     /// <summary>
     /// The skin shop: per kind (hand, meat, person) an inactive item template (Obj) and a pager
     /// named after the profile field whose Conent (Pos) holds the items and DataNumberConent;
-    /// the two sliders start on, with their "GameObject" mark.
+    /// an item calls way with itself. The two sliders start on, with their "GameObject" mark, and call OnValue.
     /// </summary>
     static GameObject ShopPanel()
     {
@@ -185,7 +197,7 @@ public static class Scenes
             shop.Pos[i].name = "Conent";
             shop.Pos[i].transform.SetParent(pager.transform, false);
             shop.Pos[i].AddComponent<DataNumberConent>();
-            shop.Obj[i].AddComponent<Button>();
+            shop.Obj[i].AddComponent<Button>().onClick.AddPersistentListener(shop, "way", shop.Obj[i]);
             foreach (string name in new[] { "Image", "Image1" }) Ui(name, shop.Obj[i].transform);
             foreach (string name in new[] { "name", "price", "Text" }) Ui(name, shop.Obj[i].transform, typeof(Text));
             shop.Obj[i].SetActive(false);
@@ -194,6 +206,7 @@ public static class Scenes
         {
             slider.value = 1;
             Ui("GameObject", slider.transform);
+            slider.onValueChanged.AddPersistentListener(shop, "OnValue", slider);
         }
         return prefab;
     }
@@ -230,7 +243,7 @@ public static class Scenes
 
     /// <summary>
     /// Level select: the level button template (label "Text", passed marker "Image") lies inactive
-    /// under pos, whose game component clears a page.
+    /// under pos, whose game component clears a page; a level button calls testWay.way1 with its label.
     /// </summary>
     static GameObject ChooseLevelsPrefab()
     {
@@ -238,6 +251,7 @@ public static class Scenes
         ChooseLevels choose = prefab.GetComponent<ChooseLevels>();
         choose.pos.AddComponent<game>();
         LevelButton(choose.obj, choose.pos, "Image");
+        choose.obj.GetComponent<Button>().onClick.AddPersistentListener(prefab.AddComponent<testWay>(), "way1", choose.obj.transform.Find("Text").GetComponent<Text>());
         return prefab;
     }
 

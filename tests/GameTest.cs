@@ -53,6 +53,11 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
+    /// A press on the button of this object, as the player's tap gives it.
+    /// </summary>
+    protected static void Press(Component target) => target.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
+    /// <summary>
     /// Rows of a query on the game's database.
     /// </summary>
     protected static System.Collections.ArrayList Query(string sql)

@@ -98,11 +98,10 @@ public class SelectionTests : GameTest
             Assert.Equal(page, Labels(choose.pos));
         }
 
-        testWay way = Scenes.Ui("testWay", choose.transform, typeof(testWay)).GetComponent<testWay>();
         Text other = Scenes.Ui("other", choose.transform, typeof(Text)).GetComponent<Text>();
         other.text = "LV";
-        way.way1(Items(choose.pos)[3].Find("Text").GetComponent<Text>());
-        way.way1(other);
+        Press(Items(choose.pos)[3]);
+        choose.GetComponent<testWay>().way1(other);
         Engine.Step();
         Assert.True(Open(kAlertTypes.ChooseLevels));
         Assert.Equal(0, LevelRoot().childCount);
@@ -114,13 +113,12 @@ public class SelectionTests : GameTest
 
         define._maskLayer.ShowOnlyAlert(kAlertTypes.ChooseLevels);
         Engine.Step();
-        choose = Alert<ChooseLevels>();
-        way = Scenes.Ui("testWay", choose.transform, typeof(testWay)).GetComponent<testWay>();
-        way.way1(Items(choose.pos)[1].Find("Text").GetComponent<Text>());
+        Press(Items(Alert<ChooseLevels>().pos)[1]);
         Engine.Step();
         Assert.Equal("2", MainUIManager.MinorCheckpointRecord);
         Assert.Equal("2", LevelRoot().GetChild(0).name);
         Assert.False(Open(kAlertTypes.ChooseLevels));
+        Assert.True(Open(kAlertTypes.ArticleLevel));
         Assert.Empty(Engine.Exceptions);
     }
 

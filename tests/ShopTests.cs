@@ -21,7 +21,7 @@ public class ShopTests : GameTest
 
     SaveDataPlayer Restart()
     {
-        Engine.Reset();
+        Relaunch();
         StartMain();
         return Profile;
     }
@@ -39,7 +39,7 @@ public class ShopTests : GameTest
         Assert.False(owned.GetComponent<Button>().enabled || owned.transform.Find("Image1").gameObject.activeSelf);
         Assert.True(hand2.GetComponent<Button>().enabled && hand2.transform.Find("Image1").gameObject.activeSelf);
         Pager(shop, 0).MoveToItemID(1);
-        shop.way(hand2);
+        Press(hand2.transform);
         Engine.RunFor(0.5f);
         Buy buy = Object.FindObjectOfType<Buy>();
         Assert.Equal("100$", buy.TextDataS[1].text);
@@ -62,7 +62,7 @@ public class ShopTests : GameTest
         StartMain();
         Profile.Checkgold = 99;
         IntegratedPeripherals shop = OpenShop();
-        shop.way(shop.Pos[1].transform.GetChild(1).gameObject);
+        Press(shop.Pos[1].transform.GetChild(1));
         Engine.Step();
         Buy buy = Object.FindObjectOfType<Buy>();
         Assert.False(buy.shut.enabled);
@@ -107,20 +107,17 @@ public class ShopTests : GameTest
         GameManager gm = StartMain();
         IntegratedPeripherals shop = OpenShop();
         shop.Music.value = 0;
-        shop.OnValue(shop.Music);
         Assert.False(shop.Music.transform.Find("GameObject").gameObject.activeSelf);
         gm.BGMMusic.GetFloat("VolumeMaster", out float music);
         Assert.Equal(-100, music);
         shop.Music.value = 1;
-        shop.OnValue(shop.Music);
         Assert.False(Profile.isMusic);
         Engine.RunFor(0.4f);
-        shop.OnValue(shop.Music);
+        shop.Music.value = 0.9f;
         gm.BGMMusic.GetFloat("VolumeMaster", out music);
         Assert.Equal(0, music);
         Assert.True(shop.Music.transform.Find("GameObject").gameObject.activeSelf);
         shop.SoundEffect.value = 0.5f;
-        shop.OnValue(shop.SoundEffect);
         gm.BGMMixer.GetFloat("VolumeMaster", out float sound);
         Assert.Equal(-100, sound);
         Assert.Equal(0, shop.SoundEffect.value);

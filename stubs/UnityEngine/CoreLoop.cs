@@ -474,7 +474,8 @@ namespace UnityEngine
         static bool IsEngineBase(Type t) => t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(object);
 
         // serialized-style copy: values, strings, Object references (remapped into the clone), arrays, List<T> and
-        // [Serializable] classes are copied; UnityEvents and other references (dictionaries, delegates) stay as constructed.
+        // [Serializable] classes are copied; a UnityEvent keeps its persistent calls (remapped) and drops its runtime
+        // listeners; other references (dictionaries, delegates) stay as constructed.
         static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
         {
             for (Type t = src.GetType(); !IsEngineBase(t); t = t.BaseType)
@@ -485,14 +486,24 @@ namespace UnityEngine
                 }
         }
 
+        // an Object inside the copied tree is its copy; one outside it stays as it is
+        static Object Remapped(Object o, Dictionary<object, object> map) => (object)o != null && map.TryGetValue(o, out var m) ? (Object)m : o;
+
         static bool TryCopy(object v, Type declared, Dictionary<object, object> map, int depth, out object result)
         {
             result = v;
             if (v == null) return !typeof(UnityEventBase).IsAssignableFrom(declared);
             Type vt = v.GetType();
-            if (v is Object o) { if (map.TryGetValue(o, out var m)) result = m; return true; }
+            if (v is Object o) { result = Remapped(o, map); return true; }
             if (vt.IsValueType || v is string) return true;
-            if (v is UnityEventBase || v is Delegate || depth > 8) return false;
+            if (v is UnityEventBase ev)
+            {
+                var ne = (UnityEventBase)Activator.CreateInstance(vt, true);
+                foreach (var (target, method, argument) in ev.m_PersistentCalls)
+                    ne.AddPersistentListener(Remapped(target, map), method, Remapped(argument, map));
+                result = ne; return true;
+            }
+            if (v is Delegate || depth > 8) return false;
             if (v is Array arr)
             {
                 var na = Array.CreateInstance(vt.GetElementType(), arr.Length);
