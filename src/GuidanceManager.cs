@@ -12,7 +12,7 @@ public class GuidanceManager : define
     public Transform GuidancePos;
     private void Start()
     {
-
+        if (!_playerCache._playerData.Guidance) way();
     }
     private void Update()
     {

@@ -321,7 +321,7 @@ public static class Scenes
         // The analytics account is made before MainUIManager starts: a returning player's level opens from its Start.
         new GameObject("TheirAlliesWay", typeof(TheirAlliesWay)).transform.SetParent(r, false);
 
-        GameObject mainUI = Ui("MainUI", r, typeof(dbAccess), typeof(MapEvent), typeof(MainUIManager));
+        GameObject mainUI = Ui("MainUI", r, typeof(dbAccess), typeof(MapEvent), typeof(MainUIManager), typeof(test5sqlite));
         mainUI.GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 1920);
         MainUIManager manager = mainUI.GetComponent<MainUIManager>();
 
@@ -364,6 +364,7 @@ public static class Scenes
         GuidanceManager gm = guidance.AddComponent<GuidanceManager>();
         for (int i = 0; i < 11; i++) Ui("step" + i, guidance.transform).SetActive(false);
         gm.Guidance = new[] { Ui("pointer0", guidance.transform), Ui("pointer1", guidance.transform), Ui("pointer2", guidance.transform) };
+        foreach (GameObject pointer in gm.Guidance) pointer.SetActive(false);
         Wire(gm, 3);
         ShopTutorial(guidance.transform);
         TutorialPanels(gm);
@@ -380,15 +381,21 @@ public static class Scenes
         gmg.spS = new[] { gmg.spS[0], gmg.spS[1] };
         LevelOutcome(levelManager, mask.GetComponent<MaskLayer>(), gmg);
 
-        // A root object of the scene: DontDestroyOnLoad keeps only root objects across loads.
-        new GameObject("musicManager", typeof(AudioSource), typeof(musicManager));
+        // A root object of the scene: DontDestroyOnLoad keeps only root objects across loads. Its source holds
+        // music_0 and plays on awake, so it wakes with the scene.
+        GameObject music = new GameObject("musicManager");
+        music.SetActive(false);
+        music.AddComponent<AudioSource>().clip = (AudioClip)Resources.Load("Audios/Music/music_0");
+        music.AddComponent<musicManager>();
         new GameObject("advertising", typeof(advertising)).transform.SetParent(r, false);
         new GameObject("ShareSDK", typeof(cn.sharesdk.unity3d.ShareSDK), typeof(ShareDemo)).transform.SetParent(r, false);
+        new GameObject("Spin", typeof(Spin)).transform.SetParent(r, false);
 
         // GameManager wakes first, as the scene's script order had it: the others read it.
         gameManager.transform.SetAsFirstSibling();
         player.transform.SetAsFirstSibling();
         root.SetActive(true);
+        music.SetActive(true);
     }
 
     /// <summary>

@@ -396,12 +396,11 @@ public class EffectsTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Spin starts the deep-link session and prints its outcome.
+    // The scene's Spin starts the deep-link session and prints its outcome.
     [Fact]
     public void SpinStartsTheDeepLinkSession()
     {
-        Ui("spin", null, typeof(Spin));
-        Engine.Step();
+        StartMain();
         Assert.Equal(new[] { "initSession" }, Branch.Calls);
         TextWriter console = Console.Out, output = new StringWriter();
         Console.SetOut(output);

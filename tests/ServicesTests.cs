@@ -126,6 +126,7 @@ public class ServicesTests : GameTest
         Engine.RunFor(0.05f);
         Assert.Same(first, musicManager.Instance);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<musicManager>());
+        Assert.Equal(("music_0", true), (first.GetComponent<AudioSource>().clip.name, first.GetComponent<AudioSource>().isPlaying));
         SceneManager.LoadScene("Other");
         Engine.RunFor(0.05f);
         musicManager music = musicManager.Instance;
@@ -203,8 +204,7 @@ public class ServicesTests : GameTest
     [Fact]
     public void DatabaseButtonInsertsIntoTestAndLogs()
     {
-        new GameObject("test5sqlite", typeof(dbAccess), typeof(test5sqlite));
-        Engine.Step();
+        StartMain();
         string log = Logged(() =>
         {
             GUILayout.pressedButton = "testDB";

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -47,6 +48,17 @@ public class TutorialTests : LevelTest
         set.TheNextLevel.onClick.Invoke();
         Engine.Step();
         Assert.NotNull(Object.FindObjectOfType<promptDialogBox>());
+    }
+
+    [Fact] // launch: a new player sees step 1's panel and no pointer; once the tutorial has ended no panel shows
+    public void LaunchShowsTheSavedStepUntilTheTutorialEnds()
+    {
+        Func<GuidanceManager, string> shown = gm => string.Join(",", gm.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf && t != gm.GuidancePos).Select(t => t.name));
+        Assert.Equal("step0", shown(StartMain().GM));
+        Player.Guidance = true;
+        define._playerCore.saveProfile();
+        Relaunch();
+        Assert.Equal("", shown(StartMain().GM));
     }
 
     [Fact] // J16 GuidanceWay: each step shows one panel (steps 3, 4, 6 with their pointer); an unknown step hides all

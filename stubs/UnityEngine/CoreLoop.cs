@@ -170,6 +170,9 @@ namespace UnityEngine
                 else if (!on && mb.m_EnableCalled) { mb.m_EnableCalled = false; Call(mb, "OnDisable"); }
                 if (!active) foreach (var co in mb.m_Coroutines.ToArray()) Stop(co);
             }
+            // Play On Awake (Unity's default): a source with a clip starts as its object first wakes
+            if (go.IsLive && go.activeInHierarchy && go.GetComponent<AudioSource>() is AudioSource source && !source.m_Awoken)
+            { source.m_Awoken = true; if (source.clip != null) source.Play(); }
             if (recursive) foreach (Transform child in go.transform.m_Children.ToArray()) Refresh(child.gameObject, true);
         }
 

@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.AudioClip, AudioSource and UnityEngine.Audio.AudioMixer (headless: no sound, state only).
+// Stands in for UnityEngine.AudioClip, AudioSource (Play On Awake as Unity's default) and UnityEngine.Audio.AudioMixer (headless: no sound, state only).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,6 +16,7 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         // stand-in only: the clip of the last PlayOneShot, for tests
         public AudioClip lastOneShot { get; private set; }
+        internal bool m_Awoken;
 
         public void Play() { isPlaying = true; }
         public void Pause() { isPlaying = false; }
