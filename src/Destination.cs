@@ -123,7 +123,7 @@ public class Destination : define
     private void DataLevel(int level)
     {
         // Same level grouping as the begin event in MainUIManager; the analytics name uses the
-        // record, which has already moved on to the next level.
+        // record, which still names the cleared level: the advance comes after this report.
         if (level <= 3)
         {
             TDGAMission.OnCompleted("新手引导_关卡" + MainUIManager.MinorCheckpointRecord);

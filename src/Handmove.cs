@@ -124,9 +124,8 @@ public class HandMove : define, IPointerDownHandler
                 Move3();
 
             }, MoveSpeed2));
-
+            MoveInt++;
         }
-        MoveInt++;
     }
     static System.Action hr;
     /// <summary>

@@ -7,7 +7,7 @@ public   SpringJoint2D[] SJ2D;
     static float ssss = 0;
 	void Start ()
     {
-
+        ssss = 0;
            
                
 		

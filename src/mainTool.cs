@@ -78,6 +78,9 @@ public class mainTool:define
 	/// <param name="pointData">BaseEventData.</param>
 	private void OnMouseEnter(BaseEventData pointData)
 	{
+		// Each hover restarts the four-second countdown, so the button stays out until four
+		// seconds after the last hover.
+		TimeDealy = 0;
 		if (IsOut) return;
 		// Slides out only from near the rest position at x 0, so a hover during a slide does not
 		// start a second tween.
@@ -87,9 +90,6 @@ public class mainTool:define
 			tw.SetEase(Ease.InOutBack);
 			IsOut = true;
 		}
-		// Each hover restarts the four-second countdown, so the button stays out until four
-		// seconds after the last hover.
-		TimeDealy = 0;
 	}
 
 	/// <summary>

@@ -70,6 +70,8 @@ public class EffectsTests : GameTest
         mt.toolPanel.SetActive(false);
         Engine.Step();
         btn.GetComponent<EventTrigger>().OnPointerEnter(Pointer);
+        Engine.RunFor(2);
+        btn.GetComponent<EventTrigger>().OnPointerEnter(Pointer);
         Engine.RunFor(3.9f);
         Assert.Equal(50, tool.transform.position.x);
         Engine.RunFor(0.9f);

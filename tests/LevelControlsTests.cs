@@ -128,6 +128,24 @@ public class LevelControlsTests : LevelTest
 
     static int _meat() => define._playerCache._playerData.TheAmountOfMeat;
 
+    [Fact] // A multi-point hand goes to each waypoint in turn
+    public void HandRouteVisitsEachWaypoint()
+    {
+        Open(4, level =>
+        {
+            HandMove hand = Hand<HandMove>(level);
+            hand.Moves = false;
+            hand._move_pro = new[] { Point(level, "w0", 0, 0), Point(level, "w1", 1, 0), Point(level, "w2", 2, 0) };
+        });
+        Transform hand = define.control[1].transform;
+        foreach (float x in new[] { 0f, 1, 2, 0 })
+        {
+            Engine.RunFor(1);
+            Assert.Equal(x, hand.position.x, 2);
+        }
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact] // J7 level 2: rhythmControl1 hands input from mouth to hand, HandWay stays put, testway4 taps for it
     public void LevelTwoStretchEndsAtTheHandAndTheTapPadCounts()
     {

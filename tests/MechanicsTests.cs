@@ -402,6 +402,12 @@ public class MechanicsTests : GameTest
         Assert.Equal(0.05f, spring.distance, 3);
         for (int i = 0; i < 3; i++) Trigger(crane, chain, "OnTriggerStay2D");
         Assert.Equal(0.003f, crane.GetComponent<TestWay3>().SJ2D[0].distance, 4);
+        for (int i = 0; i < 1600; i++) Trigger(crane, chain, "OnTriggerStay2D");
+        SpringJoint2D rebuilt = Go("crane", level.transform, typeof(SpringJoint2D), typeof(TestWay3)).GetComponent<SpringJoint2D>();
+        rebuilt.GetComponent<TestWay3>().SJ2D = new[] { rebuilt };
+        Engine.Step();
+        Trigger(rebuilt.gameObject, chain, "OnTriggerStay2D");
+        Assert.Equal(0.001f, rebuilt.distance, 4);
         Assert.Empty(Engine.Exceptions);
     }
 
