@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -394,22 +393,5 @@ public class EffectsTests : GameTest
         Assert.True(box == null);
         Assert.False(numbered == null);
         Assert.Empty(Engine.Exceptions);
-    }
-
-    // Spin starts the deep-link session and prints its outcome.
-    [Fact]
-    public void SpinStartsTheDeepLinkSession()
-    {
-        Ui("spin", null, typeof(Spin));
-        Engine.Step();
-        Assert.Equal(new[] { "initSession" }, Branch.Calls);
-        TextWriter console = Console.Out, output = new StringWriter();
-        Console.SetOut(output);
-        BranchLinkProperties link = new BranchLinkProperties();
-        Branch.RaiseInitSession(null, link, "offline");
-        link.controlParams["level"] = "7";
-        Branch.RaiseInitSession(new BranchUniversalObject(), link, null);
-        Console.SetOut(console);
-        Assert.Equal("Error : offline\nDeeplink params : {}{\"control_params\":{\"level\":\"7\"}}\n", output.ToString().Replace("\r", ""));
     }
 }

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Microsoft.Data.Sqlite;
 using UnityEngine;
 using Xunit;
 
@@ -45,16 +47,37 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
-    /// Rows of a query on the game's database.
+    /// Rows a query reads from the game's database, every column as text (NULL as ""); the values
+    /// fill $1, $2, ... in order.
     /// </summary>
-    protected static System.Collections.ArrayList Query(string sql)
+    protected static List<string[]> Rows(string sql, params object[] values) => Run(sql, values, command =>
     {
-        dbAccess db = new dbAccess();
-        db.OpenDB("test3.db");
-        System.Collections.ArrayList rows = db.SingleSelectWhere(sql);
-        db.CloseDB();
+        List<string[]> rows = new List<string[]>();
+        using SqliteDataReader reader = command.ExecuteReader();
+        while (reader.Read()) rows.Add(Enumerable.Range(0, reader.FieldCount).Select(i => reader.GetValue(i).ToString()).ToArray());
         return rows;
+    });
+
+    /// <summary>
+    /// Runs a change on the game's database; the values fill $1, $2, ... in order.
+    /// </summary>
+    protected static void Change(string sql, params object[] values) => Run(sql, values, command => command.ExecuteNonQuery());
+
+    // The game has made the database by then, so the helpers open it without making one.
+    static T Run<T>(string sql, object[] values, Func<SqliteCommand, T> run)
+    {
+        using SqliteConnection db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Application.persistentDataPath + "/test3.db", Mode = SqliteOpenMode.ReadWrite, Pooling = false }.ToString());
+        db.Open();
+        using SqliteCommand command = db.CreateCommand();
+        command.CommandText = sql;
+        for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("$" + (i + 1), values[i]);
+        return run(command);
     }
+
+    /// <summary>
+    /// The alert of that type the mask layer shows, or null.
+    /// </summary>
+    protected static T Alert<T>() where T : UIAlertLayer => define._maskLayer.GetComponentInChildren<T>();
 
     public void Dispose()
     {

@@ -20,7 +20,7 @@ public class HandbookTests : GameTest
 
     static Transform Grid(IllustratedHandbook book, int page) => book.Pos.transform.GetChild(page).GetChild(0);
 
-    static string State(int id) => ((string[])Query("SELECT state FROM illustratedHandbook WHERE id=" + id)[0])[0];
+    static string State(int id) => Rows("SELECT state FROM illustratedHandbook WHERE id=$1", id)[0][0];
 
     static Collider2D RopePiece(out GameObject rope)
     {
@@ -30,13 +30,13 @@ public class HandbookTests : GameTest
         return piece.GetComponent<Collider2D>();
     }
 
-    /// J13: nine entries a page from the database, each in its state, and a click opens its detail.
+    /// Nine entries a page from the database, each in its state, and a click opens its detail.
     [Fact]
     public void HandbookListsNineEntriesAPageInTheirState()
     {
         StartMain();
-        Query("UPDATE illustratedHandbook SET state=1 WHERE id=0");
-        Query("UPDATE illustratedHandbook SET state=2 WHERE id=1");
+        Change("UPDATE illustratedHandbook SET state=$1 WHERE id=$2", 1, 0);
+        Change("UPDATE illustratedHandbook SET state=$1 WHERE id=$2", 2, 1);
         define._playerCache._playerData.Checkgold = 30;
         IllustratedHandbook book = Open<IllustratedHandbook>(kAlertTypes.IllustratedHandbook);
         Assert.Equal("30", book.Checkgold.text);
@@ -58,12 +58,12 @@ public class HandbookTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J13: a found entry passes its picture, the starter entry keeps the reduced layout, a locked one opens the ad offer.
+    /// A found entry passes its picture, the starter entry keeps the reduced layout, a locked one opens the ad offer.
     [Fact]
     public void DetailPopupFollowsTheEntry()
     {
         StartMain();
-        Query("UPDATE illustratedHandbook SET state=2 WHERE id IN (-1, 1)");
+        Change("UPDATE illustratedHandbook SET state=$1 WHERE id IN ($2, $3)", 2, -1, 1);
         IllustratedHandbook book = Open<IllustratedHandbook>(kAlertTypes.IllustratedHandbook);
         GameObject found = Grid(book, 0).GetChild(3).gameObject;
         book.pop_up(found);
@@ -87,7 +87,7 @@ public class HandbookTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J13: the ad offer unlocks the entry (state 1) only once an ad can be shown.
+    /// The ad offer unlocks the entry (state 1) only once an ad can be shown.
     [Fact]
     public void LockedEntryUnlocksOnlyThroughAShowableAd()
     {
@@ -115,7 +115,7 @@ public class HandbookTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J14: a map trigger marks its entry, pays its gold once, saves the profile and shows the English text.
+    /// A map trigger marks its entry, pays its gold once, saves the profile and shows the English text.
     [Fact]
     public void MapTriggerUnlocksEntryAndPaysOnce()
     {
@@ -139,7 +139,7 @@ public class HandbookTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J14: animatioControl1 counts the first rope contact only, pulses bool1, hides the rope and shows the Chinese text.
+    /// animatioControl1 counts the first rope contact only, pulses bool1, hides the rope and shows the Chinese text.
     [Fact]
     public void AnimatedObstacleUnlocksOnFirstContactInChinese()
     {
@@ -166,7 +166,7 @@ public class HandbookTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J14: Map6 reports only while the rope's "chain 6" spring is on.
+    /// Map6 reports only while the rope's "chain 6" spring is on.
     [Fact]
     public void SpringTriggerCountsOnlyWhileChainHolds()
     {
@@ -185,7 +185,7 @@ public class HandbookTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J14: booData picks the entry of HurdlesEvent(level, world) once, then is cleared.
+    /// booData picks the entry of HurdlesEvent(level, world) once, then is cleared.
     [Fact]
     public void BooDataMapsToItsEntryOnce()
     {
@@ -197,7 +197,7 @@ public class HandbookTests : GameTest
         Assert.Equal(0, GameManager.booData);
         events.HurdlesEvent("5", "1");
         Assert.Equal(10, define._playerCache._playerData.Checkgold);
-        Assert.Single(Query("SELECT id FROM illustratedHandbook WHERE state=2"));
+        Assert.Single(Rows("SELECT id FROM illustratedHandbook WHERE state=$1", 2));
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -71,7 +71,7 @@ public class LevelControlsTests : LevelTest
         Engine.RunFor(0.1f);
     }
 
-    [Fact] // J7 MouthMove: start spot, hints off past level 3, animator by parity, drag clamped and kept for the restart
+    [Fact] // MouthMove: start spot, hints off past level 3, animator by parity, drag clamped and kept for the restart
     public void MouthDragIsClampedAndKeptForTheRestart()
     {
         GameManager gm = Open(4, Mouth);
@@ -89,7 +89,7 @@ public class LevelControlsTests : LevelTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact] // J7 rhythmControl + HandMove: the window opens and closes the hand; one tap counts and saves the meat, swaps the sprite, blocks the drag, switches the restart button 6 s on
+    [Fact] // rhythmControl + HandMove: the window opens and closes the hand; one tap counts and saves the meat, swaps the sprite, blocks the drag, switches the restart button 6 s on
     public void HandTapInTheWindowCountsTheMeatOnce()
     {
         Open(4, level =>
@@ -128,7 +128,7 @@ public class LevelControlsTests : LevelTest
 
     static int _meat() => define._playerCache._playerData.TheAmountOfMeat;
 
-    [Fact] // J7 level 2: rhythmControl1 hands input from mouth to hand, HandWay stays put, testway4 taps for it
+    [Fact] // Level 2: rhythmControl1 hands input from mouth to hand, HandWay stays put, testway4 taps for it
     public void LevelTwoStretchEndsAtTheHandAndTheTapPadCounts()
     {
         Open(2, level =>
@@ -155,7 +155,7 @@ public class LevelControlsTests : LevelTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact] // J7 level 3: rhythmControl2 and HandWay with intImage 1 (hand slides to the first spot), then a restart past the first hint gives intImage 2
+    [Fact] // Level 3: rhythmControl2 and HandWay with intImage 1 (hand slides to the first spot), then a restart past the first hint gives intImage 2
     public void LevelThreeHandFollowsIntImage()
     {
         define.intImage = 1;

@@ -51,8 +51,7 @@ public class LevelOutcomeTests : GameTest
     }
 
     static Transform Current => define._gameManager.UIMain.LevelObj.GetComponent<LevelManager>().level.transform.GetChild(0);
-    static T Alert<T>() where T : UIAlertLayer => define._maskLayer.GetComponentInChildren<T>();
-    static string Lock(int level) => ((string[])Query("SELECT lock FROM minorlevel WHERE level=" + level)[0])[0];
+    static string Lock(int level) => Rows("SELECT lock FROM minorlevel WHERE level=$1", level)[0][0];
     string SavedRecord => File.Exists(SaveFolder + "/profile.json") ? (string)File.ReadAllText(SaveFolder + "/profile.json").hashtableFromJson()["MinorCheckpointRecordName"] : null;
     static Button NextLevelButton => define.Gobj1.GetComponent<Button>();
 
@@ -67,7 +66,7 @@ public class LevelOutcomeTests : GameTest
         Engine.RunFor(1f);
     }
 
-    /// <summary>J5: the rope at the goal clears the level, saves, reports, plays the win clip, captures twice and opens ScreenShot, whose buttons share and open the next level.</summary>
+    /// <summary>The rope at the goal clears the level, saves, reports, plays the win clip, captures twice and opens ScreenShot, whose buttons share and open the next level.</summary>
     [Fact]
     public void RopeAtTheGoalClearsTheLevelAndOpensTheScreenShot()
     {
@@ -104,13 +103,13 @@ public class LevelOutcomeTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J5 rules: only the rope counts, once; replaying an old level keeps a passed next level and never saves the record back.</summary>
+    /// <summary>Rules: only the rope counts, once; replaying an old level keeps a passed next level and never saves the record back.</summary>
     [Fact]
     public void ReplayingAnOldLevelNeverMovesProgressBack()
     {
         Transform level = Open("2");
         define._playerCache._playerData.MinorCheckpointRecordName = "5";
-        Query("UPDATE minorlevel SET lock=2 WHERE level=3");
+        Change("UPDATE minorlevel SET lock=$1 WHERE level=$2", 2, 3);
         Reach(level, level.Find("hand").gameObject);
         Assert.Equal("0", Lock(2));
         Reach(level);
@@ -123,7 +122,7 @@ public class LevelOutcomeTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J6: meat out of view reports the failure and restarts the level without the title card, counting the fail once.</summary>
+    /// <summary>Meat out of view reports the failure and restarts the level without the title card, counting the fail once.</summary>
     [Fact]
     public void MeatOutOfViewFailsAndRestartsTheLevel()
     {
@@ -142,7 +141,7 @@ public class LevelOutcomeTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J6: press arms the slingshot, release launches it once; the ground opens GameOver, whose refresh reloads the level with its title card.</summary>
+    /// <summary>Press arms the slingshot, release launches it once; the ground opens GameOver, whose refresh reloads the level with its title card.</summary>
     [Fact]
     public void SlingshotHittingTheGroundFailsAndGameOverReloads()
     {
@@ -172,7 +171,7 @@ public class LevelOutcomeTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J6 rule: a piece at rest for 12 polls fails only after launch, and only once.</summary>
+    /// <summary>Rule: a piece at rest for 12 polls fails only after launch, and only once.</summary>
     [Fact]
     public void SlingshotAtRestFailsOnceAfterLaunch()
     {
@@ -196,7 +195,7 @@ public class LevelOutcomeTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J6: the slingshot at the goal clears (the world's levels are counted by name, which holds the titles, so every goal is the last) and does not fail at rest; BeClearedByTheCustoms opens the world screen; PassBounced opens the minor-level screen or the next level.</summary>
+    /// <summary>The slingshot at the goal clears (the world's levels are counted by name, which holds the titles, so every goal is the last) and does not fail at rest; BeClearedByTheCustoms opens the world screen; PassBounced opens the minor-level screen or the next level.</summary>
     [Theory]
     [InlineData(0, "MinorLevelSelection")]
     [InlineData(1, "2")]
@@ -225,7 +224,7 @@ public class LevelOutcomeTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J17: with a video the next-level button shows the ad state and opens the prompt; play shows the video; only the reward skips, unlocks, saves and opens the next level.</summary>
+    /// <summary>With a video the next-level button shows the ad state and opens the prompt; play shows the video; only the reward skips, unlocks, saves and opens the next level.</summary>
     [Fact]
     public void RewardedVideoSkipsTheLevelOnlyOnTheReward()
     {
@@ -263,7 +262,7 @@ public class LevelOutcomeTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J17: Destination switches the button's animator to the ad state only from the third fail on and with a video.</summary>
+    /// <summary>Destination switches the button's animator to the ad state only from the third fail on and with a video.</summary>
     [Fact]
     public void ThirdFailWithAVideoShowsTheSkipState()
     {
@@ -284,7 +283,7 @@ public class LevelOutcomeTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J17 error paths: a failed show reopens the title card, and a reward on the last level grants nothing.</summary>
+    /// <summary>Error paths: a failed show reopens the title card, and a reward on the last level grants nothing.</summary>
     [Fact]
     public void FailedShowOrLastLevelGrantsNothing()
     {

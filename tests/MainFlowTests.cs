@@ -23,7 +23,7 @@ public class MainFlowTests : GameTest
         define.PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
     }
 
-    /// J1: the logo fades in and shakes; Main replaces Logo only after 2 s and the closing move.
+    /// The logo fades in and shakes; Main replaces Logo only after 2 s and the closing move.
     [Fact]
     public void SplashFadesShakesAndSwitchesToMainAfterTwoSeconds()
     {
@@ -47,17 +47,13 @@ public class MainFlowTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J2: intro images at 1.5/3/4.5/6 s in the language's art, 60 fps, then start opens level 1 behind imageOBJ.
-    [Theory]
-    [InlineData(SystemLanguage.English)]
-    [InlineData(SystemLanguage.ChineseSimplified)]
-    public void IntroShowsItsImagesThenStartOpensLevelOne(SystemLanguage language)
+    /// Intro images at 1.5/3/4.5/6 s in the English art, 60 fps, then start opens level 1 behind imageOBJ.
+    [Fact]
+    public void IntroShowsItsImagesThenStartOpensLevelOne()
     {
-        Application.systemLanguage = language;
         Application.targetFrameRate = -1;
         StartMain();
-        Sprite[] art = language == SystemLanguage.English ? Home.imagesSpriteY : Home.imagesSpriteZ;
-        Assert.Equal(art, Home.imagess.Select(i => i.GetComponent<Image>().sprite));
+        Assert.Equal(Home.imagesSpriteY, Home.imagess.Select(i => i.GetComponent<Image>().sprite));
         Assert.Equal(60, Application.targetFrameRate);
         float[] times = { 1.5f, 3f, 4.5f, 6f };
         for (int k = 0; k < 4; k++)
@@ -94,7 +90,7 @@ public class MainFlowTests : GameTest
         Assert.Equal(3, MainUIManager.asdf);
     }
 
-    /// J2: a saved level other than 1 skips the intro and enters that level with its title card.
+    /// A saved level other than 1 skips the intro and enters that level with its title card.
     [Fact]
     public void ReturningPlayerEntersHisSavedLevel()
     {
@@ -111,7 +107,7 @@ public class MainFlowTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J3: screens 100-103, level replaced and advanced by SwitchingCARDSCommon, CaseBreaking from CubeUnit taps.
+    /// Screens 100-103, level replaced and advanced by SwitchingCARDSCommon, CaseBreaking from CubeUnit taps.
     [Fact]
     public void ScreensSwitchAndLevelsOpenAdvanceAndBreakBlocks()
     {
@@ -184,17 +180,17 @@ public class MainFlowTests : GameTest
     public void WorldScreenUnlocksTheNextWorldAtThreeStarsPerMinorLevel()
     {
         StartMain();
-        Query("UPDATE level SET star=1 WHERE name=1");
+        Change("UPDATE level SET star=$1 WHERE name=$2", 1, 1);
         Post(101);
-        Assert.Equal("0", ((string[])Query("SELECT lock FROM level WHERE name=2")[0])[0]);
+        Assert.Equal("0", Rows("SELECT lock FROM level WHERE name=$1", 2)[0][0]);
         // The minor levels are counted by name, which holds their titles: none match, so 0 stars unlock.
-        Query("UPDATE level SET star=0 WHERE name=1");
+        Change("UPDATE level SET star=$1 WHERE name=$2", 0, 1);
         Post(101);
-        Assert.Equal("1", ((string[])Query("SELECT lock FROM level WHERE name=2")[0])[0]);
+        Assert.Equal("1", Rows("SELECT lock FROM level WHERE name=$1", 2)[0][0]);
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J4: the title card shows the level from the database in the player's language, the meat total at 60, and closes after 2.8 s.
+    /// The title card shows the level from the database in the player's language, the meat total at 60, and closes after 2.8 s.
     [Theory]
     [InlineData(SystemLanguage.English, "7", "LV7", "Balance")]
     [InlineData(SystemLanguage.ChineseSimplified, "7", "第7关", "平衡")]

@@ -14,8 +14,6 @@ public class SelectionTests : GameTest
         define.PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
     }
 
-    static T Alert<T>() where T : UIAlertLayer => define._maskLayer.GetComponentInChildren<T>();
-
     static bool Open(kAlertTypes type) => define._maskLayer.GetComponentsInChildren<UIAlertLayer>().Any(a => a.Type == type);
 
     static Transform LevelRoot() => define._gameManager.UIMain.LevelObj.GetComponent<LevelManager>().level.transform;
@@ -28,7 +26,7 @@ public class SelectionTests : GameTest
 
     Hashtable Profile() => File.ReadAllText(Path.Combine(SaveFolder, "profile.json")).hashtableFromJson();
 
-    /// <summary>J9: the older panel slides out and back, restarts, advances a level and opens level select.</summary>
+    /// <summary>The older panel slides out and back, restarts, advances a level and opens level select.</summary>
     [Fact]
     public void SetWaySlidesRestartsAdvancesAndOpensLevelSelect()
     {
@@ -69,14 +67,14 @@ public class SelectionTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J10: 20 levels a page in their lock looks, paging both ways stopping at the level count, back reloads, testWay opens only unlocked numbers.</summary>
+    /// <summary>20 levels a page in their lock looks, paging both ways stopping at the level count, back reloads, testWay opens only unlocked numbers.</summary>
     [Fact]
     public void LevelSelectPagesLevelsInTheirLooksAndOpensOnlyUnlockedOnes()
     {
         StartMain();
-        Query("UPDATE minorlevel SET lock=2 WHERE level=1");
-        Query("UPDATE minorlevel SET lock=3 WHERE level=2");
-        Query("UPDATE minorlevel SET lock=1 WHERE level=3");
+        Change("UPDATE minorlevel SET lock=$1 WHERE level=$2", 2, 1);
+        Change("UPDATE minorlevel SET lock=$1 WHERE level=$2", 3, 2);
+        Change("UPDATE minorlevel SET lock=$1 WHERE level=$2", 1, 3);
         define._maskLayer.ShowOnlyAlert(kAlertTypes.ChooseLevels);
         Engine.Step();
         ChooseLevels choose = Alert<ChooseLevels>();
@@ -124,12 +122,12 @@ public class SelectionTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J11: the Christmas button lists the world's ten levels (locked ones numberless and not clickable, marker on the current one); the animator pauses and resumes; way2 and rope contact reload the level.</summary>
+    /// <summary>The Christmas button lists the world's ten levels (locked ones numberless and not clickable, marker on the current one); the animator pauses and resumes; way2 and rope contact reload the level.</summary>
     [Fact]
     public void ChristmasWorldListsItsLevelsPausesAndReloadsOnRopeContact()
     {
         GameManager gm = StartMain();
-        Query("UPDATE minorlevel SET lock=2 WHERE level=62");
+        Change("UPDATE minorlevel SET lock=$1 WHERE level=$2", 2, 62);
         Post(101);
         Engine.Step();
         MainUIManager.LargeCheckpointRecord = "-1";
@@ -179,7 +177,7 @@ public class SelectionTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J12: labels follow the language, and the second world opens only past the saved threshold.</summary>
+    /// <summary>Labels follow the language, and the second world opens only past the saved threshold.</summary>
     [Theory]
     [InlineData(SystemLanguage.English, 1)]
     [InlineData(SystemLanguage.ChineseSimplified, 2)]
@@ -200,7 +198,7 @@ public class SelectionTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>J12: music and sound toggles saved and applied, arrows page the worlds, a world opens level select, back enters the level, shop and handbook open.</summary>
+    /// <summary>Music and sound toggles saved and applied, arrows page the worlds, a world opens level select, back enters the level, shop and handbook open.</summary>
     [Fact]
     public void WorldSelectTogglesPagesAndOpensScreens()
     {

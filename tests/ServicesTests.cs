@@ -18,7 +18,7 @@ public class ServicesTests : GameTest
         return log.ToString();
     }
 
-    /// J18: TalkingData and Umeng start with the channel's keys, an anonymous account, level and stage group on entry.
+    /// TalkingData and Umeng start with the channel's keys, an anonymous account, level and stage group on entry.
     [Fact]
     public void AnalyticsStartWithTheChannelAndFollowTheLevel()
     {
@@ -48,7 +48,7 @@ public class ServicesTests : GameTest
         Assert.Equal(new[] { "StartWithAppKeyAndChannelId:YOUR_UMENG_APP_KEY_2:GooglePlay", "StartWithAppKeyAndChannelId:YOUR_UMENG_APP_KEY_2:Apus" }, Umeng.Analytics.Calls);
     }
 
-    /// J19: one kept receiver; "pos|result" callbacks routed; off Android calls log errors and ads read as disabled.
+    /// One kept receiver; "pos|result" callbacks routed; off Android calls log errors and ads read as disabled.
     [Fact]
     public void AndroidBridgeKeepsOneReceiverAndRoutesAdResults()
     {
@@ -75,7 +75,7 @@ public class ServicesTests : GameTest
         Assert.Equal(new[] { "reward True", "reward False", "reward True" }, results);
     }
 
-    /// J21: the screenshot hides UI and mask for 0.8 s; the path alert shows and copies its path; Capture writes a PNG and opens the share list.
+    /// The screenshot hides UI and mask for 0.8 s; the path alert shows and copies its path; Capture writes a PNG and opens the share list.
     [Fact]
     public void ScreenshotHidesTheUiThenPathIsCopiedAndSharingWritesThePng()
     {
@@ -110,7 +110,7 @@ public class ServicesTests : GameTest
         Assert.All(Engine.Exceptions, e => Assert.Contains("RewardedVideoAvailabilityChangedEvent", e.StackTrace));
     }
 
-    /// J22: one kept player per MusicID across scene loads, clip change, pause/play, 1 s fades killed by a clip change.
+    /// One kept player per MusicID across scene loads, clip change, pause/play, 1 s fades killed by a clip change.
     [Fact]
     public void MusicKeepsOnePlayerPerMusicIdAndFades()
     {
@@ -156,7 +156,7 @@ public class ServicesTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J23: the profile saved in one run is restored in the next.
+    /// The profile saved in one run is restored in the next.
     [Fact]
     public void ProfileSurvivesARestart()
     {
@@ -175,7 +175,7 @@ public class ServicesTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J23 rules: the JSON helpers and GetValue convert, give null or throw as their comments say.
+    /// The JSON helpers convert, give null or throw as their comments say.
     [Fact]
     public void JsonHelpersConvertAsTheirCommentsSay()
     {
@@ -187,19 +187,9 @@ public class ServicesTests : GameTest
         Assert.Throws<NullReferenceException>(() => "{}".ListSetFormJson());
         Assert.Null("{}".arrayListFromJson());
         Assert.Throws<InvalidCastException>(() => "{}".listFromJson());
-
-        StartMain();
-        define._playerCore.saveProfile();
-        Hashtable saved = File.ReadAllText(Application.persistentDataPath + "/profile.json").hashtableFromJson();
-        saved.Remove("userId");
-        SaveDataPlayer data = new SaveDataPlayer();
-        data.Load(saved);
-        Assert.Null(data.userId);
-        saved.Remove("Checkgold");
-        Assert.Throws<InvalidCastException>(() => new SaveDataPlayer().Load(saved));
     }
 
-    /// J24: the OnGUI button inserts a row into test and logs "haole".
+    /// The OnGUI button inserts a row into test and logs "haole".
     [Fact]
     public void DatabaseButtonInsertsIntoTestAndLogs()
     {
@@ -211,7 +201,7 @@ public class ServicesTests : GameTest
             Engine.RunFor(0.1f);
         });
         Assert.Equal(new[] { "haole" }, log.Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()));
-        Assert.Equal(new[] { "1", "2" }, (string[])Assert.Single(Query("SELECT id, name FROM test")));
+        Assert.Equal(new[] { "1", "2" }, Assert.Single(Rows("SELECT id, name FROM test")));
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -15,7 +15,7 @@ public class ShopTests : GameTest
 
     static SaveDataPlayer Profile => define._playerCache._playerData;
 
-    static string Owned(int id) => ((string[])Query("SELECT activated FROM publicmaterials WHERE id=" + id)[0])[0];
+    static string Owned(int id) => Rows("SELECT activated FROM publicmaterials WHERE id=$1", id)[0][0];
 
     static FScrollPage.FScrollPage Pager(IntegratedPeripherals shop, int kind) => shop.Pos[kind].transform.parent.GetComponent<FScrollPage.FScrollPage>();
 
@@ -26,7 +26,7 @@ public class ShopTests : GameTest
         return Profile;
     }
 
-    /// J15: items by kind, owned ones not buyable; buying takes coins, marks owned, equips, saves and reopens.
+    /// Items by kind, owned ones not buyable; buying takes coins, marks owned, equips, saves and reopens.
     [Fact]
     public void PurchaseTakesCoinsMarksOwnedEquipsAndReopens()
     {
@@ -55,7 +55,7 @@ public class ShopTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J15: without the coins the buy button is dimmed and off; the coin label follows the purse.
+    /// Without the coins the buy button is dimmed and off; the coin label follows the purse.
     [Fact]
     public void BuyIsDimmedWhenCoinsFallShort()
     {
@@ -77,12 +77,12 @@ public class ShopTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J15: the pagers open on the saved skins; closing saves a kind's selection only when it is owned.
+    /// The pagers open on the saved skins; closing saves a kind's selection only when it is owned.
     [Fact]
     public void ClosingSavesOnlyOwnedSelections()
     {
         StartMain();
-        Query("UPDATE publicmaterials SET activated=2 WHERE id=4");
+        Change("UPDATE publicmaterials SET activated=$1 WHERE id=$2", 2, 4);
         Profile.MeatDataNumber = "1";
         define._playerCore.saveProfile();
         IntegratedPeripherals.HandDataNumberFake = IntegratedPeripherals.MeatDataNumberFake = null;
@@ -100,7 +100,7 @@ public class ShopTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J15: each slider is a switch muting its mixer, saved, and ignores changes for 0.36 s.
+    /// Each slider is a switch muting its mixer, saved, and ignores changes for 0.36 s.
     [Fact]
     public void SlidersMuteAndUnmuteAndSave()
     {
@@ -129,7 +129,7 @@ public class ShopTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// J15, J16 (Integrated): the tutorial purchase advances the step, spends the purse, owns item 2, reopens the shop and unlocks entry 0.
+    /// The tutorial purchase advances the step, spends the purse, owns item 2, reopens the shop and unlocks entry 0.
     [Fact]
     public void TutorialPurchaseGivesItemAndUnlocksEntry()
     {

@@ -8,7 +8,7 @@ public class TutorialTests : LevelTest
 {
     static SaveDataPlayer Player => define._playerCache._playerData;
 
-    [Fact] // J8 NewSetWay: music toggle saved and put on the mixer, level select, restart reported as a failure and reloaded without the title card
+    [Fact] // NewSetWay: music toggle saved and put on the mixer, level select, restart reported as a failure and reloaded without the title card
     public void SetPanelSavesMusicOpensLevelSelectAndRestarts()
     {
         GameManager gm = Open(4, Mouth);
@@ -34,7 +34,7 @@ public class TutorialTests : LevelTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact] // J8 next level: the skip prompt opens only once the button shows the ad state
+    [Fact] // Next level: the skip prompt opens only once the button shows the ad state
     public void NextLevelOpensTheSkipPromptOnlyInTheAdState()
     {
         Open(4, Mouth);
@@ -49,7 +49,7 @@ public class TutorialTests : LevelTest
         Assert.NotNull(Object.FindObjectOfType<promptDialogBox>());
     }
 
-    [Fact] // J16 GuidanceWay: each step shows one panel (steps 3, 4, 6 with their pointer); an unknown step hides all
+    [Fact] // GuidanceWay: each step shows one panel (steps 3, 4, 6 with their pointer); an unknown step hides all
     public void EachStepShowsItsOwnPanel()
     {
         GuidanceManager gm = StartMain().GM;
@@ -63,7 +63,7 @@ public class TutorialTests : LevelTest
         }
     }
 
-    [Fact] // J16 level 1: HandHint and PointerDownWay (meat counted, buttons switched, hand pulsed) save the next step
+    [Fact] // Level 1: HandHint and PointerDownWay (meat counted, buttons switched, hand pulsed) save the next step
     public void LevelTapsAdvanceTheFirstSteps()
     {
         GameManager gm = Open(1, level =>
@@ -96,7 +96,7 @@ public class TutorialTests : LevelTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact] // J16 step 5: the first handbook entry's gold paid and marked once, the card's button shows the next step
+    [Fact] // Step 5: the first handbook entry's gold paid and marked once, the card's button shows the next step
     public void StepFivePaysTheStarterGoldOnce()
     {
         GameManager gm = StartMain();
@@ -106,7 +106,7 @@ public class TutorialTests : LevelTest
         Assert.Equal("Starter Reward", card.GetChild(0).GetComponent<Text>().text);
         Assert.Equal(100, Convert.ToInt32(Saved()["Checkgold"]));
         Assert.Equal("6", Saved()["GuidanceID"]);
-        Assert.Equal("2", ((string[])Query("SELECT * FROM illustratedHandbook WHERE id=-1")[0])[4]);
+        Assert.Equal("2", Rows("SELECT * FROM illustratedHandbook WHERE id=$1", -1)[0][4]);
         Assert.False(card.GetComponent<Button>().enabled);
         Engine.RunFor(0.7f);
         Assert.True(card.GetComponent<Button>().enabled && card.GetChild(1).gameObject.activeSelf);
@@ -118,7 +118,7 @@ public class TutorialTests : LevelTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    [Fact] // J16 screen copies: choosel, SelectLarge and Illustrated each save the next step and show its panel
+    [Fact] // Screen copies: choosel, SelectLarge and Illustrated each save the next step and show its panel
     public void ScreenCopiesAdvanceTheLaterSteps()
     {
         GameManager gm = StartMain();
