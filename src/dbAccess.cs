@@ -32,11 +32,8 @@ public class dbAccess : MonoBehaviour
 
     public void CloseDB()
     {
-        if (dbConnection != null)
-        {
-            dbConnection.Close();
-            dbConnection = null;
-        }
+        dbConnection.Close();
+        dbConnection = null;
     }
 
     public ArrayList SingleSelectWhere(string sqlQuery)

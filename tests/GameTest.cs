@@ -30,7 +30,7 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         foreach ((FieldInfo field, object value) in Statics) field.SetValue(null, value);
         IronSource.Reset(); IronSourceEvents.Reset(); Together.TGSDK.Reset(); TalkingDataGA.Reset(); TDGAAccount.Reset();
-        TDGAMission.Reset(); Umeng.Analytics.Reset(); cn.sharesdk.unity3d.ShareSDK.Reset(); Branch.Reset();
+        TDGAMission.Reset(); Umeng.Analytics.Reset(); cn.sharesdk.unity3d.ShareSDK.Reset();
         Directory.CreateDirectory(SaveFolder);
         Application.persistentDataPath = SaveFolder;
         Application.systemLanguage = SystemLanguage.English;

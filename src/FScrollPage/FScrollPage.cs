@@ -11,7 +11,6 @@ namespace FScrollPage
     /// </summary>
     public class FScrollPage : MonoBehaviour
     {
-        public FSlideType slideType = FSlideType.Horizontal;//滑动方向
         public float duration = 0.3f;//翻页时间
         public bool isScroll;//是否正在拖动
 
@@ -34,10 +33,7 @@ namespace FScrollPage
             }
             itemID = Mathf.Clamp(id, 0, items.Count - 1);
             Vector3 pos = conent.localPosition;
-            if (slideType == FSlideType.Horizontal)
-                pos.x = -items[itemID].postion.x;
-            else
-                pos.y = -items[itemID].postion.y;
+            pos.x = -items[itemID].postion.x;
             conent.localPosition = pos;
             Settle(itemID);
         }
@@ -57,15 +53,12 @@ namespace FScrollPage
             }
             itemID = Mathf.Clamp(id, 0, items.Count - 1);
             int settleID = itemID;
-            if (slideType == FSlideType.Horizontal)
-                tweener = conent.DOLocalMoveX(-items[itemID].postion.x, duration);
-            else
-                tweener = conent.DOLocalMoveY(-items[itemID].postion.y, duration);
+            tweener = conent.DOLocalMoveX(-items[itemID].postion.x, duration);
             tweener.OnComplete(() => Settle(settleID));
         }
 
         /// <summary>
-        /// Starts a drag: Conent follows the pointer along the slide axis until OnScrollUp.
+        /// Starts a drag: Conent follows the pointer sideways until OnScrollUp.
         /// </summary>
         public void OnScrollDown()
         {
@@ -89,7 +82,7 @@ namespace FScrollPage
         public void OnScrollUp()
         {
             isScroll = false;
-            if (Mathf.Abs(Axis(conent.localPosition) - Axis(downConent)) < 10f)
+            if (Mathf.Abs(conent.localPosition.x - downConent.x) < 10f)
             {
                 conent.localPosition = downConent;
                 IFScrollItem item = conent.GetChild(itemID).GetComponent<IFScrollItem>();
@@ -103,7 +96,7 @@ namespace FScrollPage
             float best = float.MaxValue;
             for (int i = 0; i < items.Count; i++)
             {
-                float d = Mathf.Abs(Axis(conent.localPosition) + Axis(items[i].postion));
+                float d = Mathf.Abs(conent.localPosition.x + items[i].postion.x);
                 if (d < best)
                 {
                     best = d;
@@ -118,10 +111,7 @@ namespace FScrollPage
             if (isScroll)
             {
                 Vector3 pos = downConent;
-                if (slideType == FSlideType.Horizontal)
-                    pos.x += Input.mousePosition.x - downMouse.x;
-                else
-                    pos.y += Input.mousePosition.y - downMouse.y;
+                pos.x += Input.mousePosition.x - downMouse.x;
                 conent.localPosition = pos;
             }
         }
@@ -156,11 +146,6 @@ namespace FScrollPage
             {
                 item.OnScrollPitch();
             }
-        }
-
-        float Axis(Vector3 v)
-        {
-            return slideType == FSlideType.Horizontal ? v.x : v.y;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace DG.Tweening
 
     public enum Ease { Linear, OutQuad, InOutBack }
 
-    public enum RotateMode { Fast, LocalAxisAdd }
+    public enum RotateMode { LocalAxisAdd }
 
     public abstract class Tween
     {

@@ -20,31 +20,24 @@ namespace DG.Tweening
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return MoveAxis(target, false, 0, endValue, duration, snapping);
+            return MoveX(target, false, endValue, duration, snapping);
         }
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
-            return MoveAxis(target, true, 0, endValue, duration, snapping);
+            return MoveX(target, true, endValue, duration, snapping);
         }
 
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return MoveAxis(target, true, 1, endValue, duration, snapping);
-        }
-
-        // Moves one axis (0 x, 1 y) of the world or local position.
-        static Tweener MoveAxis(Transform target, bool local, int axis, float endValue, float duration, bool snapping)
+        // Moves x of the world or local position.
+        static Tweener MoveX(Transform target, bool local, float endValue, float duration, bool snapping)
         {
             return new Tweener(target, duration, () =>
             {
-                Vector3 start = local ? target.localPosition : target.position;
-                float from = axis == 0 ? start.x : start.y;
+                float from = (local ? target.localPosition : target.position).x;
                 return e =>
                 {
                     Vector3 p = local ? target.localPosition : target.position;
-                    float v = Snap(from + (endValue - from) * e, snapping);
-                    if (axis == 0) p.x = v; else p.y = v;
+                    p.x = Snap(from + (endValue - from) * e, snapping);
                     if (local) target.localPosition = p; else target.position = p;
                 };
             });
@@ -59,16 +52,13 @@ namespace DG.Tweening
             });
         }
 
-        // LocalAxisAdd turns by endValue (euler degrees) around the object's own axes; otherwise to endValue.
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        // LocalAxisAdd (the only mode): turns by endValue (euler degrees) around the object's own axes.
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
             return new Tweener(target, duration, () =>
             {
                 Quaternion from = target.rotation;
-                Vector3 fromEuler = target.eulerAngles;
-                if (mode == RotateMode.LocalAxisAdd)
-                    return e => target.rotation = from * Quaternion.Euler(endValue * e);
-                return e => target.eulerAngles = fromEuler + (endValue - fromEuler) * e;
+                return e => target.rotation = from * Quaternion.Euler(endValue * e);
             });
         }
 

@@ -1,6 +1,5 @@
 // Stands in for the Branch deep-linking Unity SDK (Branch, BranchUniversalObject,
-// BranchLinkProperties): keeps the session callback; no deep link ever arrives unless a test's
-// own call raises it.
+// BranchLinkProperties): no deep link ever arrives, so the session callback is never called.
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
@@ -8,31 +7,8 @@ public class Branch
 {
     public delegate void BranchCallbackWithBranchUniversalObject(BranchUniversalObject universalObject, BranchLinkProperties linkProperties, string error);
 
-    static BranchCallbackWithBranchUniversalObject _sessionCallback;
-
-    /// <summary>Calls made: "initSession".</summary>
-    public static List<string> Calls = new List<string>();
-
     public static void initSession(BranchCallbackWithBranchUniversalObject callback)
     {
-        _sessionCallback = callback;
-        Calls.Add("initSession");
-    }
-
-    /// <summary>Test-only (stand-in): calls the callback given to initSession, if any.</summary>
-    public static void RaiseInitSession(BranchUniversalObject universalObject, BranchLinkProperties linkProperties, string error)
-    {
-        if (_sessionCallback != null)
-        {
-            _sessionCallback(universalObject, linkProperties, error);
-        }
-    }
-
-    /// <summary>Test-only (stand-in): forgets the callback and the recorded calls.</summary>
-    public static void Reset()
-    {
-        _sessionCallback = null;
-        Calls.Clear();
     }
 }
 

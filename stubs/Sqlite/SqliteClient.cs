@@ -3,7 +3,7 @@ using System;
 
 namespace Mono.Data.SqliteClient
 {
-    public class SqliteConnection : IDisposable
+    public class SqliteConnection
     {
         internal readonly Microsoft.Data.Sqlite.SqliteConnection m_Connection;
 
@@ -32,10 +32,9 @@ namespace Mono.Data.SqliteClient
         public void Open() => m_Connection.Open();
         public void Close() => m_Connection.Close();
         public SqliteCommand CreateCommand() => new SqliteCommand(m_Connection.CreateCommand());
-        public void Dispose() => m_Connection.Dispose();
     }
 
-    public class SqliteCommand : IDisposable
+    public class SqliteCommand
     {
         readonly Microsoft.Data.Sqlite.SqliteCommand m_Command;
         internal SqliteCommand(Microsoft.Data.Sqlite.SqliteCommand command) { m_Command = command; }
@@ -47,7 +46,7 @@ namespace Mono.Data.SqliteClient
         public void Dispose() => m_Command.Dispose();
     }
 
-    public class SqliteDataReader : IDisposable
+    public class SqliteDataReader
     {
         readonly Microsoft.Data.Sqlite.SqliteDataReader m_Reader;
         internal SqliteDataReader(Microsoft.Data.Sqlite.SqliteDataReader reader) { m_Reader = reader; }
@@ -57,6 +56,5 @@ namespace Mono.Data.SqliteClient
         /// <summary>long, double, string or byte[]; DBNull for NULL.</summary>
         public object GetValue(int i) => m_Reader.GetValue(i);
         public void Close() => m_Reader.Close();
-        public void Dispose() => m_Reader.Dispose();
     }
 }

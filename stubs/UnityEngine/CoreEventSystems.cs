@@ -38,7 +38,7 @@ namespace UnityEngine.EventSystems
         }
 
         List<Entry> m_Delegates;
-        public List<Entry> triggers { get => m_Delegates ?? (m_Delegates = new List<Entry>()); set => m_Delegates = value; }
+        public List<Entry> triggers => m_Delegates ?? (m_Delegates = new List<Entry>());
 
         void Execute(EventTriggerType id, BaseEventData eventData)
         {

@@ -17,8 +17,9 @@ namespace UnityEngine
         internal List<Coroutine> m_Coroutines = new List<Coroutine>();
         internal List<Engine.InvokeEntry> m_Invokes = new List<Engine.InvokeEntry>();
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-        public void StopCoroutine(string methodName) { foreach (var c in m_Coroutines.ToArray()) if (c.m_MethodName == methodName) Engine.Stop(c); }
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        // as in Unity, stops only coroutines started by name, and none is
+        public void StopCoroutine(string methodName) { }
 
         public void Invoke(string methodName, float time) => m_Invokes.Add(new Engine.InvokeEntry { name = methodName, at = Engine.s_Time + time, rate = -1 });
         public void InvokeRepeating(string methodName, float time, float repeatRate) => m_Invokes.Add(new Engine.InvokeEntry { name = methodName, at = Engine.s_Time + time, rate = repeatRate });
@@ -29,7 +30,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
-        internal string m_MethodName;
         internal object m_Wait;
         internal double m_ResumeAt;
         internal int m_Stamp;
@@ -43,17 +43,15 @@ namespace UnityEngine
         internal string m_Scene;
         internal int m_Frame;
         internal bool m_Ready;
-        public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        internal void Complete() { isDone = true; progress = 1f; }
     }
 
     public static class Time
     {
         public static float time => (float)Engine.s_Time;
         public static float deltaTime => Engine.s_InFixed ? fixedDeltaTime : Engine.s_DeltaTime;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
     }
 
     /// <summary>The host's side of the stand-in (not a Unity type): advances simulated frames and holds registries.</summary>
@@ -68,7 +66,7 @@ namespace UnityEngine
         static readonly List<GameObject> s_Objects = new List<GameObject>();
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-        static readonly List<(Object obj, double at)> s_DestroyQueue = new List<(Object, double)>();
+        static readonly List<Object> s_DestroyQueue = new List<Object>();
         static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, GameObject> s_Prefabs = new Dictionary<string, GameObject>();
         internal static readonly Dictionary<string, Object> s_Assets = new Dictionary<string, Object>();
@@ -89,7 +87,6 @@ namespace UnityEngine
                         return s_ResourcesRoot = Path.Combine(d.FullName, "Resources");
                 return s_ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
             }
-            set => s_ResourcesRoot = value;
         }
 
         public static void RegisterScene(string name, Action build) => s_Scenes[name] = build;
@@ -104,7 +101,6 @@ namespace UnityEngine
             s_Scenes.Clear(); s_Prefabs.Clear(); s_Assets.Clear(); s_SceneOps.Clear(); Exceptions.Clear();
             s_ActiveScene = ""; s_PendingScene = null;
             s_Time = s_FixedAcc = 0; s_DeltaTime = 0; s_Frame = 0; s_InFixed = false;
-            Time.fixedDeltaTime = 0.02f;
             Random.Reset();
             Input.ResetForEngine();
         }
@@ -138,8 +134,7 @@ namespace UnityEngine
             RunInvokes();
             CallAll("LateUpdate");
             CallAll("OnGUI");
-            for (int i = 0; i < s_DestroyQueue.Count; i++)
-                if (s_DestroyQueue[i].at <= s_Time + 1e-6) { var o = s_DestroyQueue[i].obj; s_DestroyQueue.RemoveAt(i--); DestroyNow(o); }
+            while (s_DestroyQueue.Count > 0) { var o = s_DestroyQueue[0]; s_DestroyQueue.RemoveAt(0); DestroyNow(o); }
             RunScenes();
         }
 
@@ -183,7 +178,7 @@ namespace UnityEngine
                 {
                     if (mb.m_Started || !mb.m_EnableCalled || mb.m_Destroyed) continue;
                     mb.m_Started = true;
-                    if (Call(mb, "Start") is IEnumerator e) StartCoroutine(mb, e, null);
+                    if (Call(mb, "Start") is IEnumerator e) StartCoroutine(mb, e);
                 }
             }
         }
@@ -244,7 +239,7 @@ namespace UnityEngine
             var m = FindMethod(mb.GetType(), method, value);
             if (m == null) return false;
             // a message that is a coroutine (OnMouseDown, OnTriggerEnter2D ...) is started as one, as Unity does
-            if (Invoke(m, mb, m.GetParameters().Length == 0 ? null : new[] { value }) is IEnumerator routine) StartCoroutine(mb, routine, null);
+            if (Invoke(m, mb, m.GetParameters().Length == 0 ? null : new[] { value }) is IEnumerator routine) StartCoroutine(mb, routine);
             return true;
         }
         static object Invoke(MethodInfo m, object target, object[] args)
@@ -252,15 +247,15 @@ namespace UnityEngine
             try { return m.Invoke(target, args); }
             catch (TargetInvocationException e) { Fail(e.InnerException); return null; }
         }
-        static void Fail(Exception e) { Exceptions.Add(e); Debug.LogException(e); }
+        static void Fail(Exception e) { Exceptions.Add(e); Console.WriteLine("Exception: " + e); }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) { Debug.LogError("Coroutine couldn't be started because the routine is null"); return null; }
             if (owner.m_GameObject == null || !owner.m_GameObject.activeInHierarchy || !owner.m_GameObject.IsLive)
             { Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!"); return null; }
-            var co = new Coroutine { m_Owner = owner, m_Routine = routine, m_MethodName = methodName };
+            var co = new Coroutine { m_Owner = owner, m_Routine = routine };
             owner.m_Coroutines.Add(co);
             s_Coroutines.Add(co);
             Advance(co);
@@ -282,7 +277,7 @@ namespace UnityEngine
                 if (y is WaitForSeconds w) co.m_ResumeAt = s_Time + w.m_Seconds;
                 else if (y is IEnumerator e)
                 {
-                    var child = StartCoroutine(co.m_Owner, e, null);
+                    var child = StartCoroutine(co.m_Owner, e);
                     if (child != null) child.m_Nested = true;
                     co.m_Wait = child;
                     if (child != null && !child.m_Done) return;
@@ -317,7 +312,6 @@ namespace UnityEngine
                 case WaitForFixedUpdate _: return false;
                 case WaitForSeconds _: return s_Time >= co.m_ResumeAt - 1e-6;
                 case Coroutine c: return c.m_Done;
-                case AsyncOperation op: return op.isDone;
                 default: return true;
             }
         }
@@ -333,7 +327,7 @@ namespace UnityEngine
         }
 
         // ---- destroy ----
-        internal static void QueueDestroy(Object obj, float t) => s_DestroyQueue.Add((obj, s_Time + t));
+        internal static void QueueDestroy(Object obj) => s_DestroyQueue.Add(obj);
 
         internal static void DestroyNow(Object obj)
         {
@@ -393,7 +387,7 @@ namespace UnityEngine
             {
                 if (op.m_Frame >= s_Frame) continue;
                 if (!op.m_Ready) { op.m_Ready = true; op.progress = 0.9f; op.m_Frame = s_Frame; }
-                else if (op.allowSceneActivation) { s_SceneOps.Remove(op); SwitchScene(op.m_Scene); op.Complete(); }
+                else if (op.allowSceneActivation) { s_SceneOps.Remove(op); SwitchScene(op.m_Scene); }
             }
             if (s_PendingScene != null) { string n = s_PendingScene; s_PendingScene = null; SwitchScene(n); }
         }
@@ -403,7 +397,7 @@ namespace UnityEngine
             { Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings"); return; }
             foreach (var go in LiveObjects().ToArray())
                 if (go.transform.m_Parent == null && !go.m_DontDestroyOnLoad) DestroyNow(go);
-            for (int i = 0; i < s_DestroyQueue.Count; i++) if (s_DestroyQueue[i].obj.m_Destroyed) s_DestroyQueue.RemoveAt(i--);
+            s_DestroyQueue.RemoveAll(o => o.m_Destroyed);
             s_ActiveScene = name;
             build();
         }

@@ -9,14 +9,13 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
-        public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
     }
 
     public enum SystemLanguage { ChineseSimplified, English }
 
     public static class Application
     {
-        static string s_PersistentDataPath, s_StreamingAssetsPath;
+        static string s_PersistentDataPath;
         public static int targetFrameRate { get; set; } = -1;
         /// <summary>Settable by the host and tests (default: a folder under the temp dir).</summary>
         public static string persistentDataPath
@@ -24,12 +23,8 @@ namespace UnityEngine
             get { if (s_PersistentDataPath == null) { s_PersistentDataPath = Path.Combine(Path.GetTempPath(), "UnityStandIn"); Directory.CreateDirectory(s_PersistentDataPath); } return s_PersistentDataPath; }
             set => s_PersistentDataPath = value;
         }
-        /// <summary>Settable; default: StreamingAssets beside the Resources folder.</summary>
-        public static string streamingAssetsPath
-        {
-            get => s_StreamingAssetsPath ?? Path.Combine(Path.GetDirectoryName(Engine.ResourcesRoot.TrimEnd('/', '\\')), "StreamingAssets");
-            set => s_StreamingAssetsPath = value;
-        }
+        /// <summary>StreamingAssets beside the Resources folder.</summary>
+        public static string streamingAssetsPath => Path.Combine(Path.GetDirectoryName(Engine.ResourcesRoot.TrimEnd('/', '\\')), "StreamingAssets");
         /// <summary>Settable by the host and tests (default English).</summary>
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static void Quit() { Debug.Log("Application.Quit"); }
@@ -37,8 +32,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1080;
-        public static int height { get; set; } = 1920;
+        public static int width { get; } = 1080;
+        public static int height { get; } = 1920;
     }
 
     public static class Resources

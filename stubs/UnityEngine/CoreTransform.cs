@@ -41,9 +41,7 @@ namespace UnityEngine
         }
         static float Div(float a, float b) => b == 0f ? 0f : a / b;
 
-        public void Translate(Vector3 translation) => Translate(translation, Space.Self);
-        public void Translate(Vector3 translation, Space relativeTo)
-        { if (relativeTo == Space.World) position += translation; else position += rotation * translation; }
+        public void Translate(Vector3 translation) => position += rotation * translation;
 
         public Transform parent { get => m_Parent; set => SetParent(value, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -78,14 +76,12 @@ namespace UnityEngine
             }
             return t;
         }
-        public void SetSiblingIndex(int index)
+        public void SetAsFirstSibling()
         {
             if (m_Parent == null) return;
-            var list = m_Parent.m_Children;
-            list.Remove(this);
-            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
+            m_Parent.m_Children.Remove(this);
+            m_Parent.m_Children.Insert(0, this);
         }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
         // AddComponent<RectTransform>() on a plain object: swap in a RectTransform keeping place, values and children
@@ -99,8 +95,6 @@ namespace UnityEngine
             m_Destroyed = true;
         }
     }
-
-    public enum Space { World = 0, Self = 1 }
 
     public sealed class RectTransform : Transform
     {

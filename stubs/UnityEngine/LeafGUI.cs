@@ -33,7 +33,7 @@ namespace UnityEngine
 
     public sealed class GUIStyle
     {
-        public GUIStyleState normal { get; set; } = new GUIStyleState();
+        public GUIStyleState normal { get; } = new GUIStyleState();
     }
 
     public class GUIUtility

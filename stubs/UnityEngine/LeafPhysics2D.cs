@@ -9,7 +9,6 @@ namespace UnityEngine
     public sealed class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
-        public float mass { get; set; } = 1f;
         public float drag { get; set; }
         public float gravityScale { get; set; } = 1f;
         public RigidbodyConstraints2D constraints { get; set; }
@@ -20,8 +19,8 @@ namespace UnityEngine
         }
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
 
-        // a continuous force over one physics step
-        public void AddForce(Vector2 force) { velocity += force / mass * Time.fixedDeltaTime; }
+        // a continuous force over one physics step, on a mass of 1
+        public void AddForce(Vector2 force) { velocity += force * Time.fixedDeltaTime; }
     }
 
     public class Collider2D : Behaviour

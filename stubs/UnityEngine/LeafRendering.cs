@@ -13,14 +13,15 @@ namespace UnityEngine
         {
             get
             {
-                foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
-                    foreach (Camera c in go.GetComponents<Camera>())
-                        if (c.enabled) return c;
+                foreach (GameObject go in Engine.LiveObjects())
+                    if (go.activeInHierarchy && go.tag == "MainCamera")
+                        foreach (Camera c in go.GetComponents<Camera>())
+                            if (c.enabled) return c;
                 return null;
             }
         }
 
-        public float orthographicSize { get; set; } = 5f;
+        public float orthographicSize { get; } = 5f;
         public RenderTexture targetTexture { get; set; }
 
         public void Render() { }
