@@ -28,6 +28,7 @@ public class ChristmasWay : define
         {
             if (boolint == 1)
             {
+                boolint++;
                 for (int gg = 0; gg < collision.gameObject.transform.parent.childCount; gg++)
                 {
                     collision.gameObject.transform.parent.GetChild(gg).GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePosition;

@@ -13,8 +13,8 @@ public class FPSCounter : MonoBehaviour
         time += Time.deltaTime;
         if (time >= updateTime)
         {
-            // For example, 30 frames counted over 1.0 s gives "FPS: 60.00".
-            fps = "FPS: " + (frames * 2f / time).ToString("f2");
+            // For example, 30 frames counted over 1.0 s gives "FPS: 30.00".
+            fps = "FPS: " + (frames / time).ToString("f2");
             time = 0f;
             frames = 0f;
         }
@@ -27,10 +27,10 @@ public class FPSCounter : MonoBehaviour
         style.normal.background = null;
         // The colour is computed from the live counters on every GUI call, so it can change before
         // the label text refreshes.
-        if ((frames * 2f / time) > 50f)
+        if ((frames / time) > 50f)
             style.normal.textColor = new Color(0f, 1f, 0f);
         else
-            if ((frames * 2f / time) > 35f)
+            if ((frames / time) > 35f)
             style.normal.textColor = new Color(1f, 1f, 0f);
         else
             style.normal.textColor = new Color(1f, 0f, 0f);

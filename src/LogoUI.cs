@@ -55,6 +55,9 @@ public class LogoUI : MonoBehaviour {
 
     void ChangeScene()
     {
+        // The merge starts once: Update and the shake stop here.
+        enabled = false;
+        StopAllCoroutines();
         for (int i = 0; i < tweenerArr.Length; i++)
         {
             tweenerArr[i].Kill();

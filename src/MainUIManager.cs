@@ -404,7 +404,7 @@ public class MainUIManager : define
         _gameManager.MainUI.SetActive(false);
         _maskLayer._maskLayer.SetMaskActive(false);
         Rect rect1 = new Rect(0, 0, (float)Screen.width, (float)Screen.height);
-        CaptureScreen(_gameManager.mainCamera, rect1);
+        Destroy(CaptureScreen(_gameManager.mainCamera, rect1));
     }
     /// <summary>
     /// 截图2

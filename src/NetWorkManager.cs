@@ -56,6 +56,8 @@ public class NetWorkManager : define
 		// OnRequestFinished.
 		_maskLayer.ShowAlert(kAlertTypes.loding, null);
 		HTTPRequest request = new HTTPRequest(new Uri(url), HTTPMethods.Post, onRequestFinished);
+		// Each entry of the table is sent as a form field.
+		if (param != null) foreach (DictionaryEntry item in param) request.AddField(item.Key.ToString(), item.Value.ToString());
 
 		// Both limits are in seconds and come from the inspector fields, 30 and 10 by default.
 		request.Timeout = TimeSpan.FromSeconds(MaxTimeOut);

@@ -154,6 +154,7 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
             // The level name is joined into the SQL text with no quoting, so it must be a bare
             // value the query can read as-is.
             ArrayList updeleDataList = m_DataBase.SingleSelectWhere("SELECT * FROM minorlevel WHERE name=" + MainUIManager.LargeCheckpointRecord);
+            m_DataBase.CloseDB();
             // Reaching a level number at or past the row count for this name counts as the last
             // level of the group, so the final clear dialog is shown in place of the normal pass
             // dialog.

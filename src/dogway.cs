@@ -10,11 +10,11 @@ public class dogway : define
     public GameObject eyeMove1;
     public GameObject eyeMove2;
     public GameObject[] ear;
-    static float HeadNumber = 0;
-    static float HeadNumber1 = 0;
+    float HeadNumber = 0;
+    float HeadNumber1 = 0;
 
-    static float sss = 0;
-    static float sss1 = 0;
+    float sss = 0;
+    float sss1 = 0;
     void Start () {
         HeadNumber = 0.2f;
         HeadNumber1 = 5f;

@@ -18,6 +18,8 @@ public class gradualButton : define
     private Dictionary<Text,string> TTDict = new Dictionary<Text, string>();
     
     public void initSeed(){
+        // The game's own random sequence is kept and put back once the ID is drawn.
+        UnityEngine.Random.State oldState = UnityEngine.Random.state;
         //定义随机种子
         UnityEngine.Random.InitState( -1 );
         //能取到的有效随机数
@@ -28,6 +30,7 @@ public class gradualButton : define
         {
             _int = UnityEngine.Random.Range(0, 50000);
         } while ( _gameManager.gradualButtonRandSeedList.Contains( _int ));
+        UnityEngine.Random.state = oldState;
         //给ID赋值
         ID = _int;
         //把ID存入_gameManager.gradualButtonRandSeedList

@@ -19,9 +19,8 @@ public class laser : define
     private void OnTriggerEnter2D(Collider2D collision)
     {
 
-        // There is no guard on boolint, so every entry schedules another freeze and another win
-        // notification.
-        if (collision.gameObject.tag == "Level")
+        // Only the first entry schedules the freeze and the win notification.
+        if (collision.gameObject.tag == "Level" && boolint == 1)
         {
             boolint++;
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(delegate

@@ -17,8 +17,7 @@ public class spinBallMain : MonoBehaviour
     private void FixedUpdate()
     {
 
-        // Speed is capped at 10. Below 1 it grows by 0.005 per step and between 1 and 10 by 0.01.
-        // Exactly 1 matches neither branch and stays at 1.
+        // Speed is capped at 10. Below 1 it grows by 0.005 per step and from 1 to 10 by 0.01.
         if (spinBall.spinBall_speed > 10)
         {
             spinBall.spinBall_speed = 10;
@@ -31,7 +30,7 @@ public class spinBallMain : MonoBehaviour
                 {
                     spinBall.spinBall_speed+=0.005f;
                 }
-                else if (spinBall.spinBall_speed > 1&&spinBall.spinBall_speed < 10)
+                else if (spinBall.spinBall_speed >= 1&&spinBall.spinBall_speed < 10)
                 {                   
                     spinBall.spinBall_speed +=0.01f;
                 }
@@ -40,13 +39,12 @@ public class spinBallMain : MonoBehaviour
         }
         if (spinBall.spinBall_bool == true && spinBall.spinBall_speed != 0)
         {
-            // The angle is Time.time times speed, so it grows with total play time rather than by
-            // a fixed step. At Time.time 20 and speed 2, that term is 40 degrees.
-            transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + Time.time * spinBall.spinBall_speed);
+            // The wheel turns by speed degrees a second from its current angle.
+            transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + Time.deltaTime * spinBall.spinBall_speed);
         }
         else if (spinBall.spinBall_bool == false && spinBall.spinBall_speed != 0)
         {
-            transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z + Time.time * -spinBall.spinBall_speed);
+            transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + Time.deltaTime * -spinBall.spinBall_speed);
 
         }
     }

@@ -26,7 +26,7 @@ public class EffectsTests : GameTest
         return b;
     }
 
-    // Hover buttons recolour their texts, keep the selected look, draw distinct IDs.
+    // Hover buttons recolour their texts, keep the selected look, draw distinct IDs and leave the game's random sequence as it was.
     [Fact]
     public void HoverButtonsRecolourTextsAndKeepSelection()
     {
@@ -52,7 +52,11 @@ public class EffectsTests : GameTest
 
         GameObject b = HoverButton(gm.MainUI.transform, hi, "A", "B");
         functionManagement fb = b.AddComponent<functionManagement>();
+        UnityEngine.Random.InitState(7);
+        int next = UnityEngine.Random.Range(0, 50000);
+        UnityEngine.Random.InitState(7);
         fb.initUIWithTextList();
+        Assert.Equal(next, UnityEngine.Random.Range(0, 50000));
         b.GetComponent<EventTrigger>().OnPointerEnter(Pointer);
         Assert.Equal(new[] { Black("A"), Black("B") }, b.GetComponentsInChildren<Text>().Select(t => t.text));
         Assert.NotEqual(ga.ID, fb.ID);
@@ -85,12 +89,12 @@ public class EffectsTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    // The FPS label shows twice the frame rate, coloured by it.
+    // The FPS label shows the frame rate, coloured by it.
     [Theory]
-    [InlineData(30, "FPS: 60.00", 0f, 1f)]
-    [InlineData(20, "FPS: 40.00", 1f, 1f)]
-    [InlineData(10, "FPS: 20.00", 1f, 0f)]
-    public void FpsLabelShowsDoubledRateInItsColour(int fps, string text, float red, float green)
+    [InlineData(60, "FPS: 60.00", 0f, 1f)]
+    [InlineData(40, "FPS: 40.00", 1f, 1f)]
+    [InlineData(26, "FPS: 26.00", 1f, 0f)]
+    public void FpsLabelShowsTheRateInItsColour(int fps, string text, float red, float green)
     {
         Ui("fps", null, typeof(FPSCounter));
         Engine.RunFor(2.5f, 1f / fps);

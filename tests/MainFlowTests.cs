@@ -23,7 +23,7 @@ public class MainFlowTests : GameTest
         define.PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
     }
 
-    /// The logo fades in and shakes; Main replaces Logo only after 2 s and the closing move.
+    /// The logo fades in and shakes; Main replaces Logo only after 2 s and the closing move, which stops the shake and runs once.
     [Fact]
     public void SplashFadesShakesAndSwitchesToMainAfterTwoSeconds()
     {
@@ -39,7 +39,9 @@ public class MainFlowTests : GameTest
         Assert.Contains(logo, i => i.transform.localPosition != Vector3.zero);
         Engine.RunFor(1.8f);
         Assert.Equal("Logo", SceneManager.GetActiveScene().name);
-        Engine.RunFor(0.3f);
+        Engine.RunFor(0.165f);
+        Assert.InRange(Vector3.Distance(logo[0].transform.position, logo[1].transform.position), 0, 0.01f);
+        Engine.RunFor(0.135f);
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Engine.RunFor(1f);
         Assert.Single(Object.FindObjectsOfType<GameManager>());

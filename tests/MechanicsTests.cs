@@ -203,6 +203,7 @@ public class MechanicsTests : GameTest
         string message = trap == "colliderWay1" ? "OnTriggerStay2D" : "OnTriggerEnter2D";
         if (trap == "colliderWay1") { Trigger(trapObj, Ch(rope, 5), message); Assert.False(caught.activeSelf); }
         Trigger(trapObj, Ch(rope, trap == "colliderWay1" ? 6 : 2), message);
+        if (trap == "laser") Trigger(trapObj, Ch(rope, 3), message);
         Engine.RunFor(trap == "laser" ? 0.25f : 0.05f);
         Assert.True(caught.activeSelf);
         Assert.All(rope.GetComponentsInChildren<Rigidbody2D>(), b => Assert.Equal(RigidbodyConstraints2D.FreezePosition, b.constraints));
@@ -351,11 +352,11 @@ public class MechanicsTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>The first ball entered sets the wheel's direction; its speed grows, capped at 10.</summary>
+    /// <summary>The first ball entered sets the wheel's direction; its speed grows, capped at 10, and turns it that many degrees a second.</summary>
     [Theory]
-    [InlineData("1", 0.5f, 1)]
-    [InlineData("2", 12f, -1)]
-    public void TheWheelSpinsTheWayItsFirstBallSays(string name, float speed, int sign)
+    [InlineData("1", 0.5f, 0.6275f)]
+    [InlineData("2", 12f, -10f)]
+    public void TheWheelSpinsTheWayItsFirstBallSays(string name, float speed, float angle)
     {
         GameObject wheel = Go("wheel", null, typeof(spinBallMain)), ball = Go(name, wheel.transform, typeof(spinBall)), other = Go(name == "1" ? "2" : "1", wheel.transform, typeof(spinBall));
         ball.GetComponent<spinBall>().spinBall_speed_data = speed;
@@ -367,9 +368,9 @@ public class MechanicsTests : GameTest
         Trigger(ball, Seg("chain"));
         Trigger(other, Seg("chain"));
         Engine.RunFor(1);
-        float expect = speed < 1 ? speed + 50 * 0.005f : 10, angle = sign * Time.time * spinBall.spinBall_speed;
+        float expect = speed < 1 ? speed + 50 * 0.005f : 10;
         Assert.Equal(expect, spinBall.spinBall_speed, 2);
-        Assert.InRange(((wheel.transform.eulerAngles.z - angle) % 360 + 540) % 360 - 180, -1, 1);
+        Assert.InRange(((wheel.transform.eulerAngles.z - angle) % 360 + 540) % 360 - 180, -0.01f, 0.01f);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -164,12 +164,14 @@ public class SelectionTests : GameTest
         GameObject goal = Scenes.Ui("goal", level, typeof(BoxCollider2D), typeof(ChristmasWay));
         Engine.Step();
         goal.SendMessage("OnTriggerEnter2D", rope.GetChild(2).GetComponent<Collider2D>());
+        goal.SendMessage("OnTriggerEnter2D", rope.GetChild(3).GetComponent<Collider2D>());
+        int begins = TDGAMission.Calls.Count;
         Assert.True(rope.GetComponentsInChildren<Rigidbody2D>().All(r => r.constraints == RigidbodyConstraints2D.FreezePosition));
         Assert.True(light.activeSelf);
         Engine.RunFor(1.9f);
         Assert.False(level == null);
         Engine.RunFor(0.2f);
-        Assert.True(level == null);
+        Assert.True(level == null && TDGAMission.Calls.Count == begins + 1);
         Assert.Equal("1", LevelRoot().GetChild(0).name);
         Assert.False(Open(kAlertTypes.ArticleLevel));
         Assert.Empty(Engine.Exceptions);

@@ -20,6 +20,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         // as in Unity, stops only coroutines started by name, and none is
         public void StopCoroutine(string methodName) { }
+        public void StopAllCoroutines() { foreach (var co in m_Coroutines.ToArray()) Engine.Stop(co); }
 
         public void Invoke(string methodName, float time) => m_Invokes.Add(new Engine.InvokeEntry { name = methodName, at = Engine.s_Time + time, rate = -1 });
         public void InvokeRepeating(string methodName, float time, float repeatRate) => m_Invokes.Add(new Engine.InvokeEntry { name = methodName, at = Engine.s_Time + time, rate = repeatRate });

@@ -156,6 +156,8 @@ namespace UnityEngine
         static System.Random s_Rng = new System.Random(0);
         internal static void Reset() { s_Rng = new System.Random(0); }
         public static void InitState(int seed) { s_Rng = new System.Random(seed); }
+        public struct State { internal System.Random m_Rng; }
+        public static State state { get => new State { m_Rng = s_Rng }; set => s_Rng = value.m_Rng; }
         public static int Range(int minInclusive, int maxExclusive) => minInclusive >= maxExclusive ? minInclusive : s_Rng.Next(minInclusive, maxExclusive);
         public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)s_Rng.NextDouble() * (maxInclusive - minInclusive);
     }
