@@ -165,13 +165,13 @@ public class SelectionTests : GameTest
         Engine.Step();
         goal.SendMessage("OnTriggerEnter2D", rope.GetChild(2).GetComponent<Collider2D>());
         goal.SendMessage("OnTriggerEnter2D", rope.GetChild(3).GetComponent<Collider2D>());
-        int begins = TDGAMission.Calls.Count;
+        int calls = TDGAMission.Calls.Count;
         Assert.True(rope.GetComponentsInChildren<Rigidbody2D>().All(r => r.constraints == RigidbodyConstraints2D.FreezePosition));
         Assert.True(light.activeSelf);
         Engine.RunFor(1.9f);
         Assert.False(level == null);
         Engine.RunFor(0.2f);
-        Assert.True(level == null && TDGAMission.Calls.Count == begins + 1);
+        Assert.True(level == null && TDGAMission.Calls.Count == calls + 1);
         Assert.Equal("1", LevelRoot().GetChild(0).name);
         Assert.False(Open(kAlertTypes.ArticleLevel));
         Assert.Empty(Engine.Exceptions);
