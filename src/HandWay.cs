@@ -132,13 +132,13 @@ public class HandWay : define, IPointerDownHandler
                     images1[2].SetActive(true);
                 }
             }
-            // Any exception here is swallowed, so the sprite swap still happens.
+            // An exception here is logged and the sprite swap below is skipped.
             try
             {
                 layDown.enabled = false;
                 move4();
             }
-            catch { }
+            catch (System.Exception e) { Debug.LogError("HandWay-move4:" + e); return; }
 
             transform.Find("Hand").GetComponent<UnityEngine.UI.Image>().sprite = ChangeToSprite(Resources.Load("picture/getthecheesetosickbay/00001") as Texture2D);
         }

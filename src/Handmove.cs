@@ -193,13 +193,13 @@ public class HandMove : define, IPointerDownHandler
                 _playerCache._playerData.TheAmountOfMeat++;
                 _playerCore.saveProfile();
             }
-            // Any exception here is swallowed, so the sprite swap below still runs.
+            // An exception here is logged and the sprite swap below is skipped.
             try
             {
                 layDown.enabled = false;
                 move4();
             }
-            catch { }
+            catch (System.Exception e) { Debug.LogError("HandMove-move4:" + e); return; }
 
             // Requires a child named Hand with an Image, and this texture under a Resources
             // folder.

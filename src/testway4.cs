@@ -49,10 +49,10 @@ public class testway4 : define,IPointerDownHandler
                 layDown.enabled = false;
                 move4();
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
-
+                Debug.LogError("testway4-move4:" + e);
+                return;
             }
 
             control[1].transform.Find("Hand").GetComponent<Image>().sprite = ChangeToSprite(Resources.Load("picture/getthecheesetosickbay/00001") as Texture2D);
