@@ -16,7 +16,7 @@ public class GameOver : UIAlertLayer
         _GameOverRefresh.onClick.AddListener(() =>
         {
             Hashtable hash = new Hashtable();
-            hash.Add("type", 103);
+            hash.Add("type", (int)kManagements.Level);
             PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
         });
     }
