@@ -51,9 +51,9 @@ public class HandMove : define, IPointerDownHandler
             // this throws.
             _move_prov3[i] = _move_pro[i].position;
         }
-        // dsa and MoveInt are static and shared by every HandMove. Resetting them restarts the
+        // routeStage and MoveInt are static and shared by every HandMove. Resetting them restarts the
         // route at the first waypoint.
-        dsa = 1;
+        routeStage = 1;
         MoveInt = 1;
         if (Moves)
         {
@@ -91,17 +91,17 @@ public class HandMove : define, IPointerDownHandler
         Invoke("Move1", MoveSpeed1 - 0.1f);
     }
 
-    static int dsa, MoveInt;
+    static int routeStage, MoveInt;
     /// <summary>
     /// 多点移动
     /// </summary>
     void Move3()
     {
-        // Only the first call takes this branch, because dsa becomes 2. Later calls only schedule
+        // Only the first call takes this branch, because routeStage becomes 2. Later calls only schedule
         // delayed legs.
-        if (dsa == 1)
+        if (routeStage == 1)
         {
-            dsa++;
+            routeStage++;
             Vector2 target = new Vector2(_move_pro[MoveInt - 1].transform.position.x, _move_pro[MoveInt - 1].transform.position.y);
             Move3();
             this.GetComponent<Rigidbody2D>().DOMove(target, MoveSpeed2, false).SetEase(Ease.Linear);
