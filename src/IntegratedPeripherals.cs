@@ -27,7 +27,7 @@ public class IntegratedPeripherals : UIAlertLayer
     // Start is called before the first frame update
     void Start()
     {
-        way1();
+        RefreshCheckgold();
         dbAccess dbAccess = _gameManager.MainUI.gameObject.GetComponent<dbAccess>();
         dbAccess.OpenDB("test3.db");
 
@@ -96,12 +96,12 @@ public class IntegratedPeripherals : UIAlertLayer
     /// Refreshes the coin label about once a second by rescheduling itself. This only stops when
     /// the object is destroyed, since that also stops the coroutine.
     /// </summary>
-    void way1()
+    void RefreshCheckgold()
     {
         Checkgold.text = _playerCache._playerData.Checkgold.ToString();
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
-            way1();
+            RefreshCheckgold();
         }, 1));
     }
 
