@@ -116,37 +116,37 @@ public class IntegratedPeripherals : UIAlertLayer
         {
             string[] al = (string[])Al[i];
 
-            GameObject GET = GameObject.Instantiate(Obj[data]);
+            GameObject item = GameObject.Instantiate(Obj[data]);
 
-            GET.transform.SetParent(Pos[data].transform, false);
+            item.transform.SetParent(Pos[data].transform, false);
 
-            GET.transform.GetComponent<Image>().sprite = UIAlertLayer.ChangeToSprite((Texture2D)Resources.Load("picture/getthecheesetosickbay/0000020"));
+            item.transform.GetComponent<Image>().sprite = UIAlertLayer.ChangeToSprite((Texture2D)Resources.Load("picture/getthecheesetosickbay/0000020"));
 
-            GET.transform.Find("Image").GetComponent<Image>().sprite = UIAlertLayer.ChangeToSprite((Texture2D)Resources.Load("picture/picture/" + al[5]));
+            item.transform.Find("Image").GetComponent<Image>().sprite = UIAlertLayer.ChangeToSprite((Texture2D)Resources.Load("picture/picture/" + al[5]));
 
-            GET.transform.Find("name").GetComponent<Text>().text = al[1];
+            item.transform.Find("name").GetComponent<Text>().text = al[1];
 
-            GET.transform.Find("price").GetComponent<Text>().text = al[4];
+            item.transform.Find("price").GetComponent<Text>().text = al[4];
 
-            GET.transform.Find("Text").GetComponent<Text>().text = al[0];
+            item.transform.Find("Text").GetComponent<Text>().text = al[0];
 
-            GET.SetActive(true);
+            item.SetActive(true);
 
-            GET.name = "A_" + i;
+            item.name = "A_" + i;
 
-            GET.transform.localScale = new Vector3(1, 1, 1);
+            item.transform.localScale = new Vector3(1, 1, 1);
 
             // A column 3 of "2" hides Image1 and disables the button, so that row can no longer be
             // bought.
             if (al[3] == "2")
             {
-                GET.transform.Find("Image1").gameObject.SetActive(false);
-                GET.GetComponent<Button>().enabled = false;
+                item.transform.Find("Image1").gameObject.SetActive(false);
+                item.GetComponent<Button>().enabled = false;
             }
             else
             {
-                GET.transform.Find("Image1").gameObject.SetActive(true);
-                GET.GetComponent<Button>().enabled = true;
+                item.transform.Find("Image1").gameObject.SetActive(true);
+                item.GetComponent<Button>().enabled = true;
             }
         }
     }
