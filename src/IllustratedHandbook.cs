@@ -57,9 +57,9 @@ public class IllustratedHandbook : UIAlertLayer
         // are cloned here, named k_2 to k_N.
         for (int i = 1; i < DataPagination; i++)
         {
-            GameObject GET = GameObject.Instantiate(Obj);
-            GET.transform.SetParent(Pos.transform, false);
-            GET.name = "k_" + (i + 1);
+            GameObject page = GameObject.Instantiate(Obj);
+            page.transform.SetParent(Pos.transform, false);
+            page.name = "k_" + (i + 1);
         }
 
 
@@ -79,36 +79,36 @@ public class IllustratedHandbook : UIAlertLayer
             {
                 // Each page's first grid child acts as the template, so it has to stay in place
                 // and be cloned before any entry is added to that page.
-                GameObject GET = GameObject.Instantiate(Pos.transform.GetChild(x - 1).GetChild(0).GetChild(0).gameObject);
+                GameObject entry = GameObject.Instantiate(Pos.transform.GetChild(x - 1).GetChild(0).GetChild(0).gameObject);
 
-                GET.transform.SetParent(Pos.transform.GetChild(x - 1).GetChild(0), false);
+                entry.transform.SetParent(Pos.transform.GetChild(x - 1).GetChild(0), false);
 
-                GET.SetActive(true);
+                entry.SetActive(true);
 
-                GET.transform.localScale = new Vector3(1, 1, 1);
+                entry.transform.localScale = new Vector3(1, 1, 1);
 
                 // Columns used below: 0 is written to Text1, 2 picks the picture, 3 and 6 are the
                 // two language variants of the title, 4 is the state name parsed as kAlert, 5 goes
                 // to 5_, and 7 goes to 4_.
                 string[] al = (string[])AList[i];
 
-                GET.transform.Find("5_").GetComponent<Text>().text = al[5];
+                entry.transform.Find("5_").GetComponent<Text>().text = al[5];
 
-                GET.transform.Find("Text").GetComponent<Text>().text = al[4];
+                entry.transform.Find("Text").GetComponent<Text>().text = al[4];
 
-                GET.transform.Find("Text1").GetComponent<Text>().text = al[0];
+                entry.transform.Find("Text1").GetComponent<Text>().text = al[0];
 
                 // A column 0 of "-1" takes state1, which also hides 4_ and child 2; MapBounced
                 // makes the same "-1" check on the "4" entry.
                 if (al[0] == "-1")
                 {
                     define.kAlert KA = define.ParseEnum<define.kAlert>(al[4]);
-                    state1(KA, GET.GetComponent<Image>(), al);
+                    state1(KA, entry.GetComponent<Image>(), al);
                 }
                 else
                 {
                     define.kAlert KA = define.ParseEnum<define.kAlert>(al[4]);
-                    state(KA, GET.GetComponent<Image>(), al);
+                    state(KA, entry.GetComponent<Image>(), al);
                 }
             }
 
