@@ -138,12 +138,12 @@ public class GuidanceManager : define
     /// <summary>
     /// GuidanceID is read when the delay ends, not when this is called.
     /// </summary>
-    public void way(float ds)
+    public void way(float delay)
     {
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
             GuidanceWay(_playerCache._playerData.GuidanceID);
-        }, ds));
+        }, delay));
     }
 
 }
