@@ -43,8 +43,8 @@ public class Illustrated : define
                 }
                 // Six grow-and-shrink pulses of 0.4 s each make one 2.4 s pass, looped with no end
                 // until the click stops it.
-                Sequence se = DOTween.Sequence();
-                se.Append(Checkgold.transform.DOScale(new Vector3(1.2f, 1.2f, 1f), 0.2f)).Append(Checkgold.transform.DOScale(new Vector3(1, 1, 1), 0.2f))
+                Sequence pulse = DOTween.Sequence();
+                pulse.Append(Checkgold.transform.DOScale(new Vector3(1.2f, 1.2f, 1f), 0.2f)).Append(Checkgold.transform.DOScale(new Vector3(1, 1, 1), 0.2f))
                 .Append(Checkgold.transform.DOScale(new Vector3(1.2f, 1.2f, 1f), 0.2f)).Append(Checkgold.transform.DOScale(new Vector3(1, 1, 1), 0.2f))
                 .Append(Checkgold.transform.DOScale(new Vector3(1.2f, 1.2f, 1f), 0.2f)).Append(Checkgold.transform.DOScale(new Vector3(1, 1, 1), 0.2f)).
                 Append(Checkgold.transform.DOScale(new Vector3(1.2f, 1.2f, 1f), 0.2f)).Append(Checkgold.transform.DOScale(new Vector3(1, 1, 1), 0.2f))
@@ -59,7 +59,7 @@ public class Illustrated : define
                         {
                             // The loop is stopped before the step advances so the pulse does not
                             // keep running behind the next step.
-                            se.SetLoops<Sequence>(0).Pause();
+                            pulse.SetLoops<Sequence>(0).Pause();
                             _playerCache._playerData.GuidanceID = (int.Parse(_playerCache._playerData.GuidanceID) + 1).ToString();
                             _playerCore.saveProfile();
                             _gameManager.GM.GuidanceWay(_playerCache._playerData.GuidanceID);
