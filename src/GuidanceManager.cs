@@ -115,14 +115,14 @@ public class GuidanceManager : define
         }
     }
     /// <summary>
-    /// Shows every Guidance entry whose name matches OBJ and hides the rest. Entries that share a
+    /// Shows every Guidance entry whose name matches target and hides the rest. Entries that share a
     /// name are all shown.
     /// </summary>
-    public void OnGuidanceWay(GameObject OBJ) 
+    public void OnGuidanceWay(GameObject target) 
     {
         for (int i = 0; i < Guidance.Length; i++)
         {
-            if (OBJ.name == Guidance[i].gameObject.name) { 
+            if (target.name == Guidance[i].gameObject.name) { 
                 Guidance[i].gameObject.SetActive(true);
             }
             else { 
