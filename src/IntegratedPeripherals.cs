@@ -110,15 +110,15 @@ public class IntegratedPeripherals : UIAlertLayer
     {
     }
 
-    public void ArrayListDispose(ArrayList Al, int data)
+    public void ArrayListDispose(ArrayList rows, int kind)
     {
-        for (int i = 0; i < Al.Count; i++)
+        for (int i = 0; i < rows.Count; i++)
         {
-            string[] al = (string[])Al[i];
+            string[] al = (string[])rows[i];
 
-            GameObject item = GameObject.Instantiate(Obj[data]);
+            GameObject item = GameObject.Instantiate(Obj[kind]);
 
-            item.transform.SetParent(Pos[data].transform, false);
+            item.transform.SetParent(Pos[kind].transform, false);
 
             item.transform.GetComponent<Image>().sprite = UIAlertLayer.ChangeToSprite((Texture2D)Resources.Load("picture/getthecheesetosickbay/0000020"));
 
