@@ -90,20 +90,20 @@ public class LorbetraSdkUtil : MonoBehaviour
     public bool IsEnabledAd(string adPostionName)
     {
         // Stays false when the Java call throws, for example off Android, so ads read as disabled.
-        bool flag = false;
+        bool adEnabled = false;
         try
         {
             using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
                 AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-                flag = jo.Call<bool>("unityIsEnabledAd", adPostionName);
+                adEnabled = jo.Call<bool>("unityIsEnabledAd", adPostionName);
             }
         }
         catch (Exception e)
         {
             Debug.LogError("Unity-IsEnabledAd:" + e);
         }
-        return flag;
+        return adEnabled;
     }
 
 
