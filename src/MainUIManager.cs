@@ -47,7 +47,7 @@ public class MainUIManager : define
         if (MinorCheckpointRecord != "1")
         {
             Hashtable tb = new Hashtable();
-            tb.Add("type", 103);
+            tb.Add("type", (int)kManagements.Level);
             PostNotification(kNotificationKeys.TheInterfaceConversion, tb);
         }
         else//動画に使う
@@ -95,7 +95,7 @@ public class MainUIManager : define
             if (asdf >= 4)
             {
                 Hashtable tb = new Hashtable();
-                tb.Add("type", 103);
+                tb.Add("type", (int)kManagements.Level);
                 PostNotification(kNotificationKeys.TheInterfaceConversion, tb);
             }
             // Moving the image under the parent's third child and then up two levels gives it a
@@ -140,7 +140,7 @@ public class MainUIManager : define
         a = a + 1;
         MinorCheckpointRecord = a.ToString();
         Hashtable tt = new Hashtable();
-        tt.Add("type", 103);
+        tt.Add("type", (int)kManagements.Level);
         PostNotification(kNotificationKeys.TheInterfaceConversion, tt);
     }
     public void CaseBreakingWay(Hashtable hash = null)
@@ -348,7 +348,7 @@ public class MainUIManager : define
         {
             LargeCheckpointRecord = st;
             Hashtable tt = new Hashtable();
-            tt.Add("type", 102);
+            tt.Add("type", (int)kManagements.MinorLevelSelection);
             PostNotification(kNotificationKeys.TheInterfaceConversion, tt);
         }
 
@@ -361,7 +361,7 @@ public class MainUIManager : define
     {
         MinorCheckpointRecord = st;
         Hashtable tt = new Hashtable();
-        tt.Add("type", 103);
+        tt.Add("type", (int)kManagements.Level);
         PostNotification(kNotificationKeys.TheInterfaceConversion, tt);
     }
     /// <summary>
