@@ -46,9 +46,9 @@ public class MainUIManager : define
         // once; type 103 is parsed into kManagements in managementAnimationOut.
         if (MinorCheckpointRecord != "1")
         {
-            Hashtable tb = new Hashtable();
-            tb.Add("type", (int)kManagements.Level);
-            PostNotification(kNotificationKeys.TheInterfaceConversion, tb);
+            Hashtable screenInfo = new Hashtable();
+            screenInfo.Add("type", (int)kManagements.Level);
+            PostNotification(kNotificationKeys.TheInterfaceConversion, screenInfo);
         }
         else//動画に使う
         {
@@ -94,9 +94,9 @@ public class MainUIManager : define
             // the next intro image.
             if (asdf >= 4)
             {
-                Hashtable tb = new Hashtable();
-                tb.Add("type", (int)kManagements.Level);
-                PostNotification(kNotificationKeys.TheInterfaceConversion, tb);
+                Hashtable screenInfo = new Hashtable();
+                screenInfo.Add("type", (int)kManagements.Level);
+                PostNotification(kNotificationKeys.TheInterfaceConversion, screenInfo);
             }
             // Moving the image under the parent's third child and then up two levels gives it a
             // new parent and sibling position; GetChild(2) needs at least three children there.
@@ -114,15 +114,15 @@ public class MainUIManager : define
     }
     private void RewardedVideoAvailabilityChangedEvent()
     {
-        var boo = IronSource.Agent.isRewardedVideoAvailable();
+        var videoAvailable = IronSource.Agent.isRewardedVideoAvailable();
         // The start button sprite is only swapped when it shows the other state, so when
         // availability has not changed nothing is written.
-        if (!boo && define.Gobj1.gameObject.GetComponent<Image>().sprite == _gameManager.spS[1])//如果为false且start是开始状态
+        if (!videoAvailable && define.Gobj1.gameObject.GetComponent<Image>().sprite == _gameManager.spS[1])//如果为false且start是开始状态
         {
             define.Gobj1.gameObject.GetComponent<Image>().sprite = _gameManager.spS[0];
         }
         else
-        if (boo && define.Gobj1.gameObject.GetComponent<Image>().sprite == _gameManager.spS[0])//如果为true且start是条状态
+        if (videoAvailable && define.Gobj1.gameObject.GetComponent<Image>().sprite == _gameManager.spS[0])//如果为true且start是条状态
         {
             define.Gobj1.gameObject.GetComponent<Image>().sprite = _gameManager.spS[1];
         }
@@ -130,25 +130,25 @@ public class MainUIManager : define
     //通行证超时变图
     private void changeHomeLogo()
     {
-        Hashtable tt = new Hashtable();
-        tt.Add("spriteID", 0);
+        Hashtable spriteInfo = new Hashtable();
+        spriteInfo.Add("spriteID", 0);
     }
     public void SwitchingCARDSCommonWay(Hashtable hash = null)
     {
         // Moves to the next minor level and opens it; fails if the record is not numeric.
-        int a = int.Parse(MinorCheckpointRecord);
-        a = a + 1;
-        MinorCheckpointRecord = a.ToString();
-        Hashtable tt = new Hashtable();
-        tt.Add("type", (int)kManagements.Level);
-        PostNotification(kNotificationKeys.TheInterfaceConversion, tt);
+        int minorLevel = int.Parse(MinorCheckpointRecord);
+        minorLevel = minorLevel + 1;
+        MinorCheckpointRecord = minorLevel.ToString();
+        Hashtable screenInfo = new Hashtable();
+        screenInfo.Add("type", (int)kManagements.Level);
+        PostNotification(kNotificationKeys.TheInterfaceConversion, screenInfo);
     }
     public void CaseBreakingWay(Hashtable hash = null)
     {
         // The caller must pass a GameObject under the case-sensitive key "Type"; a null hash
         // throws here.
-        GameObject b = (GameObject)hash["Type"];
-        Destroy(b);
+        GameObject brokenObject = (GameObject)hash["Type"];
+        Destroy(brokenObject);
     }
     public void secondManagementTheInterfaceConversion(Hashtable hash = null)
     {
@@ -285,18 +285,18 @@ public class MainUIManager : define
         GetComponent<dbAccess>().OpenDB("test3.db");
         // Reads the current large level, the next one, and the minor levels of the current one;
         // both level rows must exist, or the [0] index below throws.
-        ArrayList aa = GetComponent<dbAccess>().SingleSelectWhere("SELECT * FROM level   WHERE name=" + int.Parse(LargeCheckpointRecord).ToString());
-        ArrayList ACC = GetComponent<dbAccess>().SingleSelectWhere("SELECT * FROM level   WHERE name=" + (int.Parse(LargeCheckpointRecord) + 1).ToString());
-        ArrayList ACX = GetComponent<dbAccess>().SingleSelectWhere("SELECT * FROM minorlevel   WHERE name=" + int.Parse(LargeCheckpointRecord).ToString());
+        ArrayList currentLevelRows = GetComponent<dbAccess>().SingleSelectWhere("SELECT * FROM level   WHERE name=" + int.Parse(LargeCheckpointRecord).ToString());
+        ArrayList nextLevelRows = GetComponent<dbAccess>().SingleSelectWhere("SELECT * FROM level   WHERE name=" + (int.Parse(LargeCheckpointRecord) + 1).ToString());
+        ArrayList minorLevelRows = GetComponent<dbAccess>().SingleSelectWhere("SELECT * FROM minorlevel   WHERE name=" + int.Parse(LargeCheckpointRecord).ToString());
         GetComponent<dbAccess>().CloseDB();
-        string[] julyo1 = (string[])ACC[0];
+        string[] nextLevelRow = (string[])nextLevelRows[0];
         // The next large level is unlocked only when column 2 of the current row equals three per
         // minor level, for example 30 with ten minor levels.
-        if (julyo1[1] != "1")
+        if (nextLevelRow[1] != "1")
         {
-            string[] julyo = (string[])aa[0];
+            string[] currentLevelRow = (string[])currentLevelRows[0];
             {
-                if (int.Parse(julyo[2]) == ACX.Count * 3)
+                if (int.Parse(currentLevelRow[2]) == minorLevelRows.Count * 3)
                 {
                     GetComponent<dbAccess>().OpenDB("test3.db");
                     GetComponent<dbAccess>().update("UPDATE level SET lock=1 WHERE name=" + (int.Parse(LargeCheckpointRecord) + 1).ToString());
@@ -311,7 +311,7 @@ public class MainUIManager : define
     public void GenerateChoose()
     {
         GetComponent<dbAccess>().OpenDB("test3.db");
-        ArrayList aa = GetComponent<dbAccess>().SingleSelectWhere("SELECT * FROM level ");
+        ArrayList levelRows = GetComponent<dbAccess>().SingleSelectWhere("SELECT * FROM level ");
         GetComponent<dbAccess>().CloseDB();
     }
     /// <summary>
@@ -322,14 +322,14 @@ public class MainUIManager : define
         // The prefab path is built from the level number, for example "Prefabs/Level/level_12"; a
         // missing prefab gives null and the Instantiate call fails.
         UnityEngine.Object prefabs = Resources.Load("Prefabs/Level/level_" + MinorCheckpointRecord, typeof(GameObject));
-        GameObject obj_1 = Instantiate(prefabs) as GameObject;
-        obj_1.GetComponent<RectTransform>().parent = LevelObj.GetComponent<LevelManager>().level.GetComponent<RectTransform>();
-        obj_1.name = MinorCheckpointRecord;
+        GameObject levelInstance = Instantiate(prefabs) as GameObject;
+        levelInstance.GetComponent<RectTransform>().parent = LevelObj.GetComponent<LevelManager>().level.GetComponent<RectTransform>();
+        levelInstance.name = MinorCheckpointRecord;
         // Zero offsets stretch the level to fill its parent RectTransform.
-        obj_1.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0); ;
-        obj_1.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
-        obj_1.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
-        obj_1.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+        levelInstance.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0); ;
+        levelInstance.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
+        levelInstance.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
+        levelInstance.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
         System.GC.Collect();
     }
     /// <summary>
@@ -339,17 +339,17 @@ public class MainUIManager : define
     public void MinorLevel(string st)
     {
         GetComponent<dbAccess>().OpenDB("test3.db");
-        ArrayList aa = GetComponent<dbAccess>().SingleSelectWhere("SELECT * FROM level WHERE name=" + int.Parse(st).ToString());
+        ArrayList levelRows = GetComponent<dbAccess>().SingleSelectWhere("SELECT * FROM level WHERE name=" + int.Parse(st).ToString());
         GetComponent<dbAccess>().CloseDB();
-        string[] julyo = (string[])aa[0];
+        string[] levelRow = (string[])levelRows[0];
         // Only an unlocked large level, with column 1 equal to "1", is entered; otherwise the call
         // does nothing.
-        if (julyo[1] == "1")
+        if (levelRow[1] == "1")
         {
             LargeCheckpointRecord = st;
-            Hashtable tt = new Hashtable();
-            tt.Add("type", (int)kManagements.MinorLevelSelection);
-            PostNotification(kNotificationKeys.TheInterfaceConversion, tt);
+            Hashtable screenInfo = new Hashtable();
+            screenInfo.Add("type", (int)kManagements.MinorLevelSelection);
+            PostNotification(kNotificationKeys.TheInterfaceConversion, screenInfo);
         }
 
     }
@@ -360,9 +360,9 @@ public class MainUIManager : define
     public void MinorLevelGame(string st)
     {
         MinorCheckpointRecord = st;
-        Hashtable tt = new Hashtable();
-        tt.Add("type", (int)kManagements.Level);
-        PostNotification(kNotificationKeys.TheInterfaceConversion, tt);
+        Hashtable screenInfo = new Hashtable();
+        screenInfo.Add("type", (int)kManagements.Level);
+        PostNotification(kNotificationKeys.TheInterfaceConversion, screenInfo);
     }
     /// <summary>
     /// 开始游戏
