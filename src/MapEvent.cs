@@ -95,11 +95,11 @@ public class MapEvent : define
     {
         // The row index is data + 1, so id 18 reads AL_Data[19]. Columns used: 3 is Chinese text,
         // 4 is state, 5 is gold, 6 is the other-language text.
-        string[] stopLD = ((string[])GameManager.AL_Data[data + 1]);
+        string[] handbookRow = ((string[])GameManager.AL_Data[data + 1]);
 
         // State "2" marks an entry as already unlocked, so gold and the alert are given only once
         // per entry.
-        if (stopLD[4] != "2")
+        if (handbookRow[4] != "2")
         {
             db.OpenDB("test3.db");
             int idValue;
@@ -112,18 +112,18 @@ public class MapEvent : define
             GameManager.AL_Data = db.SingleSelectWhere("SELECT * FROM illustratedHandbook ");
             db.CloseDB();
             // Column 5 must hold an integer, or int.Parse throws.
-            _playerCache._playerData.Checkgold += int.Parse(stopLD[5]);
+            _playerCache._playerData.Checkgold += int.Parse(handbookRow[5]);
             _playerCore.saveProfile();
             if (isChineseVersion == true)
             {
                 Hashtable ht = new Hashtable();
-                ht.Add("textS", stopLD[3]);
+                ht.Add("textS", handbookRow[3]);
                 _maskLayer.ShowOnlyAlert(kAlertTypes.Rebounding, ht);
             }
             else
             {
                 Hashtable ht = new Hashtable();
-                ht.Add("textS", stopLD[6]);
+                ht.Add("textS", handbookRow[6]);
                 _maskLayer.ShowOnlyAlert(kAlertTypes.Rebounding, ht);
             }
         }
