@@ -25,10 +25,10 @@ public class MapBouncedT : UIAlertLayer
         play.onClick.AddListener(delegate
         {
 
-            bool bo = false;
+            bool canShowAd = false;
             // If no ad can be shown, the play button does nothing and this popup stays open.
-            bo = Together.TGSDK.CouldShowAd("YOUR_AD_SCENE_ID");
-            if (bo) {
+            canShowAd = Together.TGSDK.CouldShowAd("YOUR_AD_SCENE_ID");
+            if (canShowAd) {
                 GameManager.RewardJudgment = -1;
                 Together.TGSDK.ShowAd("YOUR_AD_SCENE_ID");
                 LorbetraSdkUtil.GetInstance().CreateAd("handbook_unlock", null);
@@ -53,13 +53,13 @@ public class MapBouncedT : UIAlertLayer
                     temp_dbAccess.CloseDB();
 
                     //移除自己，前往序列弹窗
-                    Hashtable Aor = new Hashtable();
-                    Aor.Add("0", Param["0"]);
-                    Aor.Add("1", Param["1"]);
-                    Aor.Add("2", Param["2"]);
-                    Aor.Add("3", Param["3"]);
-                    Aor.Add("4", Param["4"]);
-                    _maskLayer.ShowOnlyAlert(kAlertTypes.MapBounced, Aor);
+                    Hashtable mapBouncedParam = new Hashtable();
+                    mapBouncedParam.Add("0", Param["0"]);
+                    mapBouncedParam.Add("1", Param["1"]);
+                    mapBouncedParam.Add("2", Param["2"]);
+                    mapBouncedParam.Add("3", Param["3"]);
+                    mapBouncedParam.Add("4", Param["4"]);
+                    _maskLayer.ShowOnlyAlert(kAlertTypes.MapBounced, mapBouncedParam);
                     _maskLayer.RemoveOnlyAlert(kAlertTypes.MapBouncedT);
                 }, 0.1f));
 
