@@ -82,7 +82,7 @@ public class NewSetWay : UIAlertLayer
             define.Gobj.GetComponent<Animator>().SetBool("bool1", false);
             define.Gobj.GetComponent<Animator>().SetBool("bool2", true);
             Hashtable hash = new Hashtable();
-            hash.Add("type", 103);
+            hash.Add("type", (int)kManagements.Level);
             // type1 marks this reload as a restart rather than a normal level change.
             hash.Add("type1", true);
             PostNotification(kNotificationKeys.TheInterfaceConversion, hash);

@@ -12,7 +12,7 @@ public class PassBBounced : UIAlertLayer {
         _PassBBounced.onClick.AddListener(() =>
         {
             Hashtable hash = new Hashtable();
-            hash.Add("type", 102);
+            hash.Add("type", (int)kManagements.MinorLevelSelection);
             PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
         });
         _PassBTheNextLevel.onClick.AddListener(() =>

@@ -17,7 +17,7 @@ public class ScreenShot : UIAlertLayer {
         {
             MouthMove.v3 = new Vector3(0f, 0f, 0f);
             Hashtable hash = new Hashtable();
-            hash.Add("type", 103);
+            hash.Add("type", (int)kManagements.Level);
             PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
         });
         ScreenShotOBj.onClick.AddListener(() =>

@@ -52,7 +52,7 @@ public class SelectLarge : define
             MainUIManager.LargeCheckpointRecordFake = MainUIManager.LargeCheckpointRecord;
 
             Hashtable hsbl = new Hashtable();
-            hsbl.Add("type", 103);
+            hsbl.Add("type", (int)kManagements.Level);
             PostNotification(kNotificationKeys.TheInterfaceConversion, hsbl);
         });
         Set.onClick.AddListener(delegate

@@ -143,7 +143,7 @@ public class SelectLargeCheckpoint : UIAlertLayer
             MainUIManager.LargeCheckpointRecordFake = MainUIManager.LargeCheckpointRecord;
 
             Hashtable hsbl = new Hashtable();
-            hsbl.Add("type", 103);
+            hsbl.Add("type", (int)kManagements.Level);
             PostNotification(kNotificationKeys.TheInterfaceConversion, hsbl);
         });
 

@@ -54,7 +54,7 @@ public class advertising : define{
         }
 
         Hashtable hash = new Hashtable();
-        hash.Add("type", 103);
+        hash.Add("type", (int)kManagements.Level);
         PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
     }
     void RewardedVideoAdShowFailedEvent(IronSourceError error)
