@@ -51,9 +51,9 @@ public class SelectLarge : define
             // 103.
             MainUIManager.LargeCheckpointRecordFake = MainUIManager.LargeCheckpointRecord;
 
-            Hashtable hsbl = new Hashtable();
-            hsbl.Add("type", (int)kManagements.Level);
-            PostNotification(kNotificationKeys.TheInterfaceConversion, hsbl);
+            Hashtable hash = new Hashtable();
+            hash.Add("type", (int)kManagements.Level);
+            PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
         });
         Set.onClick.AddListener(delegate
         {

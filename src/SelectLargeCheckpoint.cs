@@ -142,9 +142,9 @@ public class SelectLargeCheckpoint : UIAlertLayer
         {
             MainUIManager.LargeCheckpointRecordFake = MainUIManager.LargeCheckpointRecord;
 
-            Hashtable hsbl = new Hashtable();
-            hsbl.Add("type", (int)kManagements.Level);
-            PostNotification(kNotificationKeys.TheInterfaceConversion, hsbl);
+            Hashtable hash = new Hashtable();
+            hash.Add("type", (int)kManagements.Level);
+            PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
         });
 
         TheLeftButtonBool = true;
