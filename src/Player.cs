@@ -5,19 +5,19 @@ using System;
 using System.Collections;
 
 /// <summary>
-/// Handles the single drag-and-release shot: tim is 1 before release, 2 while the piece is in
+/// Handles the single drag-and-release shot: shotState is 1 before release, 2 while the piece is in
 /// flight, and 3 once a GameOver alert has been raised by Check.
 /// </summary>
 public class Player : define, IPointerDownHandler, IPointerUpHandler
 {
     private Image image;
     private BoxCollider2D collider;
-    private Vector3 rectTrans;
-    private Quaternion rectTrans1;
+    private Vector3 lastPosition;
+    private Quaternion lastRotation;
     public LineRenderer right;
     public bool GameOBJbool;
     private Rigidbody2D m_Rigidbody2D;
-    private int tim = 1;
+    private int shotState = 1;
     private Animator m_Anim;
 
     private Vector3 oriPos; // 鼠标拖动之前，物体的原始位置
@@ -29,8 +29,8 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
     /// </summary>
     static float maxDis = 0f;  // 能拖拽的最大距离
     private Vector3 rightPos;
-    private int rectTransInt;
-    private bool boo;
+    private int stillChecks;
+    private bool reachedGoal;
 
     private Vector3 V1 = new Vector3(0, 0, 0);
 
@@ -40,8 +40,8 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
         m_Rigidbody2D = GetComponent<Rigidbody2D>();
         collider = GetComponent<BoxCollider2D>();
         image = GetComponent<Image>();
-        rectTrans = GetComponent<Transform>().position;
-        rectTrans1 = GetComponent<Transform>().rotation;
+        lastPosition = GetComponent<Transform>().position;
+        lastRotation = GetComponent<Transform>().rotation;
         m_Anim = GetComponent<Animator>();
     }
     void Start()
@@ -56,7 +56,7 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
     }
     public void jumping()
     {
-        if (tim == 1)
+        if (shotState == 1)
         {
         }
     }
@@ -74,9 +74,9 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
     public void OnPointerDown(PointerEventData eventData)
     {
 
-        // Only the first press arms the shot; after release tim is 2 or more, so later presses are
+        // Only the first press arms the shot; after release shotState is 2 or more, so later presses are
         // ignored.
-        if (tim == 1)
+        if (shotState == 1)
         {
             followBool = false;
 
@@ -93,10 +93,10 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
     }
     public void OnPointerUp(PointerEventData eventData)
     {
-        if (tim == 1)
+        if (shotState == 1)
         {
-            // Moving tim to 2 lets Check raise GameOver later and blocks a second drag.
-            tim++;
+            // Moving shotState to 2 lets Check raise GameOver later and blocks a second drag.
+            shotState++;
             followBool = true;
             // The spring is released after a short delay so the joint has applied its pull for one
             // more step, and the collider is turned back on 1.2 s later once the piece has left
@@ -114,28 +114,28 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
     /// </summary>
     public bool Check()
     {
-        if (rectTrans != this.gameObject.transform.position || rectTrans1 != this.gameObject.transform.rotation)
+        if (lastPosition != this.gameObject.transform.position || lastRotation != this.gameObject.transform.rotation)
         {
             GameOBJbool = true;
 
-            rectTrans = GetComponent<Transform>().position;
-            rectTrans1 = GetComponent<Transform>().rotation;
-            rectTransInt = 0;
+            lastPosition = GetComponent<Transform>().position;
+            lastRotation = GetComponent<Transform>().rotation;
+            stillChecks = 0;
         }
         else
         {
-            rectTransInt++;
-            if (rectTransInt == 12)
+            stillChecks++;
+            if (stillChecks == 12)
             {
                 GameOBJbool = false;
-                // boo is set when the goal trigger fires, so a piece that came to rest at the goal
-                // does not also fail; tim++ stops the alert from repeating.
-                if (tim == 2 && boo == false)
+                // reachedGoal is set when the goal trigger fires, so a piece that came to rest at the goal
+                // does not also fail; shotState++ stops the alert from repeating.
+                if (shotState == 2 && reachedGoal == false)
                 {
                     Hashtable backData = new Hashtable();
                     backData.Add("text", "111");
                     _maskLayer.ShowOnlyAlert(kAlertTypes.GameOver, backData);
-                    tim++;
+                    shotState++;
                 }
 
             }
@@ -148,17 +148,17 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
         //小鸟们碰到目的地
         if (collision.gameObject.tag == Tag.Destination)
         {
-            boo = true;
+            reachedGoal = true;
             dbAccess m_DataBase = new dbAccess();
             m_DataBase.OpenDB("test3.db");
             // The level name is joined into the SQL text with no quoting, so it must be a bare
             // value the query can read as-is.
-            ArrayList updeleDataList = m_DataBase.SingleSelectWhere("SELECT * FROM minorlevel WHERE name=" + MainUIManager.LargeCheckpointRecord);
+            ArrayList levelRows = m_DataBase.SingleSelectWhere("SELECT * FROM minorlevel WHERE name=" + MainUIManager.LargeCheckpointRecord);
             m_DataBase.CloseDB();
             // Reaching a level number at or past the row count for this name counts as the last
             // level of the group, so the final clear dialog is shown in place of the normal pass
             // dialog.
-            if (int.Parse(MainUIManager.MinorCheckpointRecord) >= updeleDataList.Count)
+            if (int.Parse(MainUIManager.MinorCheckpointRecord) >= levelRows.Count)
             {
                 Hashtable backData = new Hashtable();
                 backData.Add("text", "111");
@@ -176,7 +176,7 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
         }
     }
     /// <summary>
-    /// Touching the ground fails the level at once, whatever the state of tim.
+    /// Touching the ground fails the level at once, whatever the state of shotState.
     /// </summary>
     void OnCollisionEnter2D(Collision2D collision)
     {
