@@ -58,7 +58,7 @@ public class ObjectWinAndHideDisplay : MonoBehaviour
                 }, TimeToTisappear));
                 break;
             case WinAndHideDisplay.appearVanish://出现渐变
-                way();
+                ToggleSiblingsAlpha();
                 break;
             default:
                 break;
@@ -68,7 +68,7 @@ public class ObjectWinAndHideDisplay : MonoBehaviour
 
 
     //出现渐变判断
-    private void way(){
+    private void ToggleSiblingsAlpha(){
 
 
         // Switches every child of the parent, and each needs an Image. An alpha between 0.05 and
@@ -90,7 +90,7 @@ public class ObjectWinAndHideDisplay : MonoBehaviour
 
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
-            way();
+            ToggleSiblingsAlpha();
         }, TimeToTisappear));
     }
 
@@ -101,25 +101,25 @@ public class ObjectWinAndHideDisplay : MonoBehaviour
         // Lowers alpha by 0.1 every HideThe_speed seconds. One extra step runs after alpha first
         // reads below 0.05, so it can end slightly below 0. The return value reflects only the
         // state before the first step.
-        bool boo = true;
+        bool stillVisible = true;
         if (transform.GetComponent<Image>().color.a < 0.05f)
         {
-            boo = false;
+            stillVisible = false;
         }
         else {
-            boo = true;
+            stillVisible = true;
         }
 
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
             transform.GetComponent<Image>().color = transform.GetComponent<Image>().color - new Color(0, 0, 0, 0.1f);
-            if (boo)
+            if (stillVisible)
             {
                 HideTheTime();
             }
         }, HideThe_speed));
 
-        return boo;
+        return stillVisible;
     }
 
     //显示时间
@@ -127,25 +127,25 @@ public class ObjectWinAndHideDisplay : MonoBehaviour
     {
         // Raises alpha by 0.05 per step, so from 0 it takes about 20 steps to reach 1; it stops
         // one step after alpha exceeds 0.95.
-        bool boo = false;
+        bool fullyShown = false;
         if (transform.GetComponent<Image>().color.a >0.95f)
         {
-            boo = true;
+            fullyShown = true;
         }
         else
         {
-            boo = false;
+            fullyShown = false;
         }
 
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
             transform.GetComponent<Image>().color = transform.GetComponent<Image>().color + new Color(0, 0, 0, 0.05f);
-            if (!boo)
+            if (!fullyShown)
             {
                 HideTheTime1();
             }
         }, HideThe_speed));
 
-        return boo;
+        return fullyShown;
     }
 }
