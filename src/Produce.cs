@@ -18,34 +18,34 @@ public class Produce : define
         // 100 gives 50.
         if (_playerCache._playerData.TheAmountOfMeat <= 50)
         {
-            way(15, 0.2f);
+            SpawnItems(15, 0.2f);
         }
         else if (_playerCache._playerData.TheAmountOfMeat > 50 && _playerCache._playerData.TheAmountOfMeat <= 100)
         {
-            way(30, 0.2f);
+            SpawnItems(30, 0.2f);
         }
         else
         {
-            way(50, 0.2f);
+            SpawnItems(50, 0.2f);
         }
     }
     /// <summary>
-    /// Item i spawns at sp*i seconds. For example, 15 items at 0.2 finish at 2.8 s.
+    /// Item i spawns at interval*i seconds. For example, 15 items at 0.2 finish at 2.8 s.
     /// </summary>
-    void way(int Kint,float sp) {
-        for (int i = 0; i < Kint; i++)
+    void SpawnItems(int count,float interval) {
+        for (int i = 0; i < count; i++)
         {
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
                 // Range(0,3) yields 0 to 2, so obj and objs need three paired entries.
-                int ks = UnityEngine.Random.Range(0, 3);
-                GameObject g = Instantiate(obj[ks]);
-                g.transform.SetParent(objs[ks].transform, false);
+                int index = UnityEngine.Random.Range(0, 3);
+                GameObject item = Instantiate(obj[index]);
+                item.transform.SetParent(objs[index].transform, false);
                 // SetParent with false keeps local values, so the clone is moved to the template's
                 // world position afterwards.
-                g.transform.position = obj[ks].transform.position;
-                g.SetActive(true);
-            }, sp*i));
+                item.transform.position = obj[index].transform.position;
+                item.SetActive(true);
+            }, interval*i));
         }
     }
     // Update is called once per frame
