@@ -6,7 +6,7 @@ public class RandomColorWay : define
     // Start is called before the first frame update
     void Start()
     {
-        way();
+        TintTiles();
     }
 
     // Update is called once per frame
@@ -14,18 +14,18 @@ public class RandomColorWay : define
     {
     }
 
-    void way()
+    void TintTiles()
     {
         foreach (GameObject item in OBJ)
         {
             Color colorRandom = RandomColor1();
             // Alpha is fixed at 0.12 so the tiles stay faint. The tint changes every 1 s, because
-            // way reschedules itself.
+            // TintTiles reschedules itself.
             item.GetComponent<UnityEngine.UI.Image>().color = new Color(colorRandom.r, colorRandom.g, colorRandom.b, 0.12f);
         }
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
-            way();
+            TintTiles();
         }, 1f));
 
     }
