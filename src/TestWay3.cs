@@ -4,10 +4,10 @@ public class TestWay3 : define
 {
 public   SpringJoint2D[] SJ2D;
     // Use this for initialization
-    static float ssss = 0;
+    static float springDistance = 0;
 	void Start ()
     {
-        ssss = 0;
+        springDistance = 0;
            
                
 		
@@ -22,9 +22,9 @@ public   SpringJoint2D[] SJ2D;
   public  void OnTriggerStay2D(Collider2D collision)
     {
 
-        if (ssss < 1.5f)
+        if (springDistance < 1.5f)
         {
-            SJ2D[0].distance = ssss += 0.001f;
+            SJ2D[0].distance = springDistance += 0.001f;
         }
 
     }
