@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class actinoerythrin : define
 {
-    int Abc=0;
+    int contactCount=0;
     // Start is called before the first frame update
     void Start()
     {
@@ -17,15 +17,15 @@ public class actinoerythrin : define
 
     /// <summary>
     /// On the first rope contact (tag "Level"), the rope switches to the "_0" variant of the
-    /// player's rope skin. Abc makes later contacts do nothing.
+    /// player's rope skin. contactCount makes later contacts do nothing.
     /// </summary>
     private void OnCollisionEnter2D(Collision2D collision)
     {
         if (collision.gameObject.tag == "Level")
         {
-            if (Abc==0)
+            if (contactCount==0)
             {
-                Abc++;
+                contactCount++;
                 // The sound plays only when the parent is named "17".
                 if (transform.parent.name == "17")
                 {
