@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class animatioControl1 : define
 {
-    int ai;
+    int hitCount;
     // Start is called before the first frame update
     void Start()
     {
@@ -23,9 +23,9 @@ public class animatioControl1 : define
     {
         if (collision.gameObject.tag == "Level")
         {
-            if (ai==0)
+            if (hitCount==0)
             {
-                ai++;
+                hitCount++;
                 GameManager.LevelToJudgeInt++;
                 transform.parent.GetComponent<Animator>().SetBool("bool1", true);
                 StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
