@@ -24,9 +24,9 @@ public class animatioControl3 : define
         if (collision.gameObject.tag == "NO")
         {
             transform.parent.GetComponent<Animator>().SetBool("bool1", true);
-            for (int gg = 0; gg < collision.gameObject.transform.parent.childCount; gg++)
+            for (int i = 0; i < collision.gameObject.transform.parent.childCount; i++)
             {
-                collision.gameObject.transform.parent.GetChild(gg).gameObject.tag = "Level";
+                collision.gameObject.transform.parent.GetChild(i).gameObject.tag = "Level";
             }
             collision.gameObject.transform.parent.GetComponent<UseLineRenderer>().ropeMaterial = (Material)Resources.Load("picture/getthecheesetosickbay/rope_" + _playerCache._playerData.MeatDataNumber);
             collision.gameObject.transform.parent.GetComponent<LineRenderer>().material = (Material)Resources.Load("picture/getthecheesetosickbay/rope_" + _playerCache._playerData.MeatDataNumber);
