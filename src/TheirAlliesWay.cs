@@ -25,7 +25,7 @@ public class TheirAlliesWay : MonoBehaviour
         TalkingDataGA.OnStart( channel == Channel.Apus ? TalkDataID[1] : TalkDataID[0], channelName[(int)channel]);
         // Umeng uses the first key only for AppIOS (value 0). The channel name is picked by enum
         // index, so channelName must keep the enum's order.
-        Umeng.Analytics.StartWithAppKeyAndChannelId(channel == 0 ? YmengID[0] : YmengID[1], channelName[(int)channel]);
+        Umeng.Analytics.StartWithAppKeyAndChannelId(channel == Channel.AppIOS ? YmengID[0] : YmengID[1], channelName[(int)channel]);
     }
     void Start()
     {
