@@ -55,8 +55,8 @@ public class colliderWay1 : define
                 Hashtable ht = new Hashtable();
                 // Type 103 with type1 true is the same payload that every win path here sends to
                 // the interface switch.
-                ht.Add("type", (int)103);
-                ht.Add("type1", (bool)true);
+                ht.Add("type", (int)kManagements.Level);
+                ht.Add("type1", true);
                 PostNotification(kNotificationKeys.TheInterfaceConversion, ht);
 
 

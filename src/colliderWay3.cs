@@ -48,8 +48,8 @@ public class colliderWay3 : define
 
 
                 Hashtable ht = new Hashtable();
-                ht.Add("type", (int)103);
-                ht.Add("type1", (bool)true);
+                ht.Add("type", (int)kManagements.Level);
+                ht.Add("type1", true);
                 PostNotification(kNotificationKeys.TheInterfaceConversion, ht);
 
 
