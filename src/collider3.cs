@@ -6,7 +6,7 @@ public class collider3 : define
     /// Static, so the value is shared by every collider3 in the scene and each Start resets it to 1
     /// for all of them.
     /// </summary>
-    public  static int boolint;
+    public  static int hitState;
 
     public float speed;
     // Start is called before the first frame update
@@ -14,7 +14,7 @@ public class collider3 : define
     {
         // Only the value 1 lets the collision handler run; it is bumped to 2 on the first hit, so
         // one hit fires for the whole scene.
-        boolint = 1;
+        hitState = 1;
 
         // Stops the shared music source as this level loads.
         _gameManager.Music.Stop();
@@ -29,11 +29,11 @@ public class collider3 : define
     {
         // Checked before the parent name, so a hit under a parent with any other name still uses
         // up the single shared trigger.
-        if (collision.gameObject.tag == "Level"&& boolint==1)
+        if (collision.gameObject.tag == "Level"&& hitState==1)
         {
             // Incremented first so that a second contact in the same physics step cannot run the
             // branch again.
-            boolint++;
+            hitState++;
             // The parent's name picks the branch; names from "1" to "8" get handled and any other
             // name does nothing.
             if (gameObject.transform.parent.name == "1")

@@ -9,11 +9,11 @@ public class colliderWay : MonoBehaviour
     /// The value 1 means the component is still armed; after the first hit it is 2 and never
     /// resets.
     /// </summary>
-    int boolint;
+    int hitState;
     // Start is called before the first frame update
     void Start()
     {
-        boolint = 1;
+        hitState = 1;
     }
 
     // Update is called once per frame
@@ -25,7 +25,7 @@ public class colliderWay : MonoBehaviour
     private void OnCollisionEnter2D(Collision2D collision)
     {
         
-        if (collision.gameObject.tag == "Level" && boolint == 1)
+        if (collision.gameObject.tag == "Level" && hitState == 1)
         {
             
             // Turned off before the body is added, so this collider does not push against the
@@ -35,7 +35,7 @@ public class colliderWay : MonoBehaviour
             // guard must stay.
             transform.parent.gameObject.AddComponent<Rigidbody2D>();
             
-            boolint ++;
+            hitState ++;
         }
 
     }

@@ -3,11 +3,11 @@ using UnityEngine;
 
 public class colliderWay1 : define
 {
-    int boolint;
+    int hitState;
     // Start is called before the first frame update
     void Start()
     {
-        boolint = 1;
+        hitState = 1;
 
  
         
@@ -19,13 +19,13 @@ public class colliderWay1 : define
      
     }
     /// <summary>
-    /// A stay callback, so it keeps being checked while the pieces overlap; boolint limits the
+    /// A stay callback, so it keeps being checked while the pieces overlap; hitState limits the
     /// effect to the first frame that matches.
     /// </summary>
     private void OnTriggerStay2D(Collider2D collision)
     {
         
-        if (collision.gameObject.tag == "Level" && boolint == 1&& collision.gameObject.name== "chain 6")
+        if (collision.gameObject.tag == "Level" && hitState == 1&& collision.gameObject.name== "chain 6")
         {
           
             // Every sibling of the chain needs a Rigidbody2D, or this loop throws.
@@ -68,7 +68,7 @@ public class colliderWay1 : define
             transform.parent.GetComponent<Animator>().speed = 0;
            
 
-            boolint++;
+            hitState++;
         }
 
     }

@@ -3,11 +3,11 @@ using UnityEngine;
 
 public class colliderWay3 : define
 {
-    int boolint;
+    int hitState;
     // Start is called before the first frame update
     void Start()
     {
-        boolint = 1;
+        hitState = 1;
 
       
 
@@ -26,10 +26,10 @@ public class colliderWay3 : define
     private void OnTriggerEnter2D(Collider2D collision)
     {
 
-        if (collision.gameObject.tag == "Level" && boolint == 1)
+        if (collision.gameObject.tag == "Level" && hitState == 1)
         {
-            boolint++;
-            // Runs after boolint goes up, so an exception in this loop still leaves the trigger
+            hitState++;
+            // Runs after hitState goes up, so an exception in this loop still leaves the trigger
             // used.
             for (int a = 0; a < collision.gameObject.transform.parent.childCount; a++)
             {

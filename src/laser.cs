@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class laser : define
 {
-    int boolint;
+    int hitState;
 
     // Start is called before the first frame update
     void Start()
     {
-        boolint = 1;
+        hitState = 1;
 
     }
 
@@ -20,9 +20,9 @@ public class laser : define
     {
 
         // Only the first entry schedules the freeze and the win notification.
-        if (collision.gameObject.tag == "Level" && boolint == 1)
+        if (collision.gameObject.tag == "Level" && hitState == 1)
         {
-            boolint++;
+            hitState++;
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(delegate
             {
                 for (int a = 0; a < collision.gameObject.transform.parent.childCount; a++)
