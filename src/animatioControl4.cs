@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class animatioControl4 : MonoBehaviour
 {
-    int ani;
+    int hitCount;
     // Start is called before the first frame update
     void Start()
     {
-        ani = 0;
+        hitCount = 0;
     }
 
     // Update is called once per frame
@@ -16,17 +16,17 @@ public class animatioControl4 : MonoBehaviour
     }
 
     /// <summary>
-    /// The first rope contact destroys this object. ani stops a second contact from calling Destroy
-    /// again before the destroy takes effect.
+    /// The first rope contact destroys this object. hitCount stops a second contact from calling
+    /// Destroy again before the destroy takes effect.
     /// </summary>
     private void OnCollisionEnter2D(Collision2D collision)
     {
         if (collision.gameObject.tag == "Level")
         {
-            if (ani==0)
+            if (hitCount==0)
             {
                 animatioControl();
-                ani++;
+                hitCount++;
             }
         }
     }

@@ -3,7 +3,7 @@ using DG.Tweening;
 
 public class barbecue : define
 {
-    int ai=0;
+    int hitCount=0;
     // Start is called before the first frame update
     void Start()
     {
@@ -24,9 +24,9 @@ public class barbecue : define
 
         if (collision.gameObject.tag == "Level")
         {
-            if (ai==0)
+            if (hitCount==0)
             {
-                ai++;
+                hitCount++;
                 _gameManager.Music.PlayOneShot(_gameManager.Musics[7]);
                 collision.gameObject.transform.parent.GetComponent<UseLineRenderer>().ropeMaterial = (Material)Resources.Load("picture/getthecheesetosickbay/rope_-1");
                 collision.gameObject.transform.parent.GetComponent<LineRenderer>().material = (Material)Resources.Load("picture/getthecheesetosickbay/rope_-1");

@@ -6,7 +6,7 @@ public class feather:define
 {
     public Transform[] transf;
 
-    int a;
+    int hitCount;
     // Start is called before the first frame update
     void Start()
     {
@@ -18,13 +18,13 @@ public class feather:define
         
     }
     /// <summary>
-    /// a makes this run once; it is never reset.
+    /// hitCount makes this run once; it is never reset.
     /// </summary>
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if (collision.gameObject.tag == "Level"&&a==0)
+        if (collision.gameObject.tag == "Level"&&hitCount==0)
         {
-            a++;
+            hitCount++;
             _gameManager.Music.PlayOneShot(_gameManager.Musics[5]);
             // Alpha 1 makes the two nested images fully visible; the path needs child 3 with that
             // exact depth under the chain's parent.
