@@ -7,8 +7,8 @@ public class crowbar : define
     /// While this is true, each physics step adds 0.005 to the spring distance, so 50 steps add
     /// 0.25.
     /// </summary>
-    bool MoveBool11;
-    int a,b;
+    bool lengthening;
+    int stayCount,exitCount;
     // Start is called before the first frame update
     void Start()
     {
@@ -26,7 +26,7 @@ public class crowbar : define
     /// </summary>
     private void FixedUpdate()
     {
-        if (MoveBool11==true)
+        if (lengthening==true)
         {
             transform.GetComponent<SpringJoint2D>().distance += 0.005f;
         }
@@ -36,12 +36,12 @@ public class crowbar : define
     private void OnTriggerStay2D(Collider2D collision)
     {
        
-        // a and b make this enter-like and once only; they go back to 0 one second after the exit,
-        // which re-arms it.
-        if (collision.gameObject.tag == "Level" && collision.gameObject.name ==  "chain 6"&&a==0)
+        // stayCount and exitCount make this enter-like and once only; they go back to 0 one second
+        // after the exit, which re-arms it.
+        if (collision.gameObject.tag == "Level" && collision.gameObject.name ==  "chain 6"&&stayCount==0)
         {
-            a++;
-            MoveBool11 = true;
+            stayCount++;
+            lengthening = true;
             for (int i = 0; i < collision.gameObject.transform.parent.childCount; i++)
             {
                 // Drag 2 slows the chain while the spring is paying out and is set back to 0 on
@@ -57,10 +57,10 @@ public class crowbar : define
     }
     private void OnTriggerExit2D(Collider2D collision)
     {
-        if (collision.gameObject.tag == "Level" && collision.gameObject.name == "chain 6"&&b==0)
+        if (collision.gameObject.tag == "Level" && collision.gameObject.name == "chain 6"&&exitCount==0)
         {
-            b++;
-            MoveBool11 = false;
+            exitCount++;
+            lengthening = false;
             // On exit the spring distance goes back to 0, which pulls the attached body in.
             transform.GetComponent<SpringJoint2D>().distance = 0;
             for (int i = 0; i < collision.gameObject.transform.parent.childCount; i++)
@@ -73,8 +73,8 @@ public class crowbar : define
             {
 
                 // Re-arms both the stay and the exit handlers one second later.
-                a = 0;
-                b = 0;
+                stayCount = 0;
+                exitCount = 0;
             }, 1));
          
         }
