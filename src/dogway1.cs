@@ -3,7 +3,7 @@ using UnityEngine;
 public class dogway1 : define
 {
    public Transform[] v3;
-   bool boo;
+   bool hooked;
     public GameObject head;
     public GameObject eye;
 
@@ -11,36 +11,36 @@ public class dogway1 : define
     public GameObject eyeMove2;
     public GameObject[] ear;
     float HeadNumber = 0;
-    float HeadNumber1 = 0;
+    float EarNumber = 0;
 
-    float sss = 0;
-    float sss1 = 0;
+    float headAngle = 0;
+    float earAngle = 0;
     void Start () {
         HeadNumber = 0.2f;
-        HeadNumber1 = 5f;
+        EarNumber = 5f;
 	}
     void FixedUpdate()
     {
 
-        if (sss > 3f)
+        if (headAngle > 3f)
         {
             HeadNumber = -0.2f;
         }
-        else if(sss<-3f)
+        else if(headAngle<-3f)
         {
             HeadNumber = 0.2f;
         }
-        head.transform.rotation = Quaternion.Euler(head.transform.rotation.x, 180, sss += HeadNumber);
-        if (sss1 > 20f)
+        head.transform.rotation = Quaternion.Euler(head.transform.rotation.x, 180, headAngle += HeadNumber);
+        if (earAngle > 20f)
         {
-            HeadNumber1 = -5f;
+            EarNumber = -5f;
         }
-        else if (sss1 < -20f)
+        else if (earAngle < -20f)
         {
-            HeadNumber1 = 5f;
+            EarNumber = 5f;
         }
-        ear[0].transform.rotation = Quaternion.Euler(ear[0].transform.rotation.x, ear[0].transform.rotation.y, sss1 += HeadNumber1);
-        ear[1].transform.rotation = Quaternion.Euler(ear[1].transform.rotation.x, ear[1].transform.rotation.y, sss1 += HeadNumber1);
+        ear[0].transform.rotation = Quaternion.Euler(ear[0].transform.rotation.x, ear[0].transform.rotation.y, earAngle += EarNumber);
+        ear[1].transform.rotation = Quaternion.Euler(ear[1].transform.rotation.x, ear[1].transform.rotation.y, earAngle += EarNumber);
     }
 
     // Update is called once per frame
@@ -48,7 +48,7 @@ public class dogway1 : define
 
 
 
-        if (boo)
+        if (hooked)
         {
             this.GetComponent<LineRenderer>().SetPositions(new Vector3[] {
                v3[0].position,
@@ -72,7 +72,7 @@ public class dogway1 : define
             if (collision.gameObject.name=="chain 6")
             {
                 
-                boo = true;
+                hooked = true;
                 collision.gameObject.GetComponent<SpringJoint2D>().enabled = true;
                 collision.gameObject.GetComponent<SpringJoint2D>().connectedAnchor = new Vector2(transform.position.x, transform.position.y);
             }
