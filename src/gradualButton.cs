@@ -23,16 +23,16 @@ public class gradualButton : define
         //定义随机种子
         UnityEngine.Random.InitState( -1 );
         //能取到的有效随机数
-        int _int = 0;
+        int randomId = 0;
         //这是一个循坏，目的是取随机数，如果取到的随机数和_gameManager.gradualButtonRandSeedList里存在相同的数，
         //那么就重取
         do
         {
-            _int = UnityEngine.Random.Range(0, 50000);
-        } while ( _gameManager.gradualButtonRandSeedList.Contains( _int ));
+            randomId = UnityEngine.Random.Range(0, 50000);
+        } while ( _gameManager.gradualButtonRandSeedList.Contains( randomId ));
         UnityEngine.Random.state = oldState;
         //给ID赋值
-        ID = _int;
+        ID = randomId;
         //把ID存入_gameManager.gradualButtonRandSeedList
         _gameManager.gradualButtonRandSeedList.Add( ID );
     }
