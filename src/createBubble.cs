@@ -13,7 +13,7 @@ public class createBubble : MonoBehaviour
     /// Static, so all spawners share it; the latest wave from any spawner decides the bubble
     /// target.
     /// </summary>
-    static  GameObject[] data1=new GameObject[2];
+    static  GameObject[] latestCopies=new GameObject[2];
 
     // Start is called before the first frame update
     void Start()
@@ -45,17 +45,17 @@ public class createBubble : MonoBehaviour
                 // two templates, later copies overwrite earlier ones.
                 if (obj1.tag == "X")
                 {
-                    data1[0] = obj1;
+                    latestCopies[0] = obj1;
                 }
                 else {
-                    data1[1] = obj1;
+                    latestCopies[1] = obj1;
                 }
 
             }
 
             // Needs a non-"X" copy that has a child, or slot 1 is null on the first wave and this
             // throws.
-            Bubble.target = data1[1].transform.GetChild(0);
+            Bubble.target = latestCopies[1].transform.GetChild(0);
             // Calls itself again to schedule the next wave; disabling or destroying this object
             // stops its coroutines.
             createWay();
