@@ -40,12 +40,12 @@ public class gradualButton : define
     /// <summary>
     /// 用来设置button是否被选中的状态。如果被选中则会保持，当鼠标移除button会加深颜色。被选中取消设置为false即可。
     /// </summary>
-    /// <param name="iss">If set to <c>true</c> iss.</param>
-    public void SetStateSelect( bool iss ){
+    /// <param name="selected">If set to <c>true</c> selected.</param>
+    public void SetStateSelect( bool selected ){
         // Needs selfText from initUIWithText. A selected button keeps black text and its
         // highlighted sprite, since OnMouseExit only restores white when unselected.
-        isSelect = iss;
-        if( iss == true ){
+        isSelect = selected;
+        if( selected == true ){
             gameObject.GetComponent<Image>().sprite = selectSprite;
             selfText.text = "<color=#000000>" + textDetail + "</color>";
         }
