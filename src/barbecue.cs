@@ -32,9 +32,9 @@ public class barbecue : define
                 collision.gameObject.transform.parent.GetComponent<LineRenderer>().material = (Material)Resources.Load("picture/getthecheesetosickbay/rope_-1");
                 // Retagging every segment "NO" stops "Level" handlers from reacting to this rope
                 // until animatioControl3 restores it.
-                for (int gg = 0; gg < collision.gameObject.transform.parent.childCount; gg++)
+                for (int i = 0; i < collision.gameObject.transform.parent.childCount; i++)
                 {
-                    collision.gameObject.transform.parent.GetChild(gg).gameObject.tag = "NO";
+                    collision.gameObject.transform.parent.GetChild(i).gameObject.tag = "NO";
                 }
             }
         }
