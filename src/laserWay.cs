@@ -73,7 +73,7 @@ public class laserWay : define
 
 
             Hashtable ht = new Hashtable();
-            ht.Add("type", (int)103);
+            ht.Add("type", (int)kManagements.Level);
             ht.Add("type1", (bool)true);
             PostNotification(kNotificationKeys.TheInterfaceConversion, ht);
 

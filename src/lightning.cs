@@ -54,7 +54,7 @@ public class lightning : define
         GameManager.Gobj.GetComponent<Animator>().SetBool("bool1", false);
         GameManager.Gobj.GetComponent<Animator>().SetBool("bool2", true);
         Hashtable ht = new Hashtable();
-        ht.Add("type", (int)103);
+        ht.Add("type", (int)kManagements.Level);
         ht.Add("type1", (bool)true);
         PostNotification(kNotificationKeys.TheInterfaceConversion, ht);
 

@@ -61,7 +61,7 @@ public class magnetic : define
             {
                 Hashtable data = new Hashtable();
 
-                data.Add("type", 103);
+                data.Add("type", (int)kManagements.Level);
                 data.Add("type1", true);
                 PostNotification(kNotificationKeys.TheInterfaceConversion, data);
             }, 2f));

@@ -32,7 +32,7 @@ public class setWay : UIAlertLayer {
         Restart.onClick.AddListener(() =>
         {
             Hashtable backData = new Hashtable();
-            backData.Add("type", 103);
+            backData.Add("type", (int)kManagements.Level);
             PostNotification(kNotificationKeys.TheInterfaceConversion, backData);
         });
         TheNextLevel.onClick.AddListener(() =>
@@ -49,7 +49,7 @@ public class setWay : UIAlertLayer {
             m_DataBase.update("UPDATE level SET lock=1 WHERE level=" + MainUIManager.MinorCheckpointRecord + "");
             m_DataBase.CloseDB();
             Hashtable backData = new Hashtable();
-            backData.Add("type", 103);
+            backData.Add("type", (int)kManagements.Level);
             PostNotification(kNotificationKeys.TheInterfaceConversion, backData);
 
         });

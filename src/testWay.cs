@@ -16,7 +16,7 @@ public class testWay : UIAlertLayer
     public void way()
     {
        Hashtable userInfo = new Hashtable();
-        userInfo.Add("type", 103);
+        userInfo.Add("type", (int)kManagements.Level);
         PostNotification(kNotificationKeys.TheInterfaceConversion, userInfo);             
     }
     /// <summary>
@@ -41,7 +41,7 @@ public class testWay : UIAlertLayer
             MouthMove.v3 = new Vector3(0, 0, 0);
             MainUIManager.MinorCheckpointRecord = text.text;
             Hashtable userInfo = new Hashtable();//组装消息
-            userInfo.Add("type", 103);
+            userInfo.Add("type", (int)kManagements.Level);
             PostNotification(kNotificationKeys.TheInterfaceConversion, userInfo);
         }
     }

@@ -16,7 +16,7 @@ public class testway2 : define
         {
             DataLevel(int.Parse( MainUIManager.MinorCheckpointRecord), "肉掉出界面");
             Hashtable userInfo = new Hashtable();
-            userInfo.Add("type", 103);
+            userInfo.Add("type", (int)kManagements.Level);
             userInfo.Add("type1", true);
             PostNotification(kNotificationKeys.TheInterfaceConversion, userInfo);
             intbools += 1;
