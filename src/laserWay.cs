@@ -74,7 +74,7 @@ public class laserWay : define
 
             Hashtable ht = new Hashtable();
             ht.Add("type", (int)kManagements.Level);
-            ht.Add("type1", (bool)true);
+            ht.Add("type1", true);
             PostNotification(kNotificationKeys.TheInterfaceConversion, ht);
 
 

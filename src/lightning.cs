@@ -55,7 +55,7 @@ public class lightning : define
         GameManager.Gobj.GetComponent<Animator>().SetBool("bool2", true);
         Hashtable ht = new Hashtable();
         ht.Add("type", (int)kManagements.Level);
-        ht.Add("type1", (bool)true);
+        ht.Add("type1", true);
         PostNotification(kNotificationKeys.TheInterfaceConversion, ht);
 
 
