@@ -4,7 +4,7 @@ using UnityEngine;
 public class laserWay : define
 {
     public GameObject[] Obj;
-    int ll;
+    int beamIndex;
 
     // Start is called before the first frame update
     void Start()
@@ -19,7 +19,7 @@ public class laserWay : define
       
     }
     /// <summary>
-    /// Every 1.5 seconds it lights one beam for 0.5 seconds: wait 0.5, show Obj[ll], hide all at
+    /// Every 1.5 seconds it lights one beam for 0.5 seconds: wait 0.5, show Obj[beamIndex], hide all at
     /// 1.0, repeat at 1.5.
     /// </summary>
     void way()
@@ -28,8 +28,8 @@ public class laserWay : define
         {
                 for (int a = 0; a < Obj.Length; a++)
                 {
-                    // Shows only the beam at index ll; the others are turned off.
-                    if (ll == a)
+                    // Shows only the beam at beamIndex; the others are turned off.
+                    if (beamIndex == a)
                     {
                         Obj[a].SetActive(true);
                     }
@@ -39,12 +39,12 @@ public class laserWay : define
                     }
                 }
             
-            ll++;
+            beamIndex++;
                 // The cycle wraps at 4 whatever the length of Obj, so with fewer than four beams
                 // some steps show none and with more the extras never light.
-                if (ll>=4)
+                if (beamIndex>=4)
                 {
-                    ll=0;
+                    beamIndex=0;
                 }
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(delegate
             {
