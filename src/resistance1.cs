@@ -4,19 +4,19 @@ public class resistance1 : define
 {
     [Header("false物体不左右移动,true相反,有纰漏请用正式版")]
     public bool ResistanceMove;
-    bool MoveBool11;
+    bool levelInside;
     [Header("为负数向左移动并控制速度,向右相反,有纰漏请用正式版")]
     public float Move = 0.001f;
-    int a = 0;
+    int entryGuard = 0;
     [Header("水的阻力,有纰漏请用正式版")]
     public float Drag = 10;
-    int b = 0;
+    int exitGuard = 0;
 
     void Start()
     {
         _gameManager.Music.Stop();
 
-        MoveBool11 = false;
+        levelInside = false;
     }
 
     // Update is called once per frame
@@ -27,7 +27,7 @@ public class resistance1 : define
     private void FixedUpdate()
     {
 
-        if (ResistanceMove == true && MoveBool11 == true)
+        if (ResistanceMove == true && levelInside == true)
         {
             for (int i = 0; i < GameManager.layDown.gameObject.transform.parent.childCount; i++)
             {
@@ -41,15 +41,15 @@ public class resistance1 : define
     {
         if (collision.gameObject.tag == "Level")
         {
-            MoveBool11 = true;
+            levelInside = true;
             // Drag applies only while inside and is set back to 0 on exit.
             collision.gameObject.transform.GetComponent<Rigidbody2D>().drag = Drag;
 
-            // a and b are one-shot guards: Musics[8] plays on the first entry only, and music
+            // entryGuard and exitGuard are one-shot guards: Musics[8] plays on the first entry only, and music
             // stops 1 s after the first exit only.
-            if (a == 0)
+            if (entryGuard == 0)
             {
-                a += 1;
+                entryGuard += 1;
                 _gameManager.Music.PlayOneShot(_gameManager.Musics[8]);
             }
 
@@ -59,12 +59,12 @@ public class resistance1 : define
     {
         if (collision.gameObject.tag == "Level")
         {
-            MoveBool11 = false;
+            levelInside = false;
             collision.gameObject.transform.transform.GetComponent<Rigidbody2D>().drag = 0;
 
-            if (b == 0)
+            if (exitGuard == 0)
             {
-                b += 1;
+                exitGuard += 1;
                 StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                 {
                     _gameManager.Music.Stop();
