@@ -7,44 +7,44 @@ using UnityEngine.UI;
 public class shiftWay3 : MonoBehaviour
 {
     public Transform[] target;//目标目标位置
-    private bool boo;
-    private int target0;
+    private bool movingForward;
+    private int targetIndex;
 
     public float m_speed=0.001f;//物体位移速度
 
     private void Awake()
     {
-        boo = true;
+        movingForward = true;
     }
 
     void Update()
     {
-        if (Vector3.Distance(transform.position, target[target0].position) <= 0.1f)
+        if (Vector3.Distance(transform.position, target[targetIndex].position) <= 0.1f)
         {
-            if (target0 >= 0 && !boo)
+            if (targetIndex >= 0 && !movingForward)
             {
-                target0--;
+                targetIndex--;
             }
-            else if (target0 <= target.Length-1 && boo)
+            else if (targetIndex <= target.Length-1 && movingForward)
             {
-                target0++;
+                targetIndex++;
             }
 
-            if (target0 == target.Length-1)
+            if (targetIndex == target.Length-1)
             {
-                boo = false;
+                movingForward = false;
             }
 
-        if (target0 == 0)
+        if (targetIndex == 0)
         {
-            boo = true;
+            movingForward = true;
         }
 
     }
         else
         {
             // m_speed is world units per frame, so the speed depends on frame rate.
-            transform.position = Vector3.MoveTowards(transform.position, target[target0].position, m_speed);
+            transform.position = Vector3.MoveTowards(transform.position, target[targetIndex].position, m_speed);
         }
     }
 
