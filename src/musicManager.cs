@@ -47,7 +47,7 @@ public class musicManager : define
 	public void changeMusic(int id)
 	{
 		// Any running fade is killed first so it cannot keep changing the volume of the new clip.
-		clecnTween();
+		cleanTween();
 		string mPath = "Audios/Music/music_" + id;
 		_gameManager.MusicID = id;
 		MusicID = id;
@@ -67,18 +67,18 @@ public class musicManager : define
 
 	public void slowStop()
 	{
-		clecnTween();
+		cleanTween();
 		// Fades to zero over one second. The previous fade is killed first so two tweens never
 		// drive the volume at once.
 		tween = DOTween.To(() => gameObject.GetComponent<AudioSource>().volume, x => gameObject.GetComponent<AudioSource>().volume = x, 0, 1.0f);
 	}
 	public void slowPlay()
 	{
-		clecnTween();
+		cleanTween();
 		tween = DOTween.To(() => gameObject.GetComponent<AudioSource>().volume, x => gameObject.GetComponent<AudioSource>().volume = x, 1, 1.0f);
 	}
 
-	void clecnTween()
+	void cleanTween()
 	{
 		if (tween != null)
 		{
