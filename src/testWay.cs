@@ -31,12 +31,12 @@ public class testWay : UIAlertLayer
         {
             return;
         }
-        dbAccess way1 = new dbAccess();
-        way1.OpenDB("test3.db");
-        ArrayList arrayList = way1.SingleSelectWhere("SELECT * FROM " + "minorlevel" + " WHERE " + "level" + "=" + level);
-        way1.CloseDB();
-        string[] s = (string[])arrayList[0];
-        if (int.Parse(s[3]) >= 1)
+        dbAccess db = new dbAccess();
+        db.OpenDB("test3.db");
+        ArrayList arrayList = db.SingleSelectWhere("SELECT * FROM " + "minorlevel" + " WHERE " + "level" + "=" + level);
+        db.CloseDB();
+        string[] row = (string[])arrayList[0];
+        if (int.Parse(row[3]) >= 1)
         {
             MouthMove.v3 = new Vector3(0, 0, 0);
             MainUIManager.MinorCheckpointRecord = text.text;
