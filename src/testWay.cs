@@ -36,7 +36,7 @@ public class testWay : UIAlertLayer
         ArrayList arrayList = db.SingleSelectWhere("SELECT * FROM " + "minorlevel" + " WHERE " + "level" + "=" + level);
         db.CloseDB();
         string[] row = (string[])arrayList[0];
-        if (int.Parse(row[3]) >= 1)
+        if (int.Parse(row[3]) >= (int)define.kAlert.Unlock)
         {
             MouthMove.v3 = new Vector3(0, 0, 0);
             MainUIManager.MinorCheckpointRecord = text.text;
