@@ -10,7 +10,7 @@ public class BeClearedByTheCustoms : UIAlertLayer {
         _BeClearedByTheCustomsRefresh.onClick.AddListener(() =>
         {
             Hashtable hash = new Hashtable();
-            hash.Add("type", 101);
+            hash.Add("type", (int)kManagements.entryLevel);
             PostNotification(kNotificationKeys.TheInterfaceConversion,hash);
         });
     }

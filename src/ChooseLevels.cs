@@ -109,7 +109,7 @@ public class ChooseLevels : UIAlertLayer {
         goBack.onClick.AddListener(() =>
         {
             Hashtable hash = new Hashtable();
-            hash.Add("type", 103);
+            hash.Add("type", (int)kManagements.Level);
             PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
         });
 

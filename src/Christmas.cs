@@ -36,7 +36,7 @@ public class Christmas : define
     {
         // Posts type 103 without "type1"; ChristmasWay adds "type1" true.
         Hashtable ht = new Hashtable();
-        ht.Add("type", 103);
+        ht.Add("type", (int)kManagements.Level);
         PostNotification(kNotificationKeys.TheInterfaceConversion, ht);
     }
 }

@@ -39,7 +39,7 @@ public class ChristmasWay : define
                 StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                  {
                      Hashtable ht = new Hashtable();
-                     ht.Add("type", 103);
+                     ht.Add("type", (int)kManagements.Level);
                      ht.Add("type1", true);
                      PostNotification(kNotificationKeys.TheInterfaceConversion, ht);
                  }, 2f));
