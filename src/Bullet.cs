@@ -39,14 +39,14 @@ public class Bullet : MonoBehaviour
     }
 
     /// <summary>
-    /// The target is assigned after data * 1.1 s, so data 3 waits 3.3 s. A null target stops the
-    /// bullet.
+    /// The target is assigned after delaySteps * 1.1 s, so delaySteps 3 waits 3.3 s. A null target
+    /// stops the bullet.
     /// </summary>
-    public void way(GameObject obj,int data)
+    public void way(GameObject obj,int delaySteps)
     {
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
             target = obj;
-        }, data*1.1f));
+        }, delaySteps*1.1f));
     }
 }
