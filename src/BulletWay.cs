@@ -13,39 +13,39 @@ public class BulletWay : MonoBehaviour
     public static int _BulletData;
     public GameObject[] _BulletObjS;
     static int _rand;
-    static int lll;
-    static int llll;
+    static int oddDelay;
+    static int evenDelay;
 
     // Start is called before the first frame update
     void Start()
     {
         _BulletData = 0;
-        lll = 0;
-        llll = 0;
+        oddDelay = 0;
+        evenDelay = 0;
         int X = 0;
         // Pass 0 places the even bullets 8 to 14 and pass 1 the odd bullets 9 to 15, each pass
         // from one spawn point from rand1. The targets are _BulletObjS[1, 3 … 15], and the delays
         // run 0 to 3 × 1.1 s per pass.
-        for (int gg1 = 0; gg1 < 2; gg1++)
+        for (int pass = 0; pass < 2; pass++)
         {
-            int gg = rand1();
-            for (int ggh = 8; ggh < 16; ggh++)
+            int spawn = rand1();
+            for (int i = 8; i < 16; i++)
             {
-                if (ggh % 2 == 0 && gg1 == 0)
+                if (i % 2 == 0 && pass == 0)
                 {
-                    _Bullet[ggh].transform.position = _BulletObjS[gg].transform.position;
-                    _Bullet[ggh].GetComponent<Bullet>().way(_BulletObjS[X * 2 + 1], llll);
-                    llll++;
+                    _Bullet[i].transform.position = _BulletObjS[spawn].transform.position;
+                    _Bullet[i].GetComponent<Bullet>().way(_BulletObjS[X * 2 + 1], evenDelay);
+                    evenDelay++;
                     X++;
                 }
-                else if (ggh % 2 != 0 && gg1 == 1)
+                else if (i % 2 != 0 && pass == 1)
                 {
-                    _Bullet[ggh].transform.position = _BulletObjS[gg].transform.position;
-                    _Bullet[ggh].GetComponent<Bullet>().way(_BulletObjS[X * 2 + 1], lll);
-                    lll++;
+                    _Bullet[i].transform.position = _BulletObjS[spawn].transform.position;
+                    _Bullet[i].GetComponent<Bullet>().way(_BulletObjS[X * 2 + 1], oddDelay);
+                    oddDelay++;
                     X++;
                 }
-                if (ggh == 16)
+                if (i == 16)
                 {
                     StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                     {
