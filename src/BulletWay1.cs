@@ -8,8 +8,8 @@ public class BulletWay1 : MonoBehaviour
     public static int _BulletData;
     static int _rand;
     static int _X;
-    static int lll;
-    static int llll;
+    static int oddDelay;
+    static int evenDelay;
 
     // Start is called before the first frame update
     void Start()
@@ -17,8 +17,8 @@ public class BulletWay1 : MonoBehaviour
         // Starts at 1, so hits are ignored until BulletWay2 resets it to 0.
         _BulletData = 1;
         _X = 0;
-        lll = 0;
-        llll = 0;
+        oddDelay = 0;
+        evenDelay = 0;
     }
 
     // Update is called once per frame
@@ -36,21 +36,21 @@ public class BulletWay1 : MonoBehaviour
         if (collision.gameObject.tag == "X" && _BulletData == 0)
         {
             // The counters wrap at 4, so delays stay within 0 to 3 × 1.1 s.
-            if (llll >= 4)
+            if (evenDelay >= 4)
             {
-                llll = 0;
+                evenDelay = 0;
             }
-            if (lll >= 4)
+            if (oddDelay >= 4)
             {
-                lll = 0;
+                oddDelay = 0;
             }
             _X++;
 
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
-                for (int ccv = 0; ccv < collision.gameObject.transform.parent.parent.childCount; ccv++)
+                for (int i = 0; i < collision.gameObject.transform.parent.parent.childCount; i++)
                 {
-                    collision.gameObject.transform.parent.parent.GetChild(ccv).GetComponent<Bullet>().way(null, lll);
+                    collision.gameObject.transform.parent.parent.GetChild(i).GetComponent<Bullet>().way(null, oddDelay);
                 }
             }, 1.5f));
             collision.gameObject.transform.parent.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, 1);
@@ -66,26 +66,26 @@ public class BulletWay1 : MonoBehaviour
                 Bullet.data = false;
                 // Fires bullets 8 to 15 the same way BulletWay.Start does, through the BulletWay
                 // on the parent, which must exist.
-                for (int gg2 = 0; gg2 < 2; gg2++)
+                for (int pass = 0; pass < 2; pass++)
                 {
-                    int gg = rand1();
-                    for (int fff = 8; fff < 16; fff++)
+                    int spawn = rand1();
+                    for (int i = 8; i < 16; i++)
                     {
-                        if (fff % 2 == 0 && gg2 == 0)
+                        if (i % 2 == 0 && pass == 0)
                         {
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].transform.position = gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[gg].transform.position;
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2 + 1], llll);
-                            llll++;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].transform.position = gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[spawn].transform.position;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2 + 1], evenDelay);
+                            evenDelay++;
                             X++;
                         }
-                        else if (fff % 2 != 0 && gg2 == 1)
+                        else if (i % 2 != 0 && pass == 1)
                         {
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].transform.position = gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[gg].transform.position;
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2 + 1], lll);
-                            lll++;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].transform.position = gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[spawn].transform.position;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2 + 1], oddDelay);
+                            oddDelay++;
                             X++;
                         }
-                        if (fff == 16)
+                        if (i == 16)
                         {
                             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                             {
