@@ -9,8 +9,8 @@ public class BulletWay2 : MonoBehaviour
     public static int _BulletData;
     static int _rand;
     static int _X;
-    static int lll;
-    static int llll;
+    static int oddDelay;
+    static int evenDelay;
 
     // Start is called before the first frame update
     void Start()
@@ -18,8 +18,8 @@ public class BulletWay2 : MonoBehaviour
         // Starts armed, unlike BulletWay1.
         _BulletData = 0;
         _X = 0;
-        lll = 0;
-        llll = 0;
+        oddDelay = 0;
+        evenDelay = 0;
     }
 
     // Update is called once per frame
@@ -37,21 +37,21 @@ public class BulletWay2 : MonoBehaviour
         if (collision.gameObject.tag == "X" && _BulletData == 0)
         {
             // The counters wrap at 4, so delays stay within 0 to 3 × 1.1 s.
-            if (llll >= 4)
+            if (evenDelay >= 4)
             {
-                llll = 0;
+                evenDelay = 0;
             }
-            if (lll >= 4)
+            if (oddDelay >= 4)
             {
-                lll = 0;
+                oddDelay = 0;
             }
             _X++;
             collision.gameObject.transform.parent.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, 1);
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
-                for (int ccv = 0; ccv < collision.gameObject.transform.parent.parent.childCount; ccv++)
+                for (int i = 0; i < collision.gameObject.transform.parent.parent.childCount; i++)
                 {
-                    collision.gameObject.transform.parent.parent.GetChild(ccv).GetComponent<Bullet>().way(null, lll);
+                    collision.gameObject.transform.parent.parent.GetChild(i).GetComponent<Bullet>().way(null, oddDelay);
                 }
 
             }, 1.5f));
@@ -66,30 +66,30 @@ public class BulletWay2 : MonoBehaviour
                 Bullet.data = false;
                 // Pass 0 places the even bullets 0 to 6 and pass 1 the odd bullets 1 to 7. The
                 // targets are _BulletObjS[0, 2 … 14].
-                for (int gg2 = 0; gg2 < 2; gg2++)
+                for (int pass = 0; pass < 2; pass++)
                 {
-                    int gg = rand();
-                    for (int fff = 0; fff < 8; fff++)
+                    int spawn = rand();
+                    for (int i = 0; i < 8; i++)
                     {
-                        if (fff % 2 == 0 && gg2 == 0)
+                        if (i % 2 == 0 && pass == 0)
                         {
                             // This branch spawns from objs[1 to 3]; the one below spawns from an
                             // odd _BulletObjS index.
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].transform.position = gameObject.transform.parent.GetComponent<BulletWay>().objs[gg].transform.position;
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2], llll);
-                            llll++;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].transform.position = gameObject.transform.parent.GetComponent<BulletWay>().objs[spawn].transform.position;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2], evenDelay);
+                            evenDelay++;
                             X++;
                         }
-                        else if (fff % 2 != 0 && gg2 == 1)
+                        else if (i % 2 != 0 && pass == 1)
                         {
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].transform.position = gameObject.transform.parent.GetComponent<BulletWay>().objs[gg].transform.position;
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2], lll);
-                            lll++;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].transform.position = gameObject.transform.parent.GetComponent<BulletWay>().objs[spawn].transform.position;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2], oddDelay);
+                            oddDelay++;
                             X++;
                         }
                         // 7 is the last index, so Bullet.data returns to true 0.1 s after each
                         // pass.
-                        if (fff == 7)
+                        if (i == 7)
                         {
                             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                             {
@@ -107,26 +107,26 @@ public class BulletWay2 : MonoBehaviour
                 _BulletData++;
                 int X = 0;
                 Bullet.data = false;
-                for (int gg2 = 0; gg2 < 2; gg2++)
+                for (int pass = 0; pass < 2; pass++)
                 {
-                    int gg = rand1();
-                    for (int fff = 0; fff < 8; fff++)
+                    int spawn = rand1();
+                    for (int i = 0; i < 8; i++)
                     {
-                        if (fff % 2 == 0 && gg2 == 0)
+                        if (i % 2 == 0 && pass == 0)
                         {
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].transform.position = gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[gg].transform.position;
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2], llll);
-                            llll++;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].transform.position = gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[spawn].transform.position;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2], evenDelay);
+                            evenDelay++;
                             X++;
                         }
-                        else if (fff % 2 != 0 && gg2 == 1)
+                        else if (i % 2 != 0 && pass == 1)
                         {
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].transform.position = gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[gg].transform.position;
-                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[fff].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2], lll);
-                            lll++;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].transform.position = gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[spawn].transform.position;
+                            gameObject.transform.parent.GetComponent<BulletWay>()._Bullet[i].GetComponent<Bullet>().way(gameObject.transform.parent.GetComponent<BulletWay>()._BulletObjS[X * 2], oddDelay);
+                            oddDelay++;
                             X++;
                         }
-                        if (fff == 7)
+                        if (i == 7)
                         {
                             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                             {
