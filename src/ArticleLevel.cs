@@ -13,13 +13,13 @@ public class ArticleLevel : UIAlertLayer {
     void Start () {
         dbAccess m_DataBase = new dbAccess();
         m_DataBase.OpenDB("test3.db");
-        ArrayList updeleDataList = m_DataBase.SingleSelectWhere("SELECT name FROM minorlevel WHERE level=" + int.Parse(MainUIManager.MinorCheckpointRecord));
+        ArrayList rows = m_DataBase.SingleSelectWhere("SELECT name FROM minorlevel WHERE level=" + int.Parse(MainUIManager.MinorCheckpointRecord));
         // Needs at least one row for the current level; an empty result throws here.
-        string[] date = (string[])updeleDataList[0];
+        string[] row = (string[])rows[0];
 
         // The name field holds two parts split by '_': part 0 is the Chinese title and part 1 the
         // English one.
-        string[] LV = date[0].Split('_');
+        string[] titles = row[0].Split('_');
         m_DataBase.CloseDB();
 
         
@@ -36,7 +36,7 @@ public class ArticleLevel : UIAlertLayer {
                     return;
                 }
                 Article[0].text = "第" + MainUIManager.MinorCheckpointRecord + "关";
-                Article[1].text = LV[0];
+                Article[1].text = titles[0];
                
             }
             else
@@ -48,7 +48,7 @@ public class ArticleLevel : UIAlertLayer {
                     return;
                 }
                 Article[0].text = "LV" + MainUIManager.MinorCheckpointRecord;
-                Article[1].text = LV[1];
+                Article[1].text = titles[1];
                 
             }
 
