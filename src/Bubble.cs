@@ -9,7 +9,7 @@ public class Bubble : define
     /// </summary>
     public static Transform target;
     public float m_speed,scale,scale_speed;
-    private float scale_speed_tiem;
+    private float moveStep;
     public Bubble()
     {
     }
@@ -27,7 +27,7 @@ public class Bubble : define
     // Start is called before the first frame update
     void Start()
     {
-        scale_speed_tiem = 0.001f;
+        moveStep = 0.001f;
     }
 
     // Update is called once per frame
@@ -35,8 +35,8 @@ public class Bubble : define
     {
         // The step grows by 0.0008 per frame, so bubbles speed up. After 100 frames the step is
         // 0.081 * m_speed.
-        scale_speed_tiem += 0.0008f;
-        transform.position = Vector3.MoveTowards(transform.position, target.position, scale_speed_tiem * m_speed);
+        moveStep += 0.0008f;
+        transform.position = Vector3.MoveTowards(transform.position, target.position, moveStep * m_speed);
         // The scale grows by scale_speed per frame until x reaches scale. The last step can pass
         // scale.
         if (transform.localScale.x < scale)
