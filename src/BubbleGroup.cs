@@ -8,13 +8,13 @@ public class BubbleGroup : MonoBehaviour
     void Start()
     {
         // Spawns 50 copies of Obj as children.
-        for (int gg = 0; gg < 50; gg++)
+        for (int i = 0; i < 50; i++)
         {
-            way();
+            spawnBubble();
         }
     }
 
-    private void way()
+    private void spawnBubble()
     {
         GameObject region = GameObject.Instantiate(Obj);
         region.SetActive(true);
@@ -22,26 +22,26 @@ public class BubbleGroup : MonoBehaviour
         // x is -2.0 to 1.9 and y is -1.0 to 2.9, in 0.1 steps; the integer Range excludes its max.
         region.transform.position = new Vector3(UnityEngine.Random.Range(-20, 20) / 10f, UnityEngine.Random.Range(-10, 30) / 10f, region.transform.position.z);
         // The target scale is 0.150 to 0.299.
-        float gg1 = UnityEngine.Random.Range(150, 300) / 1000f;
-        way(region, gg1);
+        float targetScale = UnityEngine.Random.Range(150, 300) / 1000f;
+        grow(region, targetScale);
     }
 
-    private void way(GameObject region, float gg1)
+    private void grow(GameObject region, float targetScale)
     {
         // Each growth step waits a new random 0.1 to 0.99 s, then 0.1 s more. It adds 0.01 to x
-        // and y (and 1 to z) until x exceeds gg1.
+        // and y (and 1 to z) until x exceeds targetScale.
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
-                if (region.transform.localScale.x > gg1)
+                if (region.transform.localScale.x > targetScale)
                 {
                     return;
                 }
                 else
                 {
                     region.transform.localScale += new Vector3(0.01f, 0.01f, 1);
-                    way(region, gg1);
+                    grow(region, targetScale);
                 }
             }, 0.1f));
         }, UnityEngine.Random.Range(10, 100) / 100f));
