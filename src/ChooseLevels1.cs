@@ -33,10 +33,10 @@ public class ChooseLevels1 : UIAlertLayer
             {
                 obj1.transform.Find("Image (2)").gameObject.SetActive(true);
             }
-            string[] Str = (string[])AList[i];
+            string[] row = (string[])AList[i];
             // Column 3 holds the state name, which must parse to a kAlert value.
-            kAlert PT = ParseEnum<kAlert>(Str[3]);
-            state(PT, obj1.GetComponent<Image>());
+            kAlert lockState = ParseEnum<kAlert>(row[3]);
+            state(lockState, obj1.GetComponent<Image>());
         }
         goBack.onClick.AddListener(delegate
         {
@@ -47,9 +47,9 @@ public class ChooseLevels1 : UIAlertLayer
     /// Locked buttons hide their number, show the lock and turn off clicking; the other states keep
     /// the button usable.
     /// </summary>
-    private void state(kAlert KA,Image mg)
+    private void state(kAlert lockState,Image mg)
     {
-        switch (KA)
+        switch (lockState)
         {
             case kAlert.Lock:
                 mg.sprite = ChangeToSprite((Texture2D)Resources.Load("picture/player/000015"));
