@@ -28,7 +28,7 @@ public class MainUIManager : define
     /// Step counter for the home-page intro images: 0 to 3 are shown by the timed coroutines, 4 or
     /// more means the intro is done and the start button goes straight to a level.
     /// </summary>
-    public static int asdf;
+    public static int introStep;
     private string cameraPath;
     /// <summary>
     /// Notifications are registered before anything is posted, because the branch below may post
@@ -41,7 +41,7 @@ public class MainUIManager : define
         RegistNotification(this, kNotificationKeys.CaseBreaking, CaseBreakingWay);
         LargeCheckpointRecord = "1";
         MinorCheckpointRecord = _playerCache._playerData.MinorCheckpointRecordName;
-        asdf = 0;
+        introStep = 0;
         // A returning player, whose saved level is not 1, skips the intro and enters the level at
         // once; type 103 is parsed into kManagements in managementAnimationOut.
         if (MinorCheckpointRecord != "1")
@@ -53,38 +53,38 @@ public class MainUIManager : define
         else//動画に使う
         {
             // Each delayed step only fires if the counter still holds its own index, so a
-            // start-button press that already advanced asdf makes the pending step do nothing
+            // start-button press that already advanced introStep makes the pending step do nothing
             // instead of showing an image twice.
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
-                if (asdf == 0)
+                if (introStep == 0)
                 {
-                    MainInterfaceObj.GetComponent<HomePage>().imagess[asdf].SetActive(true);
-                    asdf++;
+                    MainInterfaceObj.GetComponent<HomePage>().imagess[introStep].SetActive(true);
+                    introStep++;
                 }
             }, 1.5f));
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
-                if (asdf == 1)
+                if (introStep == 1)
                 {
-                    MainInterfaceObj.GetComponent<HomePage>().imagess[asdf].SetActive(true);
-                    asdf++;
+                    MainInterfaceObj.GetComponent<HomePage>().imagess[introStep].SetActive(true);
+                    introStep++;
                 }
             }, 3f));
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
-                if (asdf == 2)
+                if (introStep == 2)
                 {
-                    MainInterfaceObj.GetComponent<HomePage>().imagess[asdf].SetActive(true);
-                    asdf++;
+                    MainInterfaceObj.GetComponent<HomePage>().imagess[introStep].SetActive(true);
+                    introStep++;
                 }
             }, 4.5f));
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
-                if (asdf == 3)
+                if (introStep == 3)
                 {
-                    MainInterfaceObj.GetComponent<HomePage>().imagess[asdf].SetActive(true);
-                    asdf++;
+                    MainInterfaceObj.GetComponent<HomePage>().imagess[introStep].SetActive(true);
+                    introStep++;
                 }
             }, 6f));
         }
@@ -92,7 +92,7 @@ public class MainUIManager : define
         {
             // The level is opened only once the intro has reached 4; earlier presses just reveal
             // the next intro image.
-            if (asdf >= 4)
+            if (introStep >= 4)
             {
                 Hashtable screenInfo = new Hashtable();
                 screenInfo.Add("type", (int)kManagements.Level);
@@ -103,9 +103,9 @@ public class MainUIManager : define
             _gameManager.UIMain.LevelObj.GetComponent<LevelManager>().imageOBJ.transform.parent=_gameManager.UIMain.LevelObj.GetComponent<LevelManager>().imageOBJ.transform.parent.GetChild(2);
             _gameManager.UIMain.LevelObj.GetComponent<LevelManager>().imageOBJ.transform.parent= _gameManager.UIMain.LevelObj.GetComponent<LevelManager>().imageOBJ.transform.parent.parent;
             // This runs even after the level is posted, so imagess must have an entry at the new
-            // asdf index or this throws.
-            MainInterfaceObj.GetComponent<HomePage>().imagess[asdf].SetActive(true);
-            asdf++;
+            // introStep index or this throws.
+            MainInterfaceObj.GetComponent<HomePage>().imagess[introStep].SetActive(true);
+            introStep++;
         });
         StopCoroutine("RewardedVideoAvailabilityChangedEvent");
         // The ad-availability check is polled once a second after a 5 second delay rather than
@@ -215,11 +215,11 @@ public class MainUIManager : define
                     { bool a = (bool)hash["type1"]; }
                     catch (Exception)
                     {
-                        // On the first level after the intro, asdf is reset and the alert waits
+                        // On the first level after the intro, introStep is reset and the alert waits
                         // 0.8 s behind imageOBJ.
-                        if (asdf >= 4)
+                        if (introStep >= 4)
                         {
-                            asdf = 0;
+                            introStep = 0;
                             LevelObj.GetComponent<LevelManager>().imageOBJ.SetActive(true);
                             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                             {

@@ -21,7 +21,7 @@ public static class Program
             Engine.Step();
             string now = Describe();
             if (now != shown) Debug.Log("[" + Time.time.ToString("0.00") + " s] " + (shown = now));
-            if (!pressed && MainUIManager.asdf >= 4 && define._gameManager != null)
+            if (!pressed && MainUIManager.introStep >= 4 && define._gameManager != null)
             {
                 pressed = true;
                 Debug.Log("[host] start button pressed");

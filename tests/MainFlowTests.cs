@@ -89,7 +89,7 @@ public class MainFlowTests : GameTest
         Assert.Equal(2, Shown);
         Engine.RunFor(1.5f);
         Assert.Equal(3, Shown);
-        Assert.Equal(3, MainUIManager.asdf);
+        Assert.Equal(3, MainUIManager.introStep);
     }
 
     /// A saved level other than 1 skips the intro and enters that level with its title card.
