@@ -76,23 +76,23 @@ public class HandWay : define, IPointerDownHandler
         }        
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
-            tiem++;
+            secondsSinceTap++;
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
-                tiem++;
+                secondsSinceTap++;
                 StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                 {
-                    tiem++;
+                    secondsSinceTap++;
                     StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                     {
-                        tiem++;
+                        secondsSinceTap++;
                         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                         {
-                            tiem++;
+                            secondsSinceTap++;
                             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                             {
-                                tiem++;
-                                if (tiem >= 6)
+                                secondsSinceTap++;
+                                if (secondsSinceTap >= 6)
                                 {
                                     KBool = true;
                                     if (layDown.enabled == false && KBool)

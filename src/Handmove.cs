@@ -41,9 +41,9 @@ public class HandMove : define, IPointerDownHandler
         // The rhythmControl scripts enable and disable this hand's BoxCollider2D through
         // control[1], so it must be registered before they fire.
         control[1] = this.gameObject;
-        // tiem restarts at 1. The six steps of move4 then bring it to 7, which passes the >= 6
+        // secondsSinceTap restarts at 1. The six steps of move4 then bring it to 7, which passes the >= 6
         // check.
-        tiem = 1;
+        secondsSinceTap = 1;
         //初始化右手坐标
         for (int i = 0; i < _move_pro.Length; i++)
         {
@@ -129,30 +129,30 @@ public class HandMove : define, IPointerDownHandler
     }
     static System.Action hr;
     /// <summary>
-    /// Six chained 1-second delays each add 1 to tiem. About 6 s after a tap, Gobj's Animator
+    /// Six chained 1-second delays each add 1 to secondsSinceTap. About 6 s after a tap, Gobj's Animator
     /// switches from bool2 to bool1.
     /// </summary>
     void move4()
     {
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
-            tiem++;
+            secondsSinceTap++;
             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
             {
-                tiem++;
+                secondsSinceTap++;
                 StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                 {
-                    tiem++;
+                    secondsSinceTap++;
                     StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                     {
-                        tiem++;
+                        secondsSinceTap++;
                         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                         {
-                            tiem++;
+                            secondsSinceTap++;
                             StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
                             {
-                                tiem++;
-                                if (tiem >= 6)
+                                secondsSinceTap++;
+                                if (secondsSinceTap >= 6)
                                 {
                                     KBool = true;
                                     // KBool was set just above, so here only a still-disabled

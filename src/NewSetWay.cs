@@ -78,7 +78,7 @@ public class NewSetWay : UIAlertLayer
                 define.intImage = 2;
             }
             define.images1[2].SetActive(false);
-            define.tiem = 1;
+            define.secondsSinceTap = 1;
             define.Gobj.GetComponent<Animator>().SetBool("bool1", false);
             define.Gobj.GetComponent<Animator>().SetBool("bool2", true);
             Hashtable hash = new Hashtable();

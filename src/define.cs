@@ -46,7 +46,7 @@ public class define : MonoBehaviour
     public static Transform posV3;
     public static int intImage;
     public static int intbools;
-    public static int tiem;
+    public static int secondsSinceTap;
     public static bool KBool;
     public static string random;
     public static Texture2D texture2D;

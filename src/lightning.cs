@@ -48,7 +48,7 @@ public class lightning : define
 
         // Sets the shared state before notifying, so listeners reading these statics see the new
         // values.
-        GameManager.tiem = 1;
+        GameManager.secondsSinceTap = 1;
 
         // Clears bool1 before setting bool2, so the Animator does not see both true at once.
         GameManager.Gobj.GetComponent<Animator>().SetBool("bool1", false);
