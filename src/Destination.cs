@@ -13,7 +13,7 @@ public class Destination : define
     {
         StopCoroutine("wayVIP");
         System.GC.Collect();
-        // From 3 s on, the button is switched to its ad state once intbools reaches 3 and a
+        // From 3 s on, the button is switched to its ad state once failCount reaches 3 and a
         // rewarded video is available.
         InvokeRepeating("wayVIP", 3, 1);
         KBool = false;
@@ -21,7 +21,7 @@ public class Destination : define
     }
     private void wayVIP()
     {
-        if (intbools >= 3 && IronSource.Agent.isRewardedVideoAvailable())
+        if (failCount >= 3 && IronSource.Agent.isRewardedVideoAvailable())
         {
             Gobj1.gameObject.GetComponent<Animator>().SetBool("bool2", false);
             Gobj1.gameObject.GetComponent<Animator>().SetBool("bool1", true);
@@ -37,7 +37,7 @@ public class Destination : define
         //停止记时
         if (collision.gameObject.tag == Tag.Level && intBool == 1)
         {
-            intbools = 0;
+            failCount = 0;
             Gobj.gameObject.GetComponent<Animator>().SetBool("bool1", false);
             Gobj.gameObject.GetComponent<Animator>().SetBool("bool2", true);
             intImage = 1;//点击菜单让可播放图片

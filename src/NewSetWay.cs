@@ -86,7 +86,7 @@ public class NewSetWay : UIAlertLayer
             // type1 marks this reload as a restart rather than a normal level change.
             hash.Add("type1", true);
             PostNotification(kNotificationKeys.TheInterfaceConversion, hash);
-            define.intbools++;
+            define.failCount++;
         });
     }
     /// <summary>

@@ -45,7 +45,7 @@ public class define : MonoBehaviour
     public static HingeJoint2D layDown;
     public static Transform posV3;
     public static int intImage;
-    public static int intbools;
+    public static int failCount;
     public static int secondsSinceTap;
     public static bool KBool;
     public static string random;

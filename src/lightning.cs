@@ -61,7 +61,7 @@ public class lightning : define
 
 
 
-        GameManager.intbools++;
+        GameManager.failCount++;
 
     }
 

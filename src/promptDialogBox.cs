@@ -27,7 +27,7 @@ public class promptDialogBox : UIAlertLayer {
                     define.Gobj1.GetComponent<Animator>().SetBool("bool1", false);
                     define.Gobj1.GetComponent<Animator>().SetBool("bool2", true);
                     // The counter starts over once an ad is shown.
-                    define.intbools = 0;
+                    define.failCount = 0;
                 }
             }
         });

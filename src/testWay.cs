@@ -24,7 +24,7 @@ public class testWay : UIAlertLayer
     /// </summary>
     public void way1(Text text)
     {
-        define.intbools = 0 ;
+        define.failCount = 0 ;
         define.intImage = 1;
         int level;
         if (!int.TryParse(text.text, out level))

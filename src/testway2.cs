@@ -19,7 +19,7 @@ public class testway2 : define
             userInfo.Add("type", (int)kManagements.Level);
             userInfo.Add("type1", true);
             PostNotification(kNotificationKeys.TheInterfaceConversion, userInfo);
-            intbools += 1;
+            failCount += 1;
         }
     }
     void DataLevel(int level,string data)

@@ -258,11 +258,11 @@ public class EffectsTests : GameTest
         define.PostNotification(kNotificationKeys.TheInterfaceConversion, new Hashtable { { "type", 103 }, { "type1", true } });
         Engine.Step();
         Transform level = gm.UIMain.LevelObj.GetComponent<LevelManager>().level.transform, first = level.GetChild(0);
-        int strikes = define.intbools;
+        int strikes = define.failCount;
         Scenes.Wire(first.gameObject.AddComponent<lightning>(), 0).way();
         Engine.Step();
         Assert.True(first == null && level.childCount == 1);
-        Assert.Equal(strikes + 1, define.intbools);
+        Assert.Equal(strikes + 1, define.failCount);
         Transform second = level.GetChild(0);
         Scenes.Wire(second.gameObject.AddComponent<laserWay>(), 0).way1();
         Engine.RunFor(1.9f);

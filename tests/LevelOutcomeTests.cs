@@ -42,7 +42,7 @@ public class LevelOutcomeTests : GameTest
 
     Transform Open(string level, bool bird = false)
     {
-        define.intbools = 0;
+        define.failCount = 0;
         foreach (int n in new[] { 1, 2, 3, 60 }) Engine.RegisterPrefab("Prefabs/Level/level_" + n, LevelPrefab(n, bird));
         StartMain();
         define._gameManager.UIMain.MinorLevelGame(level);
@@ -135,7 +135,7 @@ public class LevelOutcomeTests : GameTest
         Assert.Equal("1", Current.name);
         Assert.NotNull(Alert<NewSetWay>());
         Assert.Null(Alert<ArticleLevel>());
-        Assert.Equal(1, define.intbools);
+        Assert.Equal(1, define.failCount);
         Engine.RunFor(2f);
         Assert.Single(TDGAMission.Calls, c => c.StartsWith("OnFailed"));
         Assert.Empty(Engine.Exceptions);

@@ -23,11 +23,11 @@ public class TutorialTests : LevelTest
         Engine.Step();
         Assert.NotNull(Object.FindObjectOfType<ChooseLevels>());
         GameObject level = Live("4");
-        int fails = define.intbools;
+        int fails = define.failCount;
         set.Restart.onClick.Invoke();
         Engine.RunFor(0.1f);
         Assert.Contains("OnFailed:第一阶段_关卡4:手动重启", TDGAMission.Calls);
-        Assert.Equal(fails + 1, define.intbools);
+        Assert.Equal(fails + 1, define.failCount);
         Assert.True(level == null && Live("4") != null);
         Assert.Null(Object.FindObjectOfType<ChooseLevels>());
         Assert.Null(Object.FindObjectOfType<ArticleLevel>());
