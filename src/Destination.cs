@@ -23,8 +23,8 @@ public class Destination : define
     {
         if (failCount >= 3 && IronSource.Agent.isRewardedVideoAvailable())
         {
-            Gobj1.gameObject.GetComponent<Animator>().SetBool("bool2", false);
-            Gobj1.gameObject.GetComponent<Animator>().SetBool("bool1", true);
+            nextLevelObj.gameObject.GetComponent<Animator>().SetBool("bool2", false);
+            nextLevelObj.gameObject.GetComponent<Animator>().SetBool("bool1", true);
         }
     }
     // Update is called once per frame
@@ -38,8 +38,8 @@ public class Destination : define
         if (collision.gameObject.tag == Tag.Level && intBool == 1)
         {
             failCount = 0;
-            Gobj.gameObject.GetComponent<Animator>().SetBool("bool1", false);
-            Gobj.gameObject.GetComponent<Animator>().SetBool("bool2", true);
+            restartObj.gameObject.GetComponent<Animator>().SetBool("bool1", false);
+            restartObj.gameObject.GetComponent<Animator>().SetBool("bool2", true);
             intImage = 1;//点击菜单让可播放图片
             DataLevel(int.Parse(MainUIManager.MinorCheckpointRecord));
             KBool = false;

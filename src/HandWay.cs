@@ -97,8 +97,8 @@ public class HandWay : define, IPointerDownHandler
                                     KBool = true;
                                     if (layDown.enabled == false && KBool)
                                     {
-                                        Gobj.GetComponent<Animator>().SetBool("bool2", false);
-                                        Gobj.GetComponent<Animator>().SetBool("bool1", true);
+                                        restartObj.GetComponent<Animator>().SetBool("bool2", false);
+                                        restartObj.GetComponent<Animator>().SetBool("bool1", true);
                                         KBool = false;
                                     }
                                 }

@@ -129,7 +129,7 @@ public class HandMove : define, IPointerDownHandler
     }
     static System.Action hr;
     /// <summary>
-    /// Six chained 1-second delays each add 1 to secondsSinceTap. About 6 s after a tap, Gobj's Animator
+    /// Six chained 1-second delays each add 1 to secondsSinceTap. About 6 s after a tap, restartObj's Animator
     /// switches from bool2 to bool1.
     /// </summary>
     void move4()
@@ -159,8 +159,8 @@ public class HandMove : define, IPointerDownHandler
                                     // layDown decides the switch.
                                     if (layDown.enabled == false && KBool)
                                     {
-                                        Gobj.GetComponent<Animator>().SetBool("bool2", false);
-                                        Gobj.GetComponent<Animator>().SetBool("bool1", true);
+                                        restartObj.GetComponent<Animator>().SetBool("bool2", false);
+                                        restartObj.GetComponent<Animator>().SetBool("bool1", true);
                                         KBool = false;
                                     }
                                 }

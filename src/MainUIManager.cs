@@ -117,14 +117,14 @@ public class MainUIManager : define
         var videoAvailable = IronSource.Agent.isRewardedVideoAvailable();
         // The start button sprite is only swapped when it shows the other state, so when
         // availability has not changed nothing is written.
-        if (!videoAvailable && define.Gobj1.gameObject.GetComponent<Image>().sprite == _gameManager.spS[1])//如果为false且start是开始状态
+        if (!videoAvailable && define.nextLevelObj.gameObject.GetComponent<Image>().sprite == _gameManager.spS[1])//如果为false且start是开始状态
         {
-            define.Gobj1.gameObject.GetComponent<Image>().sprite = _gameManager.spS[0];
+            define.nextLevelObj.gameObject.GetComponent<Image>().sprite = _gameManager.spS[0];
         }
         else
-        if (videoAvailable && define.Gobj1.gameObject.GetComponent<Image>().sprite == _gameManager.spS[0])//如果为true且start是条状态
+        if (videoAvailable && define.nextLevelObj.gameObject.GetComponent<Image>().sprite == _gameManager.spS[0])//如果为true且start是条状态
         {
-            define.Gobj1.gameObject.GetComponent<Image>().sprite = _gameManager.spS[1];
+            define.nextLevelObj.gameObject.GetComponent<Image>().sprite = _gameManager.spS[1];
         }
     }
     //通行证超时变图

@@ -15,12 +15,12 @@ public class NewSetWay : UIAlertLayer
     {
         // The Restart and next-level buttons are stored in shared statics so promptDialogBox and
         // this panel work on the same objects.
-        define.Gobj = Restart.gameObject;
+        define.restartObj = Restart.gameObject;
 
-        define.Gobj1 = TheNextLevel.gameObject;
+        define.nextLevelObj = TheNextLevel.gameObject;
 
-        define.Gobj.GetComponent<Animator>().Play("State");
-        define.Gobj1.GetComponent<Animator>().Play("State");
+        define.restartObj.GetComponent<Animator>().Play("State");
+        define.nextLevelObj.GetComponent<Animator>().Play("State");
         // Applies the saved music setting when the panel opens; -100 dB on VolumeMaster
         // effectively mutes it and 0 dB is full volume.
         if (_playerCache._playerData.isMusic)
@@ -62,7 +62,7 @@ public class NewSetWay : UIAlertLayer
         {
             // The skip prompt opens only when the button shows spS[1]; that sprite marks the ad
             // skip as offered.
-            if (define.Gobj1.gameObject.GetComponent<Image>().sprite == _gameManager.spS[1])
+            if (define.nextLevelObj.gameObject.GetComponent<Image>().sprite == _gameManager.spS[1])
             {
                 _maskLayer.ShowOnlyAlert(kAlertTypes.promptDialogBox, null);
             }
@@ -79,8 +79,8 @@ public class NewSetWay : UIAlertLayer
             }
             define.images1[2].SetActive(false);
             define.secondsSinceTap = 1;
-            define.Gobj.GetComponent<Animator>().SetBool("bool1", false);
-            define.Gobj.GetComponent<Animator>().SetBool("bool2", true);
+            define.restartObj.GetComponent<Animator>().SetBool("bool1", false);
+            define.restartObj.GetComponent<Animator>().SetBool("bool2", true);
             Hashtable hash = new Hashtable();
             hash.Add("type", (int)kManagements.Level);
             // type1 marks this reload as a restart rather than a normal level change.

@@ -26,14 +26,14 @@ public class PointerDownWay : define, IPointerDownHandler
                 _playerCache._playerData.TheAmountOfMeat += 1;
                 _playerCore.saveProfile();
             }
-            // Exceptions are swallowed so that a missing Gobj1 or Animator cannot block the stage
+            // Exceptions are swallowed so that a missing nextLevelObj or Animator cannot block the stage
             // advance below.
             try
             {
                 GameManager.layDown.enabled = false;
                 GameManager.GobjBool = false;
-                GameManager.Gobj1.GetComponent<Animator>().SetBool("bool1", false);
-                GameManager.Gobj1.GetComponent<Animator>().SetBool("bool2", true);
+                GameManager.nextLevelObj.GetComponent<Animator>().SetBool("bool1", false);
+                GameManager.nextLevelObj.GetComponent<Animator>().SetBool("bool2", true);
             }
             catch (System.Exception) { }
             

@@ -37,10 +37,10 @@ public class define : MonoBehaviour
     /// </summary>
     public static GameObject[] control = new GameObject[2];
     /// <summary>
-    /// Restart (Gobj) and next-level (Gobj1) buttons of the set panel.
+    /// Restart (restartObj) and next-level (nextLevelObj) buttons of the set panel.
     /// </summary>
-    public static GameObject Gobj;
-    public static GameObject Gobj1;
+    public static GameObject restartObj;
+    public static GameObject nextLevelObj;
     public static bool GobjBool;
     public static HingeJoint2D layDown;
     public static Transform posV3;

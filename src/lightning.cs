@@ -51,8 +51,8 @@ public class lightning : define
         GameManager.secondsSinceTap = 1;
 
         // Clears bool1 before setting bool2, so the Animator does not see both true at once.
-        GameManager.Gobj.GetComponent<Animator>().SetBool("bool1", false);
-        GameManager.Gobj.GetComponent<Animator>().SetBool("bool2", true);
+        GameManager.restartObj.GetComponent<Animator>().SetBool("bool1", false);
+        GameManager.restartObj.GetComponent<Animator>().SetBool("bool2", true);
         Hashtable ht = new Hashtable();
         ht.Add("type", (int)kManagements.Level);
         ht.Add("type1", true);

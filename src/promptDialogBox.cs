@@ -17,15 +17,15 @@ public class promptDialogBox : UIAlertLayer {
         play.onClick.AddListener(() =>
         {
             // Checks the button sprite again, since it may have changed while the dialog was open.
-            if (define.Gobj1.gameObject.GetComponent<Image>().sprite == _gameManager.spS[1])
+            if (define.nextLevelObj.gameObject.GetComponent<Image>().sprite == _gameManager.spS[1])
             {
                 bool showRV = IronSource.Agent.isRewardedVideoAvailable();
                 // When no ad is ready the button does nothing, so there is no feedback.
                 if (showRV)
                 {
                     IronSource.Agent.showRewardedVideo();
-                    define.Gobj1.GetComponent<Animator>().SetBool("bool1", false);
-                    define.Gobj1.GetComponent<Animator>().SetBool("bool2", true);
+                    define.nextLevelObj.GetComponent<Animator>().SetBool("bool1", false);
+                    define.nextLevelObj.GetComponent<Animator>().SetBool("bool2", true);
                     // The counter starts over once an ad is shown.
                     define.failCount = 0;
                 }

@@ -118,7 +118,7 @@ public class LevelControlsTests : LevelTest
         Vector3 at = define.control[0].transform.position;
         Drag(define.control[0], new Vector3(0, 0, 0));
         Assert.Equal(at, define.control[0].transform.position);
-        Animator restart = define.Gobj.GetComponent<Animator>();
+        Animator restart = define.restartObj.GetComponent<Animator>();
         Engine.RunFor(5.5f);
         Assert.False(restart.GetBool("bool1"));
         Engine.RunFor(0.6f);

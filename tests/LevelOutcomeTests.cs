@@ -53,7 +53,7 @@ public class LevelOutcomeTests : GameTest
     static Transform Current => define._gameManager.UIMain.LevelObj.GetComponent<LevelManager>().level.transform.GetChild(0);
     static string Lock(int level) => Rows("SELECT lock FROM minorlevel WHERE level=$1", level)[0][0];
     string SavedRecord => File.Exists(SaveFolder + "/profile.json") ? (string)File.ReadAllText(SaveFolder + "/profile.json").hashtableFromJson()["MinorCheckpointRecordName"] : null;
-    static Button NextLevelButton => define.Gobj1.GetComponent<Button>();
+    static Button NextLevelButton => define.nextLevelObj.GetComponent<Button>();
 
     static void Reach(Transform level, GameObject by = null)
     {
@@ -243,7 +243,7 @@ public class LevelOutcomeTests : GameTest
         Assert.Equal("FREE", prompt.text[0].text);
         prompt.play.onClick.Invoke();
         Assert.Contains("showRewardedVideo", IronSource.Calls);
-        Assert.True(define.Gobj1.GetComponent<Animator>().GetBool("bool2"));
+        Assert.True(define.nextLevelObj.GetComponent<Animator>().GetBool("bool2"));
         Engine.RunFor(2f);
         Assert.Equal("1", Lock(1));
         Assert.Equal("0", Lock(2));
@@ -271,15 +271,15 @@ public class LevelOutcomeTests : GameTest
         MoveMeatOut();
         IronSource.SetRewardedVideoAvailable(true);
         Engine.RunFor(4f);
-        Assert.False(define.Gobj1.GetComponent<Animator>().GetBool("bool1"));
+        Assert.False(define.nextLevelObj.GetComponent<Animator>().GetBool("bool1"));
         MoveMeatOut();
         IronSource.SetRewardedVideoAvailable(false);
         Engine.RunFor(4f);
-        Assert.False(define.Gobj1.GetComponent<Animator>().GetBool("bool1"));
+        Assert.False(define.nextLevelObj.GetComponent<Animator>().GetBool("bool1"));
         IronSource.SetRewardedVideoAvailable(true);
         Engine.RunFor(1f);
-        Assert.True(define.Gobj1.GetComponent<Animator>().GetBool("bool1"));
-        Assert.False(define.Gobj1.GetComponent<Animator>().GetBool("bool2"));
+        Assert.True(define.nextLevelObj.GetComponent<Animator>().GetBool("bool1"));
+        Assert.False(define.nextLevelObj.GetComponent<Animator>().GetBool("bool2"));
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -99,7 +99,7 @@ public class TutorialTests : LevelTest
         Assert.Equal(1, Convert.ToInt32(Saved()["TheAmountOfMeat"]));
         Assert.Equal("3", Saved()["GuidanceID"]);
         Assert.False(define.layDown.enabled || pad.activeSelf);
-        Assert.True(define.Gobj1.GetComponent<Animator>().GetBool("bool2"));
+        Assert.True(define.nextLevelObj.GetComponent<Animator>().GetBool("bool2"));
         Assert.True(Live("arm").GetComponent<Animator>().GetBool("bool1"));
         Engine.RunFor(2.9f);
         Assert.False(steps.GetChild(2).gameObject.activeSelf);
