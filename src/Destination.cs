@@ -44,7 +44,7 @@ public class Destination : define
             DataLevel(int.Parse(MainUIManager.MinorCheckpointRecord));
             KBool = false;
             // A zero y tells MouthMove to use the default start position in the next level.
-            MouthMove.v3 = new Vector3(0f, 0f, 0f);
+            MouthMove.savedPosition = new Vector3(0f, 0f, 0f);
             // 星
             dbAccess sqlDB1 = new dbAccess();
             sqlDB1.OpenDB("test3.db");

@@ -17,7 +17,7 @@ public class HandHint : define,IPointerDownHandler, IPointerUpHandler
     public void OnPointerUp(PointerEventData eventData)
     {
         // Counts up from the value 1 that OnPointerDown set.
-        MouthMove.boolLay++;
+        MouthMove.releaseCount++;
         // GuidanceID is stored as a numeric string; a non-numeric value makes int.Parse throw and
         // leaves the step unadvanced.
         _playerCache._playerData.GuidanceID = (int.Parse(_playerCache._playerData.GuidanceID) + 1).ToString();
@@ -27,6 +27,6 @@ public class HandHint : define,IPointerDownHandler, IPointerUpHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        MouthMove.boolLay = 1;
+        MouthMove.releaseCount = 1;
     }
 }

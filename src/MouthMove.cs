@@ -14,11 +14,11 @@ public class MouthMove : define, IPointerDownHandler, IPointerUpHandler
 {
 
     //位置  UP DOWN 计数器
-    public static Vector3 v3 = new Vector3(0, 0, 0);
+    public static Vector3 savedPosition = new Vector3(0, 0, 0);
     //三个计数器
-    public static int boolLay;
+    public static int releaseCount;
     //点击
-    public static bool Boo = false;
+    public static bool dragEnabled = false;
     private Vector3 m_Offset;
     private Vector3 m_TargetScreenVec;
 
@@ -26,9 +26,9 @@ public class MouthMove : define, IPointerDownHandler, IPointerUpHandler
     void Start()
     {
         //载入关卡第二次生成
-        if (v3.y != 0)
+        if (savedPosition.y != 0)
         {
-            transform.position = v3;
+            transform.position = savedPosition;
         }
         else
         {
@@ -67,7 +67,7 @@ public class MouthMove : define, IPointerDownHandler, IPointerUpHandler
                 MouthAnimatorobj.runtimeAnimatorController = _gameManager.MouthAnimator[1];
             }
         }, 1f));
-        boolLay = 1;
+        releaseCount = 1;
     }
     private void FixedUpdate()
     {
@@ -85,44 +85,44 @@ public class MouthMove : define, IPointerDownHandler, IPointerUpHandler
         {
             if (layDown.enabled)
             {
-                Boo = true;
+                dragEnabled = true;
             }
             else
             {
-                Boo = false;
+                dragEnabled = false;
             }
         }
         catch (Exception)
         {
-            Boo = false;
+            dragEnabled = false;
         }
-        while (Input.GetMouseButton(0) && Boo)
+        while (Input.GetMouseButton(0) && dragEnabled)
         {
-            v3 = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, m_TargetScreenVec.z)) + m_Offset;
+            savedPosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, m_TargetScreenVec.z)) + m_Offset;
             this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, m_TargetScreenVec.z)) + m_Offset;
             // The position is clamped to x -2.5 to 2.5 and y -3.17 to -2.34, and the clamped value
-            // is written to v3 as well.
+            // is written to savedPosition as well.
             if (transform.position.y > -2.34f)
             {
-                v3 = new Vector3(transform.position.x, -2.34f, transform.position.z);
+                savedPosition = new Vector3(transform.position.x, -2.34f, transform.position.z);
                 transform.position = new Vector3(transform.position.x, -2.34f, transform.position.z);
             }
             if (transform.position.y < -3.17f)
             {
-                v3 = new Vector3(transform.position.x, -3.17f, transform.position.z);
+                savedPosition = new Vector3(transform.position.x, -3.17f, transform.position.z);
                 transform.position = new Vector3(transform.position.x, -3.17f, transform.position.z);
             }
             if (transform.position.x < -2.5f)
             {
-                v3 = new Vector3(-2.5f, transform.position.y, transform.position.z);
+                savedPosition = new Vector3(-2.5f, transform.position.y, transform.position.z);
                 transform.position = new Vector3(-2.5f, transform.position.y, transform.position.z);
             }
             if (transform.position.x > 2.5f)
             {
-                v3 = new Vector3(2.5f, transform.position.y, transform.position.z);
+                savedPosition = new Vector3(2.5f, transform.position.y, transform.position.z);
                 transform.position = new Vector3(2.5f, transform.position.y, transform.position.z);
             }
-            if (Boo)
+            if (dragEnabled)
             {
                 yield return new WaitForFixedUpdate();
             }
@@ -132,11 +132,11 @@ public class MouthMove : define, IPointerDownHandler, IPointerUpHandler
     public void OnPointerUp(PointerEventData eventData)
     {
         // Counts releases since the last press; a press resets it to 1.
-        boolLay++;
+        releaseCount++;
     }
     public void OnPointerDown(PointerEventData eventData)
     {
-        boolLay = 1;
+        releaseCount = 1;
     }
 
 }

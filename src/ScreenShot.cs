@@ -15,7 +15,7 @@ public class ScreenShot : UIAlertLayer {
         obj[1].sprite = ChangeToSprite((Texture2D)Param["sprite"]);
         TheNextLevel.onClick.AddListener(() =>
         {
-            MouthMove.v3 = new Vector3(0f, 0f, 0f);
+            MouthMove.savedPosition = new Vector3(0f, 0f, 0f);
             Hashtable hash = new Hashtable();
             hash.Add("type", (int)kManagements.Level);
             PostNotification(kNotificationKeys.TheInterfaceConversion, hash);

@@ -20,7 +20,7 @@ public class advertising : define{
     /// </summary>
     void RewardedVideoAdRewardedEvent(IronSourcePlacement placement)
     {
-        MouthMove.v3 = new Vector3(0, 0, 0);
+        MouthMove.savedPosition = new Vector3(0, 0, 0);
         // Stops at the last level: if the next number would go past the total level count, nothing
         // is unlocked.
         if (int.Parse(MainUIManager.MinorCheckpointRecord) + 1 > _gameManager.MinorCheckpointRecordNume) //不在名字文件更关数之外解开锁

@@ -32,7 +32,7 @@ public class rhythmControl1 : define
         // control[1], which uses a BoxCollider2D.
         if (collision.gameObject.name=="Mouth")
         {
-            MouthMove.Boo = false;
+            MouthMove.dragEnabled = false;
             images[0].SetActive(false);
             // Mouth's parent snaps to pos, which ends this first stretch.
             collision.gameObject.transform.parent.position = pos.transform.position;

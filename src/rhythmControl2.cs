@@ -30,7 +30,7 @@ public class rhythmControl2 : define
     {
         if (collision.gameObject.name == "Mouth")
         {
-            MouthMove.Boo = false;
+            MouthMove.dragEnabled = false;
             images1[0].SetActive(false);
             // Mouth's parent snaps to pos, which ends the second stretch.
             collision.gameObject.transform.parent.position = pos.transform.position;

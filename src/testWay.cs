@@ -38,7 +38,7 @@ public class testWay : UIAlertLayer
         string[] row = (string[])arrayList[0];
         if (int.Parse(row[3]) >= (int)define.kAlert.Unlock)
         {
-            MouthMove.v3 = new Vector3(0, 0, 0);
+            MouthMove.savedPosition = new Vector3(0, 0, 0);
             MainUIManager.MinorCheckpointRecord = text.text;
             Hashtable userInfo = new Hashtable();//组装消息
             userInfo.Add("type", (int)kManagements.Level);

@@ -14,7 +14,7 @@ public abstract class LevelTest : GameTest
 {
     protected GameManager Open(int n, Action<Transform> parts)
     {
-        MouthMove.v3 = Vector3.zero;
+        MouthMove.savedPosition = Vector3.zero;
         GameObject prefab = Engine.NewPrefab("level_" + n);
         prefab.AddComponent<RectTransform>();
         GameObject rope = Scenes.Ui("rope", prefab.transform, typeof(LineRenderer));

@@ -91,7 +91,7 @@ public class TutorialTests : LevelTest
         HandHint hint = Object.FindObjectOfType<HandHint>();
         hint.OnPointerDown(null);
         hint.OnPointerUp(null);
-        Assert.Equal(2, MouthMove.boolLay);
+        Assert.Equal(2, MouthMove.releaseCount);
         Assert.Equal("2", Saved()["GuidanceID"]);
         Assert.True(steps.GetChild(1).gameObject.activeSelf);
         GameObject pad = Live("tapPad");
