@@ -5,11 +5,11 @@ using UnityEngine.UI;
 public class ChristmasWay : define
 {
     GameObject obj;
-    int boolint;
+    int hitState;
     // Start is called before the first frame update
     void Start()
     {
-        boolint = 1;
+        hitState = 1;
     }
 
     // Update is called once per frame
@@ -26,9 +26,9 @@ public class ChristmasWay : define
     {
         if (collision.gameObject.tag == "Level")
         {
-            if (boolint == 1)
+            if (hitState == 1)
             {
-                boolint++;
+                hitState++;
                 for (int gg = 0; gg < collision.gameObject.transform.parent.childCount; gg++)
                 {
                     collision.gameObject.transform.parent.GetChild(gg).GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePosition;

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class Destination : define
 {
     //终点
-    static int intBool;
+    static int hitState;
     void Start()
     {
         StopCoroutine("wayVIP");
@@ -17,7 +17,7 @@ public class Destination : define
         // rewarded video is available.
         InvokeRepeating("wayVIP", 3, 1);
         KBool = false;
-        intBool = 1;
+        hitState = 1;
     }
     private void wayVIP()
     {
@@ -35,7 +35,7 @@ public class Destination : define
     void OnTriggerEnter2D(Collider2D collision)
     {
         //停止记时
-        if (collision.gameObject.tag == Tag.Level && intBool == 1)
+        if (collision.gameObject.tag == Tag.Level && hitState == 1)
         {
             failCount = 0;
             restartObj.gameObject.GetComponent<Animator>().SetBool("bool1", false);
@@ -51,7 +51,7 @@ public class Destination : define
             // This level is marked cleared (lock=2), then the next one is unlocked with lock=1
             // unless it is already cleared.
             sqlDB1.update("UPDATE minorlevel SET lock=2 WHERE level=" + MainUIManager.MinorCheckpointRecord);
-            intBool = 2;//点一次只能加一次
+            hitState = 2;//点一次只能加一次
             //关
             MainUIManager.MinorCheckpointRecord = (int.Parse(MainUIManager.MinorCheckpointRecord) + 1).ToString();
             sqlDB1.update("UPDATE minorlevel SET lock=1 WHERE level=" + MainUIManager.MinorCheckpointRecord + " and lock!='2'");

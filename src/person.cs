@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class person : MonoBehaviour
 {
-    private int boolint;
+    private int hitState;
     void Start()
     {
-        boolint = 1;
+        hitState = 1;
     }
 
     // Update is called once per frame
@@ -15,11 +15,11 @@ public class person : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D collision)
    {
-        // boolint goes from 1 to 2 only on the first "Level" contact. Later contacts change
+        // hitState goes from 1 to 2 only on the first "Level" contact. Later contacts change
         // nothing.
-        if (collision.gameObject.tag == "Level" && boolint == 1)
+        if (collision.gameObject.tag == "Level" && hitState == 1)
         {
-            boolint += 1;
+            hitState += 1;
         }
    }
 }

@@ -8,11 +8,11 @@ public class portal : MonoBehaviour
     /// <summary>
     /// One-shot flag: 1 until the first "chain 6" entry, then 2.
     /// </summary>
-    int boolint;
+    int hitState;
     // Start is called before the first frame update
     void Start()
     {
-        boolint = 1;
+        hitState = 1;
     }
 
     // Update is called once per frame
@@ -25,7 +25,7 @@ public class portal : MonoBehaviour
     {
         if (collision.gameObject.tag == "Level")
         {
-            if (collision.gameObject.name == "chain 6" && boolint == 1)
+            if (collision.gameObject.name == "chain 6" && hitState == 1)
             {
                 collision.gameObject.transform.parent.gameObject.SetActive(false);
 
@@ -34,7 +34,7 @@ public class portal : MonoBehaviour
                 transform.parent.GetComponent<transmission>().PoseWay(Random.Range(0,data));
 
                 box.enabled = false;
-                boolint += 1;
+                hitState += 1;
 
             }
         }

@@ -7,11 +7,11 @@ public class portal1 : define
     /// <summary>
     /// 1 until the first "chain 6" enters, then 2, so this fires only once.
     /// </summary>
-    int boolint;
+    int hitState;
     // Start is called before the first frame update
     void Start()
     {
-        boolint = 1;
+        hitState = 1;
     }
 
     // Update is called once per frame
@@ -24,14 +24,14 @@ public class portal1 : define
     {
         if (collision.gameObject.tag == "Level")
         {
-            if (collision.gameObject.name == "chain 6" && boolint == 1)
+            if (collision.gameObject.name == "chain 6" && hitState == 1)
             {
                 // Hides the chain's whole parent before revealing box.
                 collision.gameObject.transform.parent.gameObject.SetActive(false);
 
                 box.SetActive(true);
 
-                boolint += 1;
+                hitState += 1;
 
             }
         }
