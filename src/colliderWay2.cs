@@ -22,7 +22,7 @@ public class colliderWay2 : define
         {
             // There is no guard, so every "Level" entry sets the static flag, and nothing here
             // ever sets it back.
-            shiftWay1.bo = true;
+            shiftWay1.levelEntered = true;
         }
     }
 }

@@ -565,21 +565,21 @@ public class MechanicsTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    /// <summary>Map1 counts Level exits; colliderWay2 raises shiftWay1.bo.</summary>
+    /// <summary>Map1 counts Level exits; colliderWay2 raises shiftWay1.levelEntered.</summary>
     [Fact]
     public void LevelContactsRaiseTheLevelFlags()
     {
         GameObject seg = Seg("chain"), wall = Wall(), flag = Go("flag", null, typeof(colliderWay2));
         Map1 map = Go("map", null, typeof(Map1)).GetComponent<Map1>();
-        shiftWay1.bo = false;
+        shiftWay1.levelEntered = false;
         Engine.Step();
         Collide(map.gameObject, wall, "OnCollisionExit2D");
         Trigger(flag, wall);
-        Assert.True(map.judge == 0 && !shiftWay1.bo);
+        Assert.True(map.judge == 0 && !shiftWay1.levelEntered);
         Collide(map.gameObject, seg, "OnCollisionExit2D");
         Collide(map.gameObject, seg, "OnCollisionExit2D");
         Trigger(flag, seg);
-        Assert.True(map.judge == 2 && shiftWay1.bo);
+        Assert.True(map.judge == 2 && shiftWay1.levelEntered);
         Assert.Empty(Engine.Exceptions);
     }
 }
