@@ -7,11 +7,11 @@ public class magnetic : define
     /// <summary>
     /// Static, so shared by every instance; raising it past 1 anywhere ends every rotation loop.
     /// </summary>
-    static public int _a;
+    static public int hitState;
 
     private void Start()
     {
-        _a = 1;
+        hitState = 1;
         Way();
     }
 
@@ -24,9 +24,9 @@ public class magnetic : define
     {
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
-            // Re-arms only while _a is 1. Each 1.5 s tick adds a quarter turn clockwise over 0.5
+            // Re-arms only while hitState is 1. Each 1.5 s tick adds a quarter turn clockwise over 0.5
             // s.
-            if (_a == 1)
+            if (hitState == 1)
             {
                 transform.DORotate(new Vector3(0, 0, -90), 0.5f, RotateMode.LocalAxisAdd);
 
@@ -41,7 +41,7 @@ public class magnetic : define
     {
         if (collision.gameObject.tag == "Level")
         {
-            _a += 1;
+            hitState += 1;
             for (int i = 0; i < collision.gameObject.transform.parent.childCount; i++)
             {
 
