@@ -8,13 +8,13 @@ public class spinBall : MonoBehaviour
     /// </summary>
     public static float spinBall_speed;
     public float spinBall_speed_data;
-    public static bool spinBall_bool;
+    public static bool spinBall_positive;
 
     // Start is called before the first frame update
     void Start()
     {
         spinBall_speed = 0;
-        spinBall_bool = false;
+        spinBall_positive = false;
     }
 
     // Update is called once per frame
@@ -34,11 +34,11 @@ public class spinBall : MonoBehaviour
             {
                 if (gameObject.name == "1")
                 {
-                    spinBall_bool = true;
+                    spinBall_positive = true;
                 }
                 if (gameObject.name == "2")
                 {
-                    spinBall_bool = false;
+                    spinBall_positive = false;
                 }
                 spinBall_speed = spinBall_speed_data;
             }

@@ -37,12 +37,12 @@ public class spinBallMain : MonoBehaviour
             }
             
         }
-        if (spinBall.spinBall_bool == true && spinBall.spinBall_speed != 0)
+        if (spinBall.spinBall_positive == true && spinBall.spinBall_speed != 0)
         {
             // The wheel turns by speed degrees a second from its current angle.
             transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + Time.deltaTime * spinBall.spinBall_speed);
         }
-        else if (spinBall.spinBall_bool == false && spinBall.spinBall_speed != 0)
+        else if (spinBall.spinBall_positive == false && spinBall.spinBall_speed != 0)
         {
             transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z + Time.deltaTime * -spinBall.spinBall_speed);
 
