@@ -8,7 +8,7 @@ public class ChooseLevels : UIAlertLayer {
     /// <summary>
     /// Page number, counting from 1; each page shows 20 levels.
     /// </summary>
-    static int _int = 0;
+    static int page = 0;
     public Button pageDown;                       // 上一页
     public Button previousPage;                     //下一页
     private int intGame;
@@ -17,13 +17,13 @@ public class ChooseLevels : UIAlertLayer {
     void Start()
     {
         intGame = _gameManager.MinorCheckpointRecordNume;
-        _int = 1;
+        page = 1;
         dbAccess m_DataBase = new dbAccess();
         m_DataBase.OpenDB("test3.db");
         AList = m_DataBase.SingleSelectWhere("SELECT * FROM minorlevel");
         m_DataBase.CloseDB();
         // The first page always builds 20 buttons, so AList must hold at least 20 rows.
-        for (int i = 0; i < _int * 20; i++)
+        for (int i = 0; i < page * 20; i++)
         {
             GameObject gObj = Instantiate(obj);
             gObj.transform.parent = pos.transform;
@@ -41,16 +41,16 @@ public class ChooseLevels : UIAlertLayer {
         {
             // Clears the buttons on the current page before the new page is built.
             pos.GetComponent<game>().DestroyObj1();
-            if (_int <= 1)
+            if (page <= 1)
             {
-                _int = 1;
+                page = 1;
             }
             else
             {
-                _int--;
+                page--;
             }
             // Going back always builds a full page of 20; page 2 covers indices 20 to 39.
-            for (int i = (_int * 20) - 20; i < _int * 20; i++)
+            for (int i = (page * 20) - 20; i < page * 20; i++)
             {
                     GameObject gObj = Instantiate(obj);
                     gObj.transform.parent = pos.transform;
@@ -74,27 +74,27 @@ public class ChooseLevels : UIAlertLayer {
             else {
                 nums = (intGame / 20)+1;
             }
-            if (_int >= nums)
+            if (page >= nums)
             {
-                _int = nums;
+                page = nums;
             }
 
             else
             {
-                _int++;
+                page++;
             }
             int sum = 20;
             // The last page stops at the level count: with 45 levels page 3 shows indices 40 to
             // 44.
-            if (_int * 20 > intGame)
+            if (page * 20 > intGame)
             {
                 sum = intGame;
             }
             else
             {
-                sum = (_int * 20);
+                sum = (page * 20);
             }
-            for (int i = (_int * 20) - 20; i < sum; i++)
+            for (int i = (page * 20) - 20; i < sum; i++)
             {
                     GameObject gObj = Instantiate(obj);
                 gObj.transform.parent = pos.transform;
