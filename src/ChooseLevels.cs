@@ -31,10 +31,10 @@ public class ChooseLevels : UIAlertLayer {
 
             gObj.transform.Find("Text").GetComponent<Text>().text =  (i + 1).ToString();
             gObj.transform.localScale = new Vector3(1, 1, 1);
-            string[] date = (string[])AList[i];
+            string[] row = (string[])AList[i];
             // Column 3 holds the lock state as the name of a kAlert value.
-            kAlert KA = define.ParseEnum<kAlert>(date[3]);
-            state(KA, gObj.GetComponent<Image>());
+            kAlert lockState = define.ParseEnum<kAlert>(row[3]);
+            state(lockState, gObj.GetComponent<Image>());
         }
 
         pageDown.onClick.AddListener(() =>
@@ -57,9 +57,9 @@ public class ChooseLevels : UIAlertLayer {
                 gObj.SetActive(true);
                 gObj.transform.Find("Text").GetComponent<Text>().text = (i + 1).ToString();
                 gObj.transform.localScale = new Vector3(1, 1, 1);
-                string[] date = (string[])AList[i];
-                kAlert KA = define.ParseEnum<kAlert>(date[3]);
-                state(KA, gObj.GetComponent<Image>());
+                string[] row = (string[])AList[i];
+                kAlert lockState = define.ParseEnum<kAlert>(row[3]);
+                state(lockState, gObj.GetComponent<Image>());
             }
         });
         previousPage.onClick.AddListener(() =>
@@ -101,9 +101,9 @@ public class ChooseLevels : UIAlertLayer {
                 gObj.SetActive(true);
                     gObj.transform.Find("Text").GetComponent<Text>().text =  (i + 1).ToString();
                     gObj.transform.localScale = new Vector3(1, 1, 1);
-                string[] date = (string[])AList[i];
-                kAlert KA = define.ParseEnum<kAlert>(date[3]);
-                state(KA, gObj.GetComponent<Image>());
+                string[] row = (string[])AList[i];
+                kAlert lockState = define.ParseEnum<kAlert>(row[3]);
+                state(lockState, gObj.GetComponent<Image>());
             }
         });
         goBack.onClick.AddListener(() =>
@@ -123,21 +123,21 @@ public class ChooseLevels : UIAlertLayer {
     /// Picks the button sprite for a lock state; a passed level also shows its child "Image"
     /// marker, and a skipped level looks the same as an unlocked one.
     /// </summary>
-    void state(kAlert KA, Image mg)
+    void state(kAlert lockState, Image image)
     {
-        switch (KA) {
+        switch (lockState) {
             case kAlert.Lock:
-                mg.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000015")));
+                image.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000015")));
                 break;
             case kAlert.Unlock:
-                mg.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
+                image.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
                 break;
             case kAlert.PassABarrier:
-                mg.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
-                mg.transform.Find("Image").gameObject.SetActive(true);
+                image.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
+                image.transform.Find("Image").gameObject.SetActive(true);
                 break;
             case kAlert.JumpOff:
-                mg.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
+                image.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
                 break;
             default:
                 break;
