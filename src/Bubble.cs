@@ -60,9 +60,9 @@ public class Bubble : define
         {
             if (collision.gameObject.name == "chain 6")
             {
-                for (int gg = 0; gg < collision.gameObject.transform.parent.childCount; gg++)
+                for (int i = 0; i < collision.gameObject.transform.parent.childCount; i++)
                 {
-                    collision.gameObject.transform.parent.GetChild(gg).transform.GetComponent<Rigidbody2D>().drag = 4;
+                    collision.gameObject.transform.parent.GetChild(i).transform.GetComponent<Rigidbody2D>().drag = 4;
                 }
             }
         }
@@ -73,9 +73,9 @@ public class Bubble : define
         {
             if (collision.gameObject.name == "chain 6")
             {
-                for (int gg = 0; gg < collision.gameObject.transform.parent.childCount; gg++)
+                for (int i = 0; i < collision.gameObject.transform.parent.childCount; i++)
                 {
-                    collision.gameObject.transform.parent.GetChild(gg).transform.GetComponent<Rigidbody2D>().drag = 0;
+                    collision.gameObject.transform.parent.GetChild(i).transform.GetComponent<Rigidbody2D>().drag = 0;
                 }
             }
         }

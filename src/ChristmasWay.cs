@@ -29,9 +29,9 @@ public class ChristmasWay : define
             if (hitState == 1)
             {
                 hitState++;
-                for (int gg = 0; gg < collision.gameObject.transform.parent.childCount; gg++)
+                for (int i = 0; i < collision.gameObject.transform.parent.childCount; i++)
                 {
-                    collision.gameObject.transform.parent.GetChild(gg).GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePosition;
+                    collision.gameObject.transform.parent.GetChild(i).GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePosition;
                 }
                 // The rope needs at least six children with this nesting, or GetChild throws.
                 collision.gameObject.transform.parent.GetChild(5).GetChild(0).GetChild(0).gameObject.SetActive(true);
