@@ -438,7 +438,7 @@ public class MechanicsTests : GameTest
         Assert.True(spring.enabled && spring.connectedAnchor == new Vector2(2, 3));
         Engine.Step();
         LineRenderer line = dog.GetComponent<LineRenderer>();
-        Assert.True(line.GetPosition(0) == ((Transform)d.v3[0]).position && line.GetPosition(1) == meat.transform.GetChild(0).position);
+        Assert.True(line.GetPosition(0) == d.v3[0].position && line.GetPosition(1) == meat.transform.GetChild(0).position);
         Assert.Equal(0.9f, spring.distance, 3);
         Engine.RunFor(0.2f);
         Assert.True(spring.distance <= 0.005f);
