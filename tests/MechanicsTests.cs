@@ -430,7 +430,7 @@ public class MechanicsTests : GameTest
         Transform head = d.head.transform;
         float[] tilt = Enumerable.Range(0, 60).Select(i => { Engine.Step(1 / 50f); return head.eulerAngles.z > 180 ? head.eulerAngles.z - 360 : head.eulerAngles.z; }).ToArray();
         Assert.True(tilt.Max() > 2.9f && tilt.Min() < -2.9f && Math.Abs(head.eulerAngles.y - headY) < 0.01f);
-        Assert.NotEqual(Quaternion.identity, ((GameObject)d.ear[0]).transform.rotation);
+        Assert.NotEqual(Quaternion.identity, d.ear[0].transform.rotation);
         Trigger(dog, Ch(rope, 5));
         Engine.Step();
         Assert.False(spring.enabled);
