@@ -43,7 +43,7 @@ public class define : MonoBehaviour
     public static GameObject nextLevelObj;
     public static bool GobjBool;
     public static HingeJoint2D layDown;
-    public static Transform posV3;
+    public static Transform meatAnchor;
     public static int intImage;
     public static int failCount;
     public static int secondsSinceTap;

@@ -52,12 +52,12 @@ public class dogway1 : define
         {
             this.GetComponent<LineRenderer>().SetPositions(new Vector3[] {
                v3[0].position,
-                posV3.position
+                meatAnchor.position
 
             });
-            if (posV3.parent.GetComponent<SpringJoint2D>().distance > 0.005f)
+            if (meatAnchor.parent.GetComponent<SpringJoint2D>().distance > 0.005f)
             {
-                posV3.parent.GetComponent<SpringJoint2D>().distance -= 0.1f;
+                meatAnchor.parent.GetComponent<SpringJoint2D>().distance -= 0.1f;
             }
         }
 

@@ -7,7 +7,7 @@ public class testway2 : define
     {
         StopCoroutine("IsInViewWAY");
         layDown = transform.parent.GetChild(0).GetComponent<HingeJoint2D>();
-        posV3 = transform.GetChild(0);
+        meatAnchor = transform.GetChild(0);
         InvokeRepeating("IsInViewWAY", 1f, 1f);
     }
     void IsInViewWAY()
