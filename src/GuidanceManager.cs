@@ -115,8 +115,8 @@ public class GuidanceManager : define
         }
     }
     /// <summary>
-    /// Shows every Guidance entry whose name matches target and hides the rest. Entries that share a
-    /// name are all shown.
+    /// Shows every Guidance entry whose name matches target and hides the rest. Entries that share
+    /// a name are all shown.
     /// </summary>
     public void OnGuidanceWay(GameObject target) 
     {

@@ -41,8 +41,8 @@ public class HandMove : define, IPointerDownHandler
         // The rhythmControl scripts enable and disable this hand's BoxCollider2D through
         // control[1], so it must be registered before they fire.
         control[1] = this.gameObject;
-        // secondsSinceTap restarts at 1. The six steps of move4 then bring it to 7, which passes the >= 6
-        // check.
+        // secondsSinceTap restarts at 1. The six steps of move4 then bring it to 7, which passes
+        // the >= 6 check.
         secondsSinceTap = 1;
         //初始化右手坐标
         for (int i = 0; i < _move_pro.Length; i++)
@@ -51,8 +51,8 @@ public class HandMove : define, IPointerDownHandler
             // this throws.
             _move_prov3[i] = _move_pro[i].position;
         }
-        // routeStage and MoveInt are static and shared by every HandMove. Resetting them restarts the
-        // route at the first waypoint.
+        // routeStage and MoveInt are static and shared by every HandMove. Resetting them restarts
+        // the route at the first waypoint.
         routeStage = 1;
         MoveInt = 1;
         if (Moves)
@@ -97,8 +97,8 @@ public class HandMove : define, IPointerDownHandler
     /// </summary>
     void Move3()
     {
-        // Only the first call takes this branch, because routeStage becomes 2. Later calls only schedule
-        // delayed legs.
+        // Only the first call takes this branch, because routeStage becomes 2. Later calls only
+        // schedule delayed legs.
         if (routeStage == 1)
         {
             routeStage++;
@@ -129,8 +129,8 @@ public class HandMove : define, IPointerDownHandler
     }
     static System.Action hr;
     /// <summary>
-    /// Six chained 1-second delays each add 1 to secondsSinceTap. About 6 s after a tap, restartObj's Animator
-    /// switches from bool2 to bool1.
+    /// Six chained 1-second delays each add 1 to secondsSinceTap. About 6 s after a tap,
+    /// restartObj's Animator switches from bool2 to bool1.
     /// </summary>
     void move4()
     {

@@ -215,8 +215,8 @@ public class MainUIManager : define
                     { bool a = (bool)hash["type1"]; }
                     catch (Exception)
                     {
-                        // On the first level after the intro, introStep is reset and the alert waits
-                        // 0.8 s behind imageOBJ.
+                        // On the first level after the intro, introStep is reset and the alert
+                        // waits 0.8 s behind imageOBJ.
                         if (introStep >= 4)
                         {
                             introStep = 0;

@@ -74,8 +74,8 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
     public void OnPointerDown(PointerEventData eventData)
     {
 
-        // Only the first press arms the shot; after release shotState is 2 or more, so later presses are
-        // ignored.
+        // Only the first press arms the shot; after release shotState is 2 or more, so later
+        // presses are ignored.
         if (shotState == 1)
         {
             followBool = false;
@@ -128,8 +128,8 @@ public class Player : define, IPointerDownHandler, IPointerUpHandler
             if (stillChecks == 12)
             {
                 GameOBJbool = false;
-                // reachedGoal is set when the goal trigger fires, so a piece that came to rest at the goal
-                // does not also fail; shotState++ stops the alert from repeating.
+                // reachedGoal is set when the goal trigger fires, so a piece that came to rest at
+                // the goal does not also fail; shotState++ stops the alert from repeating.
                 if (shotState == 2 && reachedGoal == false)
                 {
                     Hashtable backData = new Hashtable();

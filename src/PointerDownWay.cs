@@ -26,8 +26,8 @@ public class PointerDownWay : define, IPointerDownHandler
                 _playerCache._playerData.TheAmountOfMeat += 1;
                 _playerCore.saveProfile();
             }
-            // Exceptions are swallowed so that a missing nextLevelObj or Animator cannot block the stage
-            // advance below.
+            // Exceptions are swallowed so that a missing nextLevelObj or Animator cannot block the
+            // stage advance below.
             try
             {
                 GameManager.layDown.enabled = false;

@@ -19,8 +19,8 @@ public class laserWay : define
       
     }
     /// <summary>
-    /// Every 1.5 seconds it lights one beam for 0.5 seconds: wait 0.5, show Obj[beamIndex], hide all at
-    /// 1.0, repeat at 1.5.
+    /// Every 1.5 seconds it lights one beam for 0.5 seconds: wait 0.5, show Obj[beamIndex], hide
+    /// all at 1.0, repeat at 1.5.
     /// </summary>
     void way()
     {

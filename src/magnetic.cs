@@ -24,8 +24,8 @@ public class magnetic : define
     {
         StartCoroutine(DelayToInvoke.DelayToInvokeDo(() =>
         {
-            // Re-arms only while hitState is 1. Each 1.5 s tick adds a quarter turn clockwise over 0.5
-            // s.
+            // Re-arms only while hitState is 1. Each 1.5 s tick adds a quarter turn clockwise over
+            // 0.5 s.
             if (hitState == 1)
             {
                 transform.DORotate(new Vector3(0, 0, -90), 0.5f, RotateMode.LocalAxisAdd);

@@ -45,8 +45,8 @@ public class resistance : define
             // Drag applies only while inside and is set back to 0 on exit.
             collision.gameObject.transform.GetComponent<Rigidbody2D>().drag = Drag;
 
-            // entryGuard and exitGuard are one-shot guards: Musics[8] plays on the first entry only, and music
-            // stops 1 s after the first exit only.
+            // entryGuard and exitGuard are one-shot guards: Musics[8] plays on the first entry
+            // only, and music stops 1 s after the first exit only.
             if (entryGuard == 0)
             {
                 entryGuard += 1;
