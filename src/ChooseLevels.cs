@@ -123,21 +123,21 @@ public class ChooseLevels : UIAlertLayer {
     /// Picks the button sprite for a lock state; a passed level also shows its child "Image"
     /// marker, and a skipped level looks the same as an unlocked one.
     /// </summary>
-    void state(kAlert lockState, Image image)
+    void state(kAlert lockState, Image mg)
     {
         switch (lockState) {
             case kAlert.Lock:
-                image.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000015")));
+                mg.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000015")));
                 break;
             case kAlert.Unlock:
-                image.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
+                mg.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
                 break;
             case kAlert.PassABarrier:
-                image.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
-                image.transform.Find("Image").gameObject.SetActive(true);
+                mg.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
+                mg.transform.Find("Image").gameObject.SetActive(true);
                 break;
             case kAlert.JumpOff:
-                image.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
+                mg.sprite = ChangeToSprite((Texture2D)(Resources.Load("picture/player/000014")));
                 break;
             default:
                 break;

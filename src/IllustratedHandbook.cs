@@ -102,13 +102,13 @@ public class IllustratedHandbook : UIAlertLayer
                 // makes the same "-1" check on the "4" entry.
                 if (al[0] == "-1")
                 {
-                    define.kAlert KA = define.ParseEnum<define.kAlert>(al[4]);
-                    state1(KA, entry.GetComponent<Image>(), al);
+                    define.kAlert lockState = define.ParseEnum<define.kAlert>(al[4]);
+                    state1(lockState, entry.GetComponent<Image>(), al);
                 }
                 else
                 {
-                    define.kAlert KA = define.ParseEnum<define.kAlert>(al[4]);
-                    state(KA, entry.GetComponent<Image>(), al);
+                    define.kAlert lockState = define.ParseEnum<define.kAlert>(al[4]);
+                    state(lockState, entry.GetComponent<Image>(), al);
                 }
             }
 
@@ -122,9 +122,9 @@ public class IllustratedHandbook : UIAlertLayer
     /// Lock shows the 3_1 and 4_1 children, while Unlock and PassABarrier show 3_ and 4_. Only
     /// PassABarrier loads a picture. Any other state value leaves the entry untouched.
     /// </summary>
-    void state(define.kAlert KA, Image mg, string[] al)
+    void state(define.kAlert lockState, Image mg, string[] al)
     {
-        switch (KA)
+        switch (lockState)
         {
             case define.kAlert.Lock:
                 mg.gameObject.transform.Find("3_").gameObject.SetActive(false);
@@ -185,9 +185,9 @@ public class IllustratedHandbook : UIAlertLayer
     /// Same as state, except that 4_ and 2 are always hidden and, for Lock, 4_1 stays hidden as
     /// well.
     /// </summary>
-    void state1(define.kAlert KA, Image mg, string[] al)
+    void state1(define.kAlert lockState, Image mg, string[] al)
     {
-        switch (KA)
+        switch (lockState)
         {
             case define.kAlert.Lock:
                 mg.gameObject.transform.Find("3_").gameObject.SetActive(false);
@@ -253,8 +253,8 @@ public class IllustratedHandbook : UIAlertLayer
     /// </summary>
     public void pop_up(GameObject obj)
     {
-        define.kAlert KA = define.ParseEnum<define.kAlert>(obj.transform.Find("Text").GetComponent<Text>().text);
-        switch (KA)
+        define.kAlert lockState = define.ParseEnum<define.kAlert>(obj.transform.Find("Text").GetComponent<Text>().text);
+        switch (lockState)
         {
             case define.kAlert.Lock:
 
